@@ -1,0 +1,336 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+
+namespace Konverter.Bank.Importalok
+{
+    /// <summary>
+    /// Imports the CIB spreadsheet export. Each row's description cell holds several
+    /// newline-separated lines, and the first line's prefix selects how the partner, account
+    /// number, memo and, in test mode, the ledger code are taken from the others.
+    /// </summary>
+    public class CibXlsImportalo : BankImportalo
+    {
+        private DataTable beolvasottSorok;
+
+        public CibXlsImportalo(string fajlnev, DateTime tol, DateTime ig, KulsoProgramTipus kulsoProgram)
+            : base(fajlnev, tol, ig, kulsoProgram)
+        {
+
+        }
+
+        public override void BeolvasImportFajl()
+        {
+            beolvasottSorok = BeolvasXlsFajl();
+        }
+
+        public override DataTable Importal()
+        {
+            int szamlalo = 0;
+            // BeolvasImportFajl must run first, otherwise beolvasottSorok is null here.
+            foreach (DataRow bankiTetel in beolvasottSorok.Rows)
+            {
+
+                DateTime? datum;
+                // A cell that is not a date, such as a blank or summary row, throws and leaves
+                // datum null. That row is kept and is flagged in the first column.
+                try
+                {
+                    datum = bankiTetel.Field<DateTime>("Könyvelési dátum");
+                }
+                catch
+                {
+                    datum = null;
+                }
+                // Rows with no date skip the range check, so they are always imported.
+                if (datum != null && ((datum < tol) || (datum > ig)))
+                    continue;
+
+                // The counter only counts rows inside the date range. In demo mode rows 0 to 4 are
+                // added and the sixth one breaks out, which gives five items.
+                if (szamlalo++ == 5 && DemoUzemmod)
+                    break;
+
+                // This column is split into lines below, so a null cell here throws.
+                string partnerNev = bankiTetel.Field<string>("Leírás");
+                string partnerSzamlaszam = string.Empty;
+                string kozlemeny = string.Empty;
+                string konyvNev = string.Empty;
+                string akod = string.Empty;
+
+                // The lines are split on "\n" only, so with CRLF endings each line but the last
+                // keeps a trailing "\r" until CleanString runs.
+                var resz = partnerNev.Split(new[] { "\n" }, StringSplitOptions.None);
+
+                // In these branches line 1 is the partner account, line 2 the name and line 3 the
+                // memo. A description with fewer than four lines throws IndexOutOfRange.
+                if (resz[0].ToUpper().StartsWith("Bejövő giro jóváírás".ToUpper()) || resz[0].ToUpper().StartsWith("Bejövő GIRO jóváírás".ToUpper()))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    partnerSzamlaszam = Segedprogramok.TisztitBankszamlaszam(resz[1]);
+                    // "Közlemény: EB " is removed before "Közlemény: ". In the other order the "EB
+                    // " would be left at the start of the memo.
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    akod = Program.TesztMod ? "311" : "";
+                }
+                else if (resz[0].StartsWith("Bankon belüli eseti jóváírás") || resz[0].ToUpper().StartsWith("Bankon belüli értnapos jóv.".ToUpper()))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    partnerSzamlaszam = Segedprogramok.TisztitBankszamlaszam(resz[1]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    akod = Program.TesztMod ? "311" : "";
+                }
+                else if (resz[0].StartsWith("Kimenő eseti utalás") || resz[0].ToUpper().StartsWith("Kimenő eseti átutalás".ToUpper()) || resz[0].ToUpper().StartsWith("Bankon belüli értéknapos utalás".ToUpper()))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    partnerSzamlaszam = Segedprogramok.TisztitBankszamlaszam(resz[1]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    // Outgoing transfers get their ledger code from the partner account, matched
+                    // after the dashes are stripped, then from keywords in the memo, and otherwise
+                    // fall back to 4541.
+                    if (Program.TesztMod)
+                    {
+                        var pbsz = partnerSzamlaszam.Replace("-", "");
+                        if (pbsz.Contains("1003200006055950"))
+                            akod = "4629";
+                        else if (pbsz.Contains("1003200006056353"))
+                            akod = "4649";
+                        else if (pbsz.Contains("1003200006056212"))
+                            akod = "463019";
+                        else if (pbsz.Contains("1003200006057763"))
+                            akod = "46305";
+                        else if (pbsz.Contains("1003200006055974"))
+                            akod = "47339";
+                        else if (pbsz.Contains("1003200006055981"))
+                            akod = "47349";
+                        else if (pbsz.Contains("1003200001076356"))
+                            akod = "4612";
+                        else if (kozlemeny.TrimEnd().Contains("munkabér"))
+                            akod = "471";
+                        else if (kozlemeny.TrimEnd().Contains("kiküldetés"))
+                            akod = "5511";
+                        else
+                            akod = "4541";
+                    }
+                }
+                else if (resz[0].StartsWith("Bankon belüli eseti utalás"))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    partnerSzamlaszam = Segedprogramok.TisztitBankszamlaszam(resz[1]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    if (Program.TesztMod)
+                    {
+                        if (kozlemeny.TrimEnd().Contains("munkabér"))
+                            akod = "471";
+                        else if (kozlemeny.TrimEnd().Contains("kiküldetés"))
+                            akod = "5511";
+                        else
+                            akod = "4541";
+                    }
+                }
+                else if (resz[0].StartsWith("JUTALÉK"))
+                {
+                    kozlemeny = "Bankköltség";
+                    konyvNev = "Bankköltség";
+                    akod = Program.TesztMod ? "535" : "";
+                }
+                else if (resz[0].StartsWith("ÉRTÉKPAPÍR JUTALÉK"))
+                {
+                    kozlemeny = "Értékpapír jutalék";
+                    konyvNev = "Értékpapír jutalék";
+                    akod = Program.TesztMod ? "535" : "";
+                }
+                else if (resz[0].StartsWith("JÓVÁÍRÁS"))
+                {
+                    kozlemeny = "Bankköltség";
+                    konyvNev = "Bankköltség";
+                    akod = Program.TesztMod ? "535" : "";
+                }
+                else if (resz[0].StartsWith("KÉSZPÉNZ BEFIZETÉSE"))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = "Kp-befizetés " + GeneralSzoveg(kozlemeny, partnerNev);
+                    akod = Program.TesztMod ? "3615" : "";
+                }
+                else if (resz[0].StartsWith("PÉNZTÁRI ÉRME BEFIZETÉS"))
+                {
+                    kozlemeny = Segedprogramok.CleanString(resz[2].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = "Érme befiz. " + kozlemeny;
+                    akod = Program.TesztMod ? "3615" : "";
+                }
+                else if (resz[0].StartsWith("KÉSZPÉNZ KIFIZETÉSE") || resz[0].ToUpper().StartsWith("KÁRTYA KÉSZPÉNZFELVÉTEL"))
+                {
+                    kozlemeny = Segedprogramok.CleanString(resz[2].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = "Kp-felvét " + kozlemeny;
+                    akod = Program.TesztMod ? "389" : "";
+                }
+                else if (resz[0].StartsWith("Saját számlák közti eseti utalás") || resz[0].ToUpper().StartsWith("Saját sz. közti eseti utalás".ToUpper()))
+                {
+                    kozlemeny = "Saját számlák közti eseti utalás";
+                    konyvNev = "Saját számlák közti eseti utalás";
+                    akod = Program.TesztMod ? "389" : "";
+                }
+                else if (resz[0].StartsWith("KAMAT"))
+                {
+                    kozlemeny = "Kamat";
+                    konyvNev = "Kamat";
+                    akod = Program.TesztMod ? "9748" : "";
+                }
+                else if (resz[0].StartsWith("Díjnet számla kiegyenlítés"))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    akod = Program.TesztMod ? "4541" : "";
+                }
+                else if (resz[0].StartsWith("Kimenő rendsz. utalás"))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    akod = Program.TesztMod ? "4541" : "";
+                }
+                else if (resz[0].StartsWith("Bankon belüli rendsz. utalás"))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    if (Program.TesztMod)
+                    {
+                        akod = kozlemeny.TrimEnd().Contains("munkabér") ? "471" : "4541";
+                    }
+                }
+                else if (resz[0].StartsWith("BANKKÁRTYA TERHELÉS"))
+                {
+                    // For card charges the merchant name is on line 4, so the description needs at
+                    // least five lines.
+                    partnerNev = Segedprogramok.CleanString(resz[4]);
+                    konyvNev = partnerNev;
+                    akod = Program.TesztMod ? "4541" : "";
+                }
+                else if (resz[0].StartsWith("Kimenő értéknapos utalás"))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
+                    akod = Program.TesztMod ? "4541" : "";
+                }
+                else if (resz[0].ToUpper().StartsWith("Saját számlák közti rendsz. utalás".ToUpper()))
+                {
+                    konyvNev = "Saját számlák közti rendsz. utalás";
+                    akod = Program.TesztMod ? "389" : "";
+                }
+                else if (resz[0].ToUpper().StartsWith("ÉRTÉKPAPÍR ADÁSVÉTEL"))
+                {
+                    konyvNev = "Értékpapír adásvétel";
+                    akod = Program.TesztMod ? "373" : "";
+                }
+                else if (resz[0].StartsWith("TERHELÉS"))
+                {
+                    // The raw lines are used without CleanString, so any leftover "\r" stays in
+                    // the booking text.
+                    konyvNev = resz[2];
+                    if (!string.IsNullOrWhiteSpace(resz[3]))
+                    {
+                        konyvNev = konyvNev + " " + resz[3];
+                    }
+                    akod = Program.TesztMod ? "4541" : "";
+                }
+                else if (resz.Length >= 3 && resz[2].StartsWith("Automatikus átvezetés fedezetre"))
+                {
+                    partnerSzamlaszam = Segedprogramok.TisztitBankszamlaszam(resz[1]);
+                    konyvNev = "Automatikus átvezetés fedezetre";
+                }
+                else if (resz.Length >= 4 && resz[1].ToUpper().StartsWith("KERESKEDŐI ELFOGADÁS"))
+                {
+                    kozlemeny = "POS " + resz[2] + " " + resz[3];
+                    konyvNev = kozlemeny;
+                    akod = Program.TesztMod ? "311" : "";
+                }
+                else if (resz.Length > 1 && resz[1].Contains("GA-Hitelgar.,kezességváll.díj"))
+                {
+                    kozlemeny = Segedprogramok.CleanString(resz[1]);
+                    konyvNev = kozlemeny;
+                    akod = Program.TesztMod ? "8722" : string.Empty;
+                }
+                else if (resz.Length > 0 && resz[0].StartsWith("Tőke"))
+                {
+                    kozlemeny = Segedprogramok.CleanString(resz[0]);
+                    konyvNev = kozlemeny;
+                    akod = Program.TesztMod ? "4521" : string.Empty;
+                }
+                else if (resz.Length > 0 && resz[0].StartsWith("Kamat"))
+                {
+                    kozlemeny = Segedprogramok.CleanString(resz[0]);
+                    konyvNev = kozlemeny;
+                    akod = Program.TesztMod ? "8721" : string.Empty;
+                }
+                else if (resz.Length > 4 && resz[0].StartsWith("VIBER beérkezo utalás - jóváírás"))
+                {
+                    partnerNev = Segedprogramok.CleanString(resz[2]);
+                    kozlemeny = Segedprogramok.CleanString(resz[3].Replace("Közlemény: EB ", "").Replace("Közlemény: ", ""));
+                    konyvNev = kozlemeny;
+                    akod = Program.TesztMod ? "311" : string.Empty;
+                }
+                else
+                {
+                    // Unknown types are still imported, with a marker text in place of a booking
+                    // text and no partner or ledger code, so they stand out in the table.
+                    konyvNev = "Nem kezelt tételtípus!";
+                }
+
+                // The amount is rounded to whole forints with halves going away from zero, so 12.5
+                // becomes 13 and -12.5 becomes -13. A cell that is not numeric throws.
+                double osszeg = Math.Round(bankiTetel.Field<double>("Összeg"), MidpointRounding.AwayFromZero);
+                konyvNev = Segedprogramok.SubText(konyvNev, konyveloprogram);
+                // The first column is true when the row has no date.
+                importDataTable.Rows.Add(!datum.HasValue, datum, partnerNev, partnerSzamlaszam, kozlemeny, osszeg, konyvNev, akod);
+            }
+
+            RendezImportDataTable();
+
+            return importDataTable;
+        }
+
+        /// <summary>
+        /// Opens the .xls file through the Jet 4.0 OLE DB provider. That provider only exists as a
+        /// 32-bit component, so the process has to run as 32-bit.
+        /// </summary>
+        private DataTable BeolvasXlsFajl()
+        {
+            var builder = new OleDbConnectionStringBuilder
+            {
+                DataSource = fajlnev,
+                Provider = "Microsoft.Jet.OLEDB.4.0",
+            };
+            builder.Add("Extended Properties", "Excel 8.0");
+
+            DataTable beolvasottsorok = new DataTable();
+            using (var connection = new OleDbConnection())
+            {
+                connection.ConnectionString = builder.ConnectionString;
+                connection.Open();
+                // The table name comes from the first worksheet in the schema list, which is not
+                // necessarily the first tab as shown in Excel.
+                var schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
+
+                using (var command = connection.CreateCommand())
+                {
+                    // The range starts at row 9 and reads columns A to D, so row 9 supplies the
+                    // column headers such as "Könyvelési dátum", "Leírás" and "Összeg".
+                    command.CommandText = "SELECT * FROM [" + schema.Rows[0]["TABLE_NAME"] + "A9:D]";
+                    using (var adapter = new OleDbDataAdapter(command))
+                    {
+                        adapter.Fill(beolvasottsorok);
+                    }
+                }
+            }
+            return beolvasottsorok;
+        }
+    }
+}

@@ -1,0 +1,180 @@
+using Konverter.Semak.NavOnlineSzamlaSema2;
+using Org.BouncyCastle.Crypto.Digests;
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Konverter.Caldarel
+{
+    public class NavOnlineSzamla2KeresFactory
+    {
+        private readonly string adotorzsszam;
+        private readonly string bejelentkezesiNev;
+        private readonly string jelszo;
+        private readonly string xmlAlairoKulcs;
+        public NavOnlineSzamla2KeresFactory(Ceg ceg)
+        {
+            this.adotorzsszam = ceg.TaxpayerId;
+            this.bejelentkezesiNev = ceg.TechnikaiFelhNev;
+            // The stored password goes through EncryptOrDecrypt, and every 'Á' in the result
+            // becomes a NUL character before it is hashed.
+            this.jelszo = SegedProgramok.EncryptOrDecrypt(ceg.TechnikaiFelhJelszo).Replace('Á', '\0');
+            this.xmlAlairoKulcs = ceg.Alairokulcs;
+        }
+
+        /// <summary>
+        /// These values are used as given, so the password here must already be plain text.
+        /// </summary>
+        public NavOnlineSzamla2KeresFactory(string adotorzsszam, string bejelentkezesiNev, string jelszo, string xmlAlairoKulcs)
+        {
+            this.adotorzsszam = adotorzsszam;
+            this.bejelentkezesiNev = bejelentkezesiNev;
+            this.jelszo = jelszo;
+            this.xmlAlairoKulcs = xmlAlairoKulcs;
+        }
+
+        public TokenExchangeRequest GetTokenExchangeRequest()
+        {
+            TokenExchangeRequest tokenExchangeRequest = new TokenExchangeRequest
+            {
+                header = this.GetBasicHeaderType(),
+                user = this.GetUserHeaderType(),
+                software = this.GetSoftwareType()
+            };
+            return tokenExchangeRequest;
+        }
+
+        public QueryInvoiceDigestRequest GetQueryInvoiceDigestRequest(DateTime from, DateTime to, int page)
+        {
+            QueryInvoiceDigestRequest queryInvoiceDigestRequest = new QueryInvoiceDigestRequest
+            {
+                header = this.GetBasicHeaderType(),
+                user = this.GetUserHeaderType(),
+                software = this.GetSoftwareType(),
+                page = page,
+                invoiceDirection = InvoiceDirectionType.INBOUND,
+                invoiceQueryParams = new InvoiceQueryParamsType
+                {
+                    mandatoryQueryParams = new MandatoryQueryParamsType
+                    {
+                        Item = new DateIntervalParamType
+                        {
+                            dateFrom = from,
+                            dateTo = to
+                        }
+                    }
+                }
+            };
+            return queryInvoiceDigestRequest;
+        }
+
+        public QueryInvoiceDataRequest GetQueryInvoiceDataRequest(string invoiceNumber, string taxNumber)
+        {
+            QueryInvoiceDataRequest queryInvoiceDataRequest = new QueryInvoiceDataRequest
+            {
+                header = this.GetBasicHeaderType(),
+                user = this.GetUserHeaderType(),
+                software = this.GetSoftwareType(),
+                invoiceNumberQuery = new InvoiceNumberQueryType
+                {
+                    invoiceNumber = invoiceNumber,
+                    invoiceDirection = InvoiceDirectionType.INBOUND,
+                    supplierTaxNumber = taxNumber
+                }
+            };
+            return queryInvoiceDataRequest;
+        }
+
+        private BasicHeaderType GetBasicHeaderType()
+        {
+            var utcDateTime = DateTime.UtcNow;
+            // Formatting with milliseconds and parsing back drops sub-millisecond ticks, e.g.
+            // 12:34:56.7891234 becomes 12:34:56.789. Parse turns the trailing Z into local time,
+            // so ToUniversalTime is needed to get back to UTC.
+            var roundedUtc = DateTime.Parse(utcDateTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ"));
+            var utcDateTimeSeconds = roundedUtc.ToUniversalTime();
+
+            BasicHeaderType basicHeaderType = new BasicHeaderType
+            {
+                requestId = GenerateRequestId(),
+                timestamp = utcDateTimeSeconds,
+                requestVersion = RequestVersionType.Item20,
+                headerVersionSpecified = true,
+                headerVersion = HeaderVersionType.Item10
+            };
+            return basicHeaderType;
+        }
+
+        private UserHeaderType GetUserHeaderType()
+        {
+            // This header comes from its own GetBasicHeaderType call, so its requestId and
+            // timestamp are generated separately from the header set on the request.
+            var basicHeaderType = GetBasicHeaderType();
+            // The signature input is the request id, then the timestamp as yyyyMMddHHmmss, then
+            // the signing key, with no separators. Milliseconds are not part of it.
+            var xmlAlairoKulcs = $"{basicHeaderType.requestId}{basicHeaderType.timestamp:yyyyMMddHHmmss}{this.xmlAlairoKulcs}";
+            UserHeaderType userHeaderType = new UserHeaderType
+            {
+                login = this.bejelentkezesiNev,
+                passwordHash = GeneratePasswordHash(this.jelszo),
+                taxNumber = this.adotorzsszam,
+                requestSignature = GenerateRequestSignature(xmlAlairoKulcs)
+            };
+
+            return userHeaderType;
+        }
+
+        private SoftwareType GetSoftwareType()
+        {
+            SoftwareType softwareType = new SoftwareType
+            {
+                softwareId = "KONVERTER2020XXXXX",
+                softwareName = "Konverter 2020",
+                softwareOperation = SoftwareOperationType.LOCAL_SOFTWARE,
+                softwareMainVersion = Program.verzioszam,
+                softwareDevName = "Example Devs Kft.",
+                softwareDevContact = "support@devhouse.example"
+            };
+            return softwareType;
+        }
+
+        private string GenerateRequestId()
+        {
+            Random random = new Random();
+            // The id is "FS", then 17 digits of local time to milliseconds, then 7 random digits,
+            // for 26 characters in all. A new Random per call is seeded from the clock, so calls
+            // close together can draw the same number.
+            return $"FS{DateTime.Now.ToString("yyyyMMddHHmmssfff")}{random.Next(1000000, 9999999)}";
+        }
+
+        /// <summary>
+        /// Returns SHA-512 of the UTF-8 password as 128 uppercase hex characters (64 bytes).
+        /// BitConverter already writes uppercase, so only the dashes are removed.
+        /// </summary>
+        private string GeneratePasswordHash(string password)
+        {
+            SHA512 shA512 = new SHA512Managed();
+            byte[] bytes = Encoding.UTF8.GetBytes(password);
+            string str = BitConverter.ToString(shA512.ComputeHash(bytes));
+            shA512.Clear();
+            return str.Replace("-", "");
+        }
+
+        /// <summary>
+        /// Returns SHA3-512 of the UTF-8 text from BouncyCastle as 128 uppercase hex characters.
+        /// Changing the digest or the casing changes every signature.
+        /// </summary>
+        private string GenerateRequestSignature(string text)
+        {
+            KeccakDigest digest = new Sha3Digest(512);
+            byte[] saltValueBytes = Encoding.UTF8.GetBytes(text);
+
+            digest.BlockUpdate(saltValueBytes, 0, saltValueBytes.Length);
+
+            byte[] result = new byte[digest.GetDigestSize()];
+            digest.DoFinal(result, 0);
+
+            return BitConverter.ToString(result).Replace("-", "").ToUpper();
+        }
+    }
+}
