@@ -4,6 +4,8 @@ using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using Konverter.Entities;
 using Konverter.Caldarel;
+using Konverter.Bank;
+using Konverter.EntitasKonfiguraciok;
 
 namespace Konverter
 {
@@ -15,7 +17,7 @@ namespace Konverter
         /// <summary>
         /// A jelen alkalmazásban az adatbázis egy file a felhasználó lokális gépén.
         /// </summary>
-        static readonly string adatbazisFajlNev = Segedprogramok.GetApplicationDataStoreFolderPath() + "\\KonverterDb.sdf";
+        static readonly string adatbazisFajlNev = System.IO.Path.Combine(Segedprogramok.GetApplicationDataStoreFolderPath(), "KonverterDb.sdf");
         
         /// <summary>
         /// Maximális adatbázisfájl méret (MB).
@@ -58,7 +60,16 @@ namespace Konverter
             {
                 // Uses the explicit local-file connection string rather than the parameterless
                 // constructor's name.
+                var ujAdatbazis = !System.IO.File.Exists(new System.Data.Common.DbConnectionStringBuilder { ConnectionString = KapcsolatiKarakterlanc }["Data Source"].ToString());
                 db = new KonverterContext(KapcsolatiKarakterlanc);
+                // Az új adatbázisfájl a programmal szállított sémából kapja a tábláit.
+                if (ujAdatbazis)
+                {
+                    using (var sema = new System.IO.StreamReader(typeof(KonverterContext).Assembly.GetManifestResourceStream("Konverter.KonverterDb.sql")))
+                    {
+                        db.Database.ExecuteSqlCommand(sema.ReadToEnd());
+                    }
+                }
             }
             return db;
         }

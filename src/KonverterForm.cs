@@ -1,16 +1,10 @@
 using Konverter.Bank;
-using Konverter.Bank.Model;
-using Konverter.Bank.Presenter;
 using Konverter.Bank.View;
 using Konverter.Common;
-using Konverter.Common.Models;
-using Konverter.Common.Presenters;
 using Konverter.Core;
 using Konverter.Entities;
 using Konverter.Invoice.Controller;
-using Konverter.Invoice.Model;
 using Konverter.Invoice.View;
-using Konverter.Opg.Model;
 using Konverter.Opg.Presenter;
 using Konverter.Opg.View;
 using System;
@@ -25,9 +19,7 @@ using log4net;
 using Konverter.Caldarel.Model;
 using Konverter.Caldarel.Presenter;
 using Konverter.Caldarel.View;
-using Konverter.Common.Repository;
 using Konverter.Common.View;
-using Konverter.Common.Models.Header;
 
 namespace Konverter
 {
@@ -84,6 +76,18 @@ namespace Konverter
             this.tsmiLekerdezesek.Enabled = allapot;
             this.tsmiRegisztracio.Enabled = allapot;
             this.tsmiExit.Enabled = allapot;
+        }
+
+        /// <summary>
+        /// Called when an MDI view closes: puts the saved panel back in front of the menu and status
+        /// strips, turns MDI off and re-enables the menus.
+        /// </summary>
+        public void VisszaallitFoablak()
+        {
+            this.Controls.Add(this.ElmentettControl);
+            this.ElmentettControl.BringToFront();
+            this.IsMdiContainer = false;
+            BeallitMenuAllapot(true);
         }
         public void BeallitFormText()
         {

@@ -56,7 +56,7 @@ namespace Konverter
 
                 return plainText;
             }
-            catch (CryptographicException e)
+            catch (System.Exception e) when (e is CryptographicException || e is System.FormatException)
             {
                 log.Error(e);
                 return null;

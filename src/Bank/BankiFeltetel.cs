@@ -1,3 +1,5 @@
+using Konverter.Entities;
+
 namespace Konverter.Bank
 {
     /// <summary>
@@ -23,7 +25,7 @@ namespace Konverter.Bank
         /// <summary>
         ///     Tranzakció típusa.
         /// </summary>
-        public BankTranzakcioTipus TransactionType { get; set; }
+        public TranzakcioTipus TransactionType { get; set; }
 
         /// <summary>
         ///     Érték, amely alapján szűrni kell.
