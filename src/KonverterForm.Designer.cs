@@ -209,6 +209,8 @@ namespace Konverter
             // 
             this.tableLayoutPanel.BackgroundImage = global::Konverter.Properties.Resources.ProgramHáttér_v02;
             resources.ApplyResources(this.tableLayoutPanel, "tableLayoutPanel");
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel.Name = "tableLayoutPanel";
             // 
             // toolStrip1

@@ -1,9 +1,9 @@
+using Konverter.Core;
 using Konverter.Entities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -113,28 +113,21 @@ namespace Konverter
                 Cursor = Cursors.WaitCursor;
                 var l = new List<Ptgadat>();
 
-                // Excel 8.0 reads the .xls format. HDR = YES takes the first row as column names,
-                // which is where names such as "AP szám" come from.
-                var connectionStringBuilder = new OleDbConnectionStringBuilder { Provider = "Microsoft.ACE.OLEDB.12.0", DataSource = fajlNev };
-                connectionStringBuilder["Extended Properties"] = "Excel 8.0; HDR = YES";
+                // The first row of each sheet gives the column names, which is where names such as
+                // "AP szám" come from.
+                var munkalapok = Segedprogramok.BeolvasXlsFajl(fajlNev);
 
-                using (var connection = new OleDbConnection(connectionStringBuilder.ConnectionString))
                 {
-                    connection.Open();
-                    var schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
                     var set = new DataSet();
-                    foreach (DataRow row in schema.Rows)
+                    foreach (DataTable munkalap in munkalapok.Tables.Cast<DataTable>().ToList())
                     {
-                        var tableName = row["TABLE_NAME"].ToString();
+                        var tableName = munkalap.TableName;
                         // Only tables whose name ends in $' are loaded, and rows from all of them
                         // are combined into one list.
                         if (tableName.EndsWith("$'"))
                         {
-                            using (var adapter = new OleDbDataAdapter("SELECT * FROM [" + tableName + "]", connection))
-                            {
-                                set.Tables.Add(tableName);
-                                adapter.Fill(set, tableName);
-                            }
+                            munkalapok.Tables.Remove(munkalap);
+                            set.Tables.Add(munkalap);
                         }
                     }
 
@@ -436,11 +429,12 @@ namespace Konverter
         /// Recalculates rounding and cash for the edited row. The daily total plus all corrections,
         /// minus card, voucher and other, is rounded by the helper. Kerekites holds that unrounded
         /// cash amount, and the cash cell gets it plus the rounding difference. The casts expect
-        /// every listed cell to hold a decimal.
+        /// every listed cell to hold a decimal. The two cells it sets raise this event again, so
+        /// changes to them are skipped.
         /// </summary>
         private void DgvPtgadat_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0) { return; }
+            if (e.RowIndex < 0 || e.ColumnIndex == kerekitesOszlop.Index || e.ColumnIndex == keszpenzOszlop.Index) { return; }
             var row = dgvPtgadat.Rows[e.RowIndex];
 
             var napiForgalom = ((decimal)row.Cells[napiForgalomOszlop.Name].Value);

@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -113,6 +115,112 @@ namespace Konverter
                 var adat = Encoding.UTF8.GetBytes(Environment.MachineName + "|" + Environment.ProcessorCount + "|" + Environment.OSVersion.Platform);
                 return string.Concat(sha.ComputeHash(adat).Take(16).Select(b => b.ToString("X2")));
             }
+        }
+
+        /// <summary>
+        /// Magyar 5 forintos kerekítés: a kerekített és az eredeti összeg különbsége.
+        /// Például 1001 → -1, 1003 → +2, 1007 → -2, 1008 → +2.
+        /// </summary>
+        public static decimal Kiszamol5FtraKerekitesKulonbozet(decimal osszeg)
+        {
+            return Math.Round(osszeg / 5, MidpointRounding.AwayFromZero) * 5 - osszeg;
+        }
+
+        /// <summary>
+        /// Igaz, ha a fájlt egy másik program zárolja (nem nyitható meg kizárólagos olvasásra).
+        /// </summary>
+        public static bool ZaroltFajl(FileInfo fajl)
+        {
+            try
+            {
+                using (fajl.Open(FileMode.Open, FileAccess.Read, FileShare.None)) { }
+                return false;
+            }
+            catch (IOException)
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// A könyvelő program átvételi (fel*.dbf) fájljai.
+        /// </summary>
+        private static readonly string[] FeladasiFajlok =
+        {
+            Allandok.FelvevoDbfFajlnev, Allandok.FelkiszDbfFajlnev, Allandok.FelnfDbfFajlnev, Allandok.FelntDbfFajlnev, Allandok.FelfokDbfFajlnev,
+            Allandok.FelkulkDbfFajlnev, Allandok.FelszallDbfFajlnev, Allandok.FelbeszDbfFajlnev, Allandok.FelkulbDbfFajlnev
+        };
+
+        private static string[] MeglevoFeladasiFajlok(string konyvtar) =>
+            Directory.GetFiles(konyvtar).Where(f => FeladasiFajlok.Contains(Path.GetFileName(f), StringComparer.OrdinalIgnoreCase)).ToArray();
+
+        public static bool TartalmazFeladasiFajlt(string konyvtar) => MeglevoFeladasiFajlok(konyvtar).Length > 0;
+
+        public static void TorolFeladasiFajlokat(string konyvtar)
+        {
+            foreach (var fajl in MeglevoFeladasiFajlok(konyvtar)) { File.Delete(fajl); }
+        }
+
+        /// <summary>
+        /// A könyvtár teljes tartalmának mentése zip fájlba.
+        /// </summary>
+        public static void Backup(string konyvtar, string zipFajl)
+        {
+            ZipFile.CreateFromDirectory(konyvtar, zipFajl);
+        }
+
+        /// <summary>
+        /// A naplóhoz tartozó NFVSZ mező: a szállító ("S") vagy vevő ("V") jele és a partnerkód.
+        /// </summary>
+        public static string GeneralNfvsz(string partnerkod, bool kimeno)
+        {
+            return (kimeno ? "V" : "S") + partnerkod;
+        }
+
+        /// <summary>
+        /// Az .xls fájlokat nem az OLE DB szolgáltató, hanem az ExcelDataReader olvassa, amely a
+        /// programmal együtt települ, így mindig rendelkezésre áll.
+        /// </summary>
+        public static bool VanTelepitveAceOledb_12_0()
+        {
+            return typeof(ExcelDataReader.ExcelReaderFactory).Assembly != null;
+        }
+
+        /// <summary>
+        /// Beolvassa az .xls fájl munkalapjait úgy, ahogy az OLE DB Excel szolgáltató adta: munkalaponként
+        /// egy tábla, a neve "Név$" (vagy "'Név$'", ha a név idézőjelet kíván), az oszlopnevek a
+        /// fejlécsorból. A fejléc a fejlecSora. sorban van (1-től számozva), és csak az első
+        /// oszlopokSzama oszlop kerül be. A szöveg string, a szám double, a dátum DateTime, az üres cella DBNull.
+        /// </summary>
+        public static DataSet BeolvasXlsFajl(string fajlnev, int fejlecSora = 1, int oszlopokSzama = int.MaxValue)
+        {
+            var munkalapok = new DataSet();
+            using (var stream = File.Open(fajlnev, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var reader = ExcelDataReader.ExcelReaderFactory.CreateReader(stream))
+            {
+                do
+                {
+                    var nev = reader.Name + "$";
+                    var tabla = munkalapok.Tables.Add(nev.All(c => char.IsLetterOrDigit(c) || c == '_' || c == '$') ? nev : "'" + nev + "'");
+                    var sor = 0;
+                    while (reader.Read())
+                    {
+                        if (++sor < fejlecSora) { continue; }
+                        var ertekek = Enumerable.Range(0, Math.Min(reader.FieldCount, oszlopokSzama)).Select(reader.GetValue).ToArray();
+                        if (sor == fejlecSora)
+                        {
+                            for (var i = 0; i < ertekek.Length; i++)
+                            {
+                                var oszlopnev = Convert.ToString(ertekek[i])?.Trim();
+                                tabla.Columns.Add(string.IsNullOrEmpty(oszlopnev) || tabla.Columns.Contains(oszlopnev) ? "F" + (i + 1) : oszlopnev, typeof(object));
+                            }
+                            continue;
+                        }
+                        tabla.Rows.Add(ertekek.Take(tabla.Columns.Count).Select(e => e ?? DBNull.Value).ToArray());
+                    }
+                } while (reader.NextResult());
+            }
+            return munkalapok;
         }
 
         /// <summary>

@@ -4,8 +4,6 @@ namespace Konverter.Caldarel.Model
     using System.Data;
     using System.Linq;
     using Konverter.Entities;
-    using Konverter.Letoltes;
-    using Semak.Entitasok.Konyveles;
 
     public class FeladasModel
     {

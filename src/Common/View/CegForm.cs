@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Konverter.Core;
@@ -36,6 +37,23 @@ namespace Konverter.Common.View
         private readonly TextBox tbxTechnikaiFelhNev = new TextBox { Name = "tbxTechnikaiFelhNev", MaxLength = 15 };
         private readonly TextBox tbxJelszo = new TextBox { Name = "tbxJelszo", UseSystemPasswordChar = true, Width = 330 };
         private readonly TextBox tbxAlairokulcs = new TextBox { Name = "tbxAlairokulcs", Width = 330 };
+        private readonly DataGridView dgvPenztargepek = new DataGridView { Name = "dgvPenztargepek", Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false };
+        private readonly BindingList<PenztargepTorzs> penztargepek = new BindingList<PenztargepTorzs>();
+
+        /// <summary>
+        /// A pénztárgép-törzs oszlopai: a PenztargepTorzs tulajdonsága és a fejléc szövege.
+        /// </summary>
+        private static readonly (string tulajdonsag, string fejlec)[] PenztargepOszlopok =
+        {
+            (nameof(PenztargepTorzs.ApSzam), "AP szám"), (nameof(PenztargepTorzs.Naplo), "Napló"), (nameof(PenztargepTorzs.Gyujto), "Gyűjtő"),
+            (nameof(PenztargepTorzs.PenztarFokszam), "Pénztár"), (nameof(PenztargepTorzs.KerekitesVesztesegFokszam), "Kerekítési veszteség"),
+            (nameof(PenztargepTorzs.KerekitesNyeresegFokszam), "Kerekítési nyereség"), (nameof(PenztargepTorzs.BankkartyaFokszam), "Bankkártya"),
+            (nameof(PenztargepTorzs.UtalvanyFokszam), "Utalvány"), (nameof(PenztargepTorzs.EgyebFokszam), "Egyéb"),
+            (nameof(PenztargepTorzs.Arbevetel5Fokszam), "Árbevétel 5%"), (nameof(PenztargepTorzs.Arbevetel18Fokszam), "Árbevétel 18%"),
+            (nameof(PenztargepTorzs.Arbevetel27Fokszam), "Árbevétel 27%"), (nameof(PenztargepTorzs.ArbevetelAjtFokszam), "Árbevétel AJT"),
+            (nameof(PenztargepTorzs.ArbevetelTamFokszam), "Árbevétel TAM"), (nameof(PenztargepTorzs.Afa5Fokszam), "Áfa 5%"),
+            (nameof(PenztargepTorzs.Afa18Fokszam), "Áfa 18%"), (nameof(PenztargepTorzs.Afak27Fokszam), "Áfa 27%"),
+        };
 
         /// <param name="ceg">A módosítandó cég; null esetén új cég rögzítése.</param>
         public CegForm(Ceg ceg)
@@ -71,6 +89,22 @@ namespace Konverter.Common.View
                 ("Kerekítési különbözet:", tbxKerekitesFokszam)));
             lapok.TabPages.Add(UjLap("NAV technikai felhasználó",
                 ("Adószám (8 számjegy):", tbxAdoszam), ("Felhasználónév:", tbxTechnikaiFelhNev), ("Jelszó:", tbxJelszo), ("XML aláírókulcs:", tbxAlairokulcs)));
+
+            foreach (var (tulajdonsag, fejlec) in PenztargepOszlopok)
+            {
+                dgvPenztargepek.Columns.Add(new DataGridViewTextBoxColumn { Name = tulajdonsag, DataPropertyName = tulajdonsag, HeaderText = fejlec, MaxInputLength = tulajdonsag == nameof(PenztargepTorzs.Naplo) ? 1 : 20 });
+            }
+            dgvPenztargepek.DataSource = penztargepek;
+            var btnUjPenztargep = new Button { Name = "btnUjPenztargep", Text = "Új pénztárgép", AutoSize = true };
+            btnUjPenztargep.Click += (s, e) => penztargepek.Add(new PenztargepTorzs());
+            var btnPenztargepTorlese = new Button { Name = "btnPenztargepTorlese", Text = "Pénztárgép törlése", AutoSize = true };
+            btnPenztargepTorlese.Click += (s, e) => { if (dgvPenztargepek.CurrentRow != null) { penztargepek.RemoveAt(dgvPenztargepek.CurrentRow.Index); } };
+            var penztargepGombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
+            penztargepGombok.Controls.AddRange(new Control[] { btnUjPenztargep, btnPenztargepTorlese });
+            var penztargepLap = new TabPage("Pénztárgépek");
+            penztargepLap.Controls.Add(dgvPenztargepek);
+            penztargepLap.Controls.Add(penztargepGombok);
+            lapok.TabPages.Add(penztargepLap);
 
             var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
             var btnMentes = new Button { Name = "btnMentes", Text = "Mentés", AutoSize = true };
@@ -147,6 +181,19 @@ namespace Konverter.Common.View
             tbxTechnikaiFelhNev.Text = ceg.TechnikaiFelhNev;
             tbxJelszo.Text = string.IsNullOrEmpty(ceg.TechnikaiFelhJelszo) ? string.Empty : Segedprogramok.EncryptOrDecrypt(ceg.TechnikaiFelhJelszo.Replace('Á', (char)0));
             tbxAlairokulcs.Text = ceg.Alairokulcs;
+            // A rács másolatokat szerkeszt, így a Mégse nem módosítja a tárolt pénztárgépeket.
+            foreach (var penztargep in ceg.PenztargepTorzsek) { penztargepek.Add(Masol(penztargep)); }
+        }
+
+        private static PenztargepTorzs Masol(PenztargepTorzs forras)
+        {
+            var masolat = new PenztargepTorzs();
+            foreach (var (tulajdonsag, _) in PenztargepOszlopok)
+            {
+                var property = typeof(PenztargepTorzs).GetProperty(tulajdonsag);
+                property.SetValue(masolat, property.GetValue(forras));
+            }
+            return masolat;
         }
 
         private void BtnMentes_Click(object sender, EventArgs e)
@@ -175,6 +222,18 @@ namespace Konverter.Common.View
                 return;
             }
 
+            var hibasPenztargep = penztargepek.FirstOrDefault(p => string.IsNullOrWhiteSpace(p.ApSzam) || !Segedprogramok.ErvenyesNaplokod(p.Naplo));
+            if (hibasPenztargep != null)
+            {
+                Segedprogramok.MegjelenitErrorMsgBox("A pénztárgépek AP számát és naplóját (szám vagy az ABC nagy betűje) meg kell adni!");
+                return;
+            }
+            if (penztargepek.GroupBy(p => p.ApSzam.Trim()).Any(g => g.Count() > 1))
+            {
+                Segedprogramok.MegjelenitErrorMsgBox("Egy AP szám csak egyszer szerepelhet a pénztárgépek között!");
+                return;
+            }
+
             ceg.Id = kod;
             ceg.Nev = tbxNev.Text.Trim();
             ceg.Konyveloprogram = (KulsoProgramTipus)(cbxKonyveloprogram.SelectedIndex + 1);
@@ -198,6 +257,12 @@ namespace Konverter.Common.View
             ceg.Alairokulcs = tbxAlairokulcs.Text.Trim();
 
             if (ujCeg) { db.Cegek.Add(ceg); }
+            db.PenztargepTorzsek.RemoveRange(ceg.PenztargepTorzsek.ToList());
+            foreach (var penztargep in penztargepek)
+            {
+                penztargep.ApSzam = penztargep.ApSzam.Trim();
+                ceg.PenztargepTorzsek.Add(Masol(penztargep));
+            }
             db.SaveChanges();
             DialogResult = DialogResult.OK;
         }

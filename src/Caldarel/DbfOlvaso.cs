@@ -1,0 +1,73 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Konverter.Caldarel.Model;
+
+namespace Konverter.Caldarel
+{
+    /// <summary>
+    /// A könyvelő program adatállományainak olvasása.
+    /// </summary>
+    public interface IDbfOlvaso
+    {
+        /// <summary>A könyvelő programban rögzített naplók táblája ("naplo" oszlop).</summary>
+        DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram);
+    }
+
+    /// <summary>
+    /// dBase (DBF) táblák olvasója. A tábla oszlopai a mezőnevek kisbetűvel, az értékek a mezők
+    /// szövege, jobbról szóköz nélkül.
+    /// </summary>
+    public class DbfOlvaso : IDbfOlvaso
+    {
+        /// <summary>A könyvelő program naplóinak táblája a cég könyvtárában.</summary>
+        public const string NaploDbfFajlnev = "naplo.dbf";
+
+        public DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram)
+        {
+            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), NaploDbfFajlnev, StringComparison.OrdinalIgnoreCase));
+            if (fajl == null)
+            {
+                throw new FileNotFoundException($"A könyvelő program naplóinak táblája ({NaploDbfFajlnev}) nem található a cég könyvtárában ({konyvtar})!");
+            }
+            return BeolvasDbf(fajl);
+        }
+
+        public DataTable BeolvasDbf(string fajlnev)
+        {
+            var tabla = new DataTable(Path.GetFileNameWithoutExtension(fajlnev));
+            using (var reader = new BinaryReader(File.OpenRead(fajlnev)))
+            {
+                reader.ReadBytes(4);
+                var rekordokSzama = reader.ReadInt32();
+                var fejlecHossz = reader.ReadInt16();
+                var rekordHossz = reader.ReadInt16();
+                reader.ReadBytes(20);
+
+                var hosszak = new System.Collections.Generic.List<int>();
+                // A mezőleírók (32 bájt) a 0x0D lezáró bájtig tartanak.
+                for (var elso = reader.ReadByte(); elso != 0x0D; elso = reader.ReadByte())
+                {
+                    var leiro = new[] { elso }.Concat(reader.ReadBytes(31)).ToArray();
+                    tabla.Columns.Add(System.Text.Encoding.ASCII.GetString(leiro, 0, 11).TrimEnd('\0').ToLowerInvariant(), typeof(string));
+                    hosszak.Add(leiro[16]);
+                }
+
+                reader.BaseStream.Position = fejlecHossz;
+                for (var i = 0; i < rekordokSzama; i++)
+                {
+                    var rekord = reader.ReadBytes(rekordHossz);
+                    if (rekord[0] == '*') { continue; }
+                    var ertekek = new object[hosszak.Count];
+                    for (int m = 0, pozicio = 1; m < hosszak.Count; pozicio += hosszak[m], m++)
+                    {
+                        ertekek[m] = DbfFajlGeneralo.Kodlap.GetString(rekord, pozicio, hosszak[m]).TrimEnd();
+                    }
+                    tabla.Rows.Add(ertekek);
+                }
+            }
+            return tabla;
+        }
+    }
+}
