@@ -117,6 +117,34 @@ namespace Konverter
             }
         }
 
+        #region Banki tételek szövegei
+        /// <summary>
+        /// A banki szöveg sortörései szóközzé válnak, a szöveg elejéről és végéről a szóközök lekerülnek.
+        /// </summary>
+        public static string CleanString(string szoveg)
+        {
+            return Regex.Replace(szoveg ?? string.Empty, @"[\r\n\t]+", " ").Trim();
+        }
+
+        /// <summary>
+        /// A bankszámlaszámban csak a betűk, számjegyek és kötőjelek maradnak meg (idézőjel, szóköz nem).
+        /// </summary>
+        public static string TisztitBankszamlaszam(string bankszamlaszam)
+        {
+            return new string((bankszamlaszam ?? string.Empty).Where(c => char.IsLetterOrDigit(c) || c == '-').ToArray()).Trim('-');
+        }
+
+        /// <summary>
+        /// A szöveg levágva a könyvelő program szövegmezőjének hosszára (WUJEGYKE 40, a többi 25 karakter).
+        /// </summary>
+        public static string SubText(string szoveg, KulsoProgramTipus konyveloprogram)
+        {
+            var hossz = konyveloprogram == KulsoProgramTipus.Wujegyke ? Core.Configurations.WUJEGYKE_TEXT_FIELD_LENGTH : Core.Configurations.UJEGYKE_TEXT_FIELD_LENGTH;
+            szoveg = szoveg ?? string.Empty;
+            return szoveg.Length > hossz ? szoveg.Substring(0, hossz) : szoveg;
+        }
+        #endregion
+
         /// <summary>
         /// Magyar 5 forintos kerekítés: a kerekített és az eredeti összeg különbsége.
         /// Például 1001 → -1, 1003 → +2, 1007 → -2, 1008 → +2.

@@ -51,5 +51,39 @@ namespace Konverter.Bank
         ///     Cég entitása.
         /// </summary>
         public virtual Ceg Company { get; set; }
+
+        /// <summary>
+        ///     Igaz, ha a feltétel illeszkedik a banki tételre: a kiválasztott oszlop értéke (kis- és
+        ///     nagybetűtől függetlenül) tartalmazza, egyenlő vele, vele kezdődik vagy végződik, és a
+        ///     tétel iránya is egyezik (jóváírás: pozitív, terhelés: negatív összeg). Bankszámlaszámnál
+        ///     a kötőjelek és szóközök nem számítanak.
+        /// </summary>
+        public bool Illeszkedik(string partnerNeve, string kozlemeny, string bankszamlaszam, string szoveg, decimal osszeg)
+        {
+            if (string.IsNullOrEmpty(Value) || (TransactionType == TranzakcioTipus.Jovarias ? osszeg <= 0 : osszeg >= 0))
+            {
+                return false;
+            }
+            var ertek = Value;
+            string oszlop;
+            switch (ColumnType)
+            {
+                case BankiFeltetelOszlopTipus.PARTNER_NEVE: oszlop = partnerNeve; break;
+                case BankiFeltetelOszlopTipus.KOZLEMENY: oszlop = kozlemeny; break;
+                case BankiFeltetelOszlopTipus.BANKSZAMLASZAM:
+                    oszlop = (bankszamlaszam ?? string.Empty).Replace("-", "").Replace(" ", "");
+                    ertek = ertek.Replace("-", "").Replace(" ", "");
+                    break;
+                default: oszlop = szoveg; break;
+            }
+            oszlop = oszlop ?? string.Empty;
+            switch (Action)
+            {
+                case MuveletTipus.Egyenlo: return string.Equals(oszlop, ertek, System.StringComparison.CurrentCultureIgnoreCase);
+                case MuveletTipus.Kezdete: return oszlop.StartsWith(ertek, System.StringComparison.CurrentCultureIgnoreCase);
+                case MuveletTipus.Vege: return oszlop.EndsWith(ertek, System.StringComparison.CurrentCultureIgnoreCase);
+                default: return oszlop.IndexOf(ertek, System.StringComparison.CurrentCultureIgnoreCase) >= 0;
+            }
+        }
     }   // BankiFeltetel
 }

@@ -54,7 +54,7 @@ namespace Konverter.Common
                 using (FolderBrowserDialog frm = new FolderBrowserDialog())
                 {
                     if (frm.ShowDialog() == DialogResult.OK)
-                        Util.Backup(companyDirectory, $@"{frm.SelectedPath}\{companyNumber}_{DateTime.Now:yyyyMMdd_HHmmss}.zip");
+                        Segedprogramok.Backup(companyDirectory, $@"{frm.SelectedPath}\{companyNumber}_{DateTime.Now:yyyyMMdd_HHmmss}.zip");
                     return true;
                 }
             }

@@ -8,7 +8,6 @@ using Konverter.Caldarel;
 using Konverter.Caldarel.Model;
 using Konverter.Common.View;
 using Konverter.Entities;
-using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace Konverter.Tests
@@ -48,27 +47,11 @@ namespace Konverter.Tests
             return KonverterContext.GetDb().Cegek.Single();
         }
 
-        /// <summary>PTGADAT .xls: egy "OPG Adat" munkalap a fejléccel és a megadott napokkal.</summary>
+        /// <summary>PTGADAT .xls: egy "OPG Adat" munkalap a fejléccel és a megadott napokkal (A00: 5%, C00: 27%).</summary>
         private static string PtgadatXls(params (string apSzam, string datum, double zaras, double forgalom, double a00, double c00)[] napok)
         {
-            var fajl = Path.Combine(Path.GetTempPath(), "ptgadat_" + Guid.NewGuid().ToString("N") + ".xls");
-            var munkafuzet = new HSSFWorkbook();
-            var lap = munkafuzet.CreateSheet("OPG Adat");
-            var fejlec = new[] { "AP szám", "Dátum", "Zárás sorszám", "Napi forgalom", "A00", "B00", "C00", "D00", "E00" };
-            var fejlecSor = lap.CreateRow(0);
-            for (var i = 0; i < fejlec.Length; i++) { fejlecSor.CreateCell(i).SetCellValue(fejlec[i]); }
-            for (var s = 0; s < napok.Length; s++)
-            {
-                var sor = lap.CreateRow(s + 1);
-                sor.CreateCell(0).SetCellValue(napok[s].apSzam);
-                sor.CreateCell(1).SetCellValue(napok[s].datum);
-                sor.CreateCell(2).SetCellValue(napok[s].zaras);
-                sor.CreateCell(3).SetCellValue(napok[s].forgalom);
-                sor.CreateCell(4).SetCellValue(napok[s].a00);
-                sor.CreateCell(6).SetCellValue(napok[s].c00);
-            }
-            using (var stream = File.Create(fajl)) { munkafuzet.Write(stream); }
-            return fajl;
+            return Fajlok.Xls("OPG Adat", 0, new[] { new object[] { "AP szám", "Dátum", "Zárás sorszám", "Napi forgalom", "A00", "B00", "C00", "D00", "E00" } }
+                .Concat(napok.Select(n => new object[] { n.apSzam, n.datum, n.zaras, n.forgalom, n.a00, null, n.c00 })).ToArray());
         }
 
         /// <summary>A vezérlő a fájllal (Tallózás) és a 2026. novemberi időszakkal beolvasva.</summary>

@@ -41,27 +41,40 @@ namespace Konverter.Tests
                 finally { timer.Stop(); foreach (var f in Application.OpenForms.Cast<Form>().ToList()) { f.Dispose(); } }
             });
             szal.SetApartmentState(ApartmentState.STA);
+            szal.CurrentCulture = Thread.CurrentThread.CurrentCulture;
             szal.Start();
-            if (!szal.Join(TimeSpan.FromMinutes(2))) { throw new TimeoutException("A teszt nem fejeződött be (nyitva maradt egy ablak?)."); }
+            if (!szal.Join(TimeSpan.FromMinutes(2)))
+            {
+                throw new TimeoutException("A teszt nem fejeződött be. Nyitott ablakok: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)) + "; üzenetek: " + string.Join(" | ", ui.Uzenetek));
+            }
             if (hiba != null) { throw new Exception(hiba.Message, hiba); }
             return eredmeny;
         }
 
+        private readonly HashSet<Form> kezeltAblakok = new HashSet<Form>();
+
+        /// <summary>
+        /// Minden új modális ablakot egyszer kezel, az időzítő eseményén kívül (BeginInvoke), így a
+        /// kezelés közben megnyíló további ablakokat is eléri.
+        /// </summary>
         private void KezelModalisAblakokat()
         {
-            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && kezeltAblakok.Add(f)).ToList())
             {
-                var szoveg = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (szoveg != null)
+                form.BeginInvoke((Action)(() =>
                 {
-                    Uzenetek.Add((string)szoveg.GetValue(form));
-                    var gombok = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    form.DialogResult = gombok == MessageBoxButtons.YesNo ? (Valaszok.Count > 0 ? Valaszok.Dequeue() : DialogResult.Yes) : DialogResult.OK;
-                }
-                else if (!Parbeszed(form))
-                {
-                    form.DialogResult = DialogResult.Cancel;
-                }
+                    var szoveg = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (szoveg != null)
+                    {
+                        Uzenetek.Add((string)szoveg.GetValue(form));
+                        var gombok = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                        form.DialogResult = gombok == MessageBoxButtons.YesNo ? (Valaszok.Count > 0 ? Valaszok.Dequeue() : DialogResult.Yes) : DialogResult.OK;
+                    }
+                    else if (!Parbeszed(form))
+                    {
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                }));
             }
         }
 

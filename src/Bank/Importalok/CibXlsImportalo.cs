@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 
 namespace Konverter.Bank.Importalok
 {
@@ -298,39 +297,12 @@ namespace Konverter.Bank.Importalok
         }
 
         /// <summary>
-        /// Opens the .xls file through the Jet 4.0 OLE DB provider. That provider only exists as a
-        /// 32-bit component, so the process has to run as 32-bit.
+        /// Reads the first worksheet from row 9, columns A to D, so row 9 supplies the column headers
+        /// such as "Könyvelési dátum", "Leírás" and "Összeg".
         /// </summary>
         private DataTable BeolvasXlsFajl()
         {
-            var builder = new OleDbConnectionStringBuilder
-            {
-                DataSource = fajlnev,
-                Provider = "Microsoft.Jet.OLEDB.4.0",
-            };
-            builder.Add("Extended Properties", "Excel 8.0");
-
-            DataTable beolvasottsorok = new DataTable();
-            using (var connection = new OleDbConnection())
-            {
-                connection.ConnectionString = builder.ConnectionString;
-                connection.Open();
-                // The table name comes from the first worksheet in the schema list, which is not
-                // necessarily the first tab as shown in Excel.
-                var schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
-
-                using (var command = connection.CreateCommand())
-                {
-                    // The range starts at row 9 and reads columns A to D, so row 9 supplies the
-                    // column headers such as "Könyvelési dátum", "Leírás" and "Összeg".
-                    command.CommandText = "SELECT * FROM [" + schema.Rows[0]["TABLE_NAME"] + "A9:D]";
-                    using (var adapter = new OleDbDataAdapter(command))
-                    {
-                        adapter.Fill(beolvasottsorok);
-                    }
-                }
-            }
-            return beolvasottsorok;
+            return Segedprogramok.BeolvasXlsFajl(fajlnev, 9, 4).Tables[0];
         }
     }
 }

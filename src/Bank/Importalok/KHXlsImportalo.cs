@@ -1,12 +1,11 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using static Konverter.Segedprogramok;
 
 namespace Konverter.Bank.Importalok
 {
     /// <summary>
-    /// Reads the KH Excel export through the Jet OLE DB provider and keeps only forint items.
+    /// Reads the KH Excel export and keeps only forint items.
     /// </summary>
     public class KHXlsImportalo : BankImportalo
     {
@@ -78,39 +77,11 @@ namespace Konverter.Bank.Importalok
         }
 
         /// <summary>
-        /// Reads only the first sheet the schema lists. HDR=YES takes the first row as column
-        /// names, and IMEX=1 reads mixed-type columns as text.
+        /// Reads only the first sheet. Its first row gives the column names.
         /// </summary>
         DataTable BeolvasXlsFajl()
         {
-            OleDbConnectionStringBuilder builder = new OleDbConnectionStringBuilder();
-            builder.DataSource = fajlnev;
-            // Jet 4.0 opens only .xls files and runs only in a 32-bit process.
-            builder.Provider = "Microsoft.Jet.OLEDB.4.0";
-            builder.Add("Extended Properties", "Excel 8.0;HDR=YES;IMEX=1");
-
-            DataTable cellak = new DataTable();
-            using (OleDbConnection openCon = new OleDbConnection())
-            {
-                openCon.ConnectionString = builder.ConnectionString;
-                openCon.Open();
-
-                DataTable excelSchema = openCon.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
-                string sheetName = excelSchema.Rows[0]["TABLE_NAME"].ToString();
-
-                using (OleDbCommand command = openCon.CreateCommand())
-                {
-                    // Header texts must match these names exactly, or the query fails.
-                    command.CommandText = "SELECT [Könyvelés dátuma], [Összeg devizaneme], [Partner elnevezése], [Partner számla], Közlemény, Összeg FROM [" + sheetName + "]";
-
-                    using (OleDbDataAdapter adapter = new OleDbDataAdapter(command))
-                    {
-                        adapter.Fill(cellak);
-                    }
-                }
-            }
-
-            return cellak;
+            return Segedprogramok.BeolvasXlsFajl(fajlnev).Tables[0];
         }
     }
 }

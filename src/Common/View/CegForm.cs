@@ -67,6 +67,7 @@ namespace Konverter.Common.View
                 LevonhatoAfaFokszam = Configurations.DEDUCTIBLE_VAT_OF_DOMESTIC_SERVICES_GLA,
                 PenztarFokszamBeSzla = Configurations.CASH_GLA,
                 RoundingDefferenceGLA = Configurations.ROUNDING_DEFFERENCE_GLA,
+                BankiFeltetelek = Configurations.MintaBankiFeltetelek(),
             };
 
             Text = ujCeg ? "Új cég" : "Cég módosítása - " + this.ceg.Info;
