@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Konverter.Common.View;
 
 namespace Konverter
 {
@@ -16,12 +17,7 @@ namespace Konverter
 
         public IdoszakMegadasaForm()
         {
-            Text = "Időszak megadása";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Size = new System.Drawing.Size(420, 130);
+            Urlap.BeallitParbeszedablak(this, "Időszak megadása", 420, 130);
 
             var aktualisHonapElso = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             dtpTol.Value = aktualisHonapElso.AddMonths(-1);
@@ -32,8 +28,7 @@ namespace Konverter
             var btnMegse = new Button { Text = "Mégse", AutoSize = true, DialogResult = DialogResult.Cancel };
             var mezok = new FlowLayoutPanel { Dock = DockStyle.Fill, Padding = new Padding(10) };
             mezok.Controls.AddRange(new Control[] { new Label { Text = "Időszak:", AutoSize = true }, dtpTol, new Label { Text = "-", AutoSize = true }, dtpIg });
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
-            gombok.Controls.AddRange(new Control[] { btnMegse, btnOk });
+            var gombok = Urlap.GombSor(btnMegse, btnOk);
             Controls.Add(mezok);
             Controls.Add(gombok);
             AcceptButton = btnOk;

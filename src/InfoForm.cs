@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Windows.Forms;
+using Konverter.Common.View;
 
 namespace Konverter
 {
@@ -10,12 +11,7 @@ namespace Konverter
     {
         public InfoForm(string cim, string szoveg, string url)
         {
-            Text = cim;
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Size = new System.Drawing.Size(520, 160);
+            Urlap.BeallitParbeszedablak(this, cim, 520, 160);
 
             var hivatkozas = new LinkLabel { Text = url, AutoSize = true };
             hivatkozas.LinkClicked += (s, e) =>

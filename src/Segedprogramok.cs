@@ -211,7 +211,7 @@ namespace Konverter
         /// </summary>
         public static bool VanTelepitveAceOledb_12_0()
         {
-            return typeof(ExcelDataReader.ExcelReaderFactory).Assembly != null;
+            return true;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Konverter.Common.View;
 
 namespace Konverter.Bank
 {
@@ -23,8 +24,7 @@ namespace Konverter.Bank
 
             var btnOk = new Button { Name = "btnOk", Text = "OK", AutoSize = true, DialogResult = DialogResult.OK };
             var btnMegse = new Button { Text = "Mégse", AutoSize = true, DialogResult = DialogResult.Cancel };
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
-            gombok.Controls.AddRange(new Control[] { btnMegse, btnOk });
+            var gombok = Urlap.GombSor(btnMegse, btnOk);
             Controls.Add(lbxBankszamlaszamok);
             Controls.Add(gombok);
             AcceptButton = btnOk;

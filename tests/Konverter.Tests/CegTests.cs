@@ -52,8 +52,6 @@ namespace Konverter.Tests
         public void CegKivalasztasa_AFoablakACegbeLepEsUjrakezdheto()
         {
             Ui.UjAdatbazis();
-            Settings.Default.FrissitesEllenorzese = false;
-            Settings.Default.ValtozasokMegjelenitese = false;
             Ui.Futtat(ui =>
             {
                 MentCeg("001", "Első Kft");

@@ -18,8 +18,6 @@ namespace Konverter.Tests
         public void Inditas_UjAdatbazissal_FreeVerziokentNyilikMeg()
         {
             var fajl = Ui.UjAdatbazis();
-            Settings.Default.FrissitesEllenorzese = false;
-            Settings.Default.ValtozasokMegjelenitese = false;
             Ui.Futtat(ui =>
             {
                 var cegValasztoMegnyilt = false;
@@ -51,8 +49,6 @@ namespace Konverter.Tests
         {
             Ui.UjAdatbazis();
             var valasztott = Path.Combine(Path.GetTempPath(), "konverter_valasztott_" + Guid.NewGuid().ToString("N") + ".sdf");
-            Settings.Default.FrissitesEllenorzese = false;
-            Settings.Default.ValtozasokMegjelenitese = false;
             Program.TesztMod = true;
             try
             {
@@ -81,9 +77,7 @@ namespace Konverter.Tests
         [Fact]
         public void FrissitesEllenorzes_ElerhetetlenCimeknel_UzenetetAdEsAProgramTovabbmegy()
         {
-            Ui.UjAdatbazis();
-            Settings.Default.FrissitesEllenorzese = true;
-            Settings.Default.ValtozasokMegjelenitese = false;
+            Ui.UjAdatbazis(frissitesEllenorzese: true);
             Ui.Futtat(ui =>
             {
                 var cegValasztoMegnyilt = false;
@@ -138,9 +132,7 @@ namespace Konverter.Tests
         [Fact]
         public void Valtozasok_AVerzioszamraKattintvaAProgramValtozasaitMutatja()
         {
-            Ui.UjAdatbazis();
-            Settings.Default.FrissitesEllenorzese = false;
-            Settings.Default.ValtozasokMegjelenitese = true;
+            Ui.UjAdatbazis(valtozasokMegjelenitese: true);
             Ui.Futtat(ui =>
             {
                 var valtozasok = new System.Collections.Generic.List<string>();
@@ -184,8 +176,6 @@ namespace Konverter.Tests
         public void Kilepes_CsakMegerositesUtanZarjaBeAProgramot()
         {
             Ui.UjAdatbazis();
-            Settings.Default.FrissitesEllenorzese = false;
-            Settings.Default.ValtozasokMegjelenitese = false;
             Ui.Futtat(ui =>
             {
                 var form = new KonverterForm();

@@ -23,8 +23,6 @@ namespace Konverter.Tests
         internal static Ceg UjCegPenztargeppel(params string[] konyveltNaplok)
         {
             Ui.UjAdatbazis();
-            Properties.Settings.Default.FrissitesEllenorzese = false;
-            Properties.Settings.Default.ValtozasokMegjelenitese = false;
             var konyvtar = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "konverter_ceg_" + Guid.NewGuid().ToString("N"))).FullName;
             new DbfFajlGeneralo(KulsoProgramTipus.Ujegyke).Ir(Path.Combine(konyvtar, "NAPLO.DBF"), konyveltNaplok.Select(n => new NaploRekord { Naplo = n }));
             using (var form = new CegForm(null))

@@ -87,9 +87,14 @@ namespace Konverter.Tests
         private static IEnumerable<ToolStripMenuItem> Menupontok(ToolStripItemCollection elemek) =>
             elemek.OfType<ToolStripMenuItem>().SelectMany(m => new[] { m }.Concat(Menupontok(m.DropDownItems)));
 
-        /// <summary>Új, üres adatbázisfájl a tesztnek; a KonverterContext ezt nyitja meg.</summary>
-        public static string UjAdatbazis()
+        /// <summary>
+        /// Új, üres adatbázisfájl a tesztnek (a KonverterContext ezt nyitja meg), és az indításkori
+        /// frissítésellenőrzés, illetve változáslista beállítása.
+        /// </summary>
+        public static string UjAdatbazis(bool frissitesEllenorzese = false, bool valtozasokMegjelenitese = false)
         {
+            Properties.Settings.Default.FrissitesEllenorzese = frissitesEllenorzese;
+            Properties.Settings.Default.ValtozasokMegjelenitese = valtozasokMegjelenitese;
             using (var context = new KonverterContext(KonverterContext.KapcsolatiKarakterlanc)) { context.Reset(); }
             var fajl = Path.Combine(Path.GetTempPath(), "konverter_teszt_" + Guid.NewGuid().ToString("N") + ".sdf");
             KonverterContext.KapcsolatiKarakterlanc = $"Data Source={fajl};Max Database Size={KonverterContext.AdatbazisfajlMaximalisMeret}";

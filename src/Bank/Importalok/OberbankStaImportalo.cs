@@ -15,19 +15,14 @@ namespace Konverter.Bank.Importalok
     /// (?20-?29 közlemény, ?31 partner számlaszáma, ?32-?33 partner neve; tagolás nélkül a teljes
     /// szöveg a közlemény).
     /// </summary>
-    public class OberbankStaImportalo : BankImportalo
+    public class OberbankStaImportalo : SzamlankentiImportalo
     {
         private static readonly Regex TetelSor = new Regex(@"^(?<datum>\d{6})(\d{4})?(?<jel>RC|RD|C|D)[A-Z]?(?<osszeg>\d+,\d*)");
-        private readonly List<(string szamla, BankiTetel tetel)> beolvasottSorok = new List<(string, BankiTetel)>();
 
         public OberbankStaImportalo(string fajlnev, DateTime tol, DateTime ig, KulsoProgramTipus kulsoProgram)
             : base(fajlnev, tol, ig, kulsoProgram)
         {
         }
-
-        public override bool TobbBankszamlaszamKezeles => true;
-
-        public override List<string> Bankszamlaszamok() => beolvasottSorok.Select(s => s.szamla).Distinct().ToList();
 
         public override void BeolvasImportFajl()
         {
@@ -103,36 +98,6 @@ namespace Konverter.Bank.Importalok
             tetel.Bankszamlaszam = string.Concat(mezok.Where(m => m.kod == 31).Select(m => m.ertek));
             tetel.Nev = string.Concat(mezok.Where(m => m.kod == 32 || m.kod == 33).Select(m => m.ertek));
             tetel.TranzakcioTipusa = string.Concat(mezok.Where(m => m.kod == 0).Select(m => m.ertek));
-        }
-
-        public override DataTable Importal()
-        {
-            int szamlalo = 0;
-            foreach (var (szamla, bankiTetel) in beolvasottSorok)
-            {
-                if (!string.IsNullOrEmpty(KivalasztottBankszamlaszam) && szamla != KivalasztottBankszamlaszam)
-                    continue;
-
-                if (bankiTetel.Datum < tol || bankiTetel.Datum > ig || bankiTetel.Devizanem != Huf)
-                    continue;
-
-                if (szamlalo++ == BeolvashatoSorokSzamaDemoUzemmodban && DemoUzemmod)
-                    break;
-
-                string partnerNev = Segedprogramok.CleanString(bankiTetel.Nev);
-                string kozlemeny = Segedprogramok.CleanString(bankiTetel.Kozlemeny);
-                string konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
-                if (string.IsNullOrWhiteSpace(konyvNev))
-                {
-                    konyvNev = Segedprogramok.CleanString(bankiTetel.TranzakcioTipusa);
-                }
-                importDataTable.Rows.Add(false, bankiTetel.Datum, partnerNev, Segedprogramok.TisztitBankszamlaszam(bankiTetel.Bankszamlaszam),
-                    kozlemeny, Math.Round(bankiTetel.Osszeg, MidpointRounding.AwayFromZero), Segedprogramok.SubText(konyvNev, konyveloprogram));
-            }
-
-            RendezImportDataTable();
-
-            return importDataTable;
         }
     }
 }

@@ -12,18 +12,13 @@ namespace Konverter.Bank.Importalok
     /// A UniCredit CAM kivonata: ISO 20022 camt.053.001.02 (BkToCstmrStmt) XML. Számlánként egy Stmt
     /// elem, benne a könyvelt (BOOK) forintos Ntry tételek.
     /// </summary>
-    public class UniCreditCamImportalo : BankImportalo
+    public class UniCreditCamImportalo : SzamlankentiImportalo
     {
-        private readonly List<(string szamla, BankiTetel tetel)> beolvasottSorok = new List<(string, BankiTetel)>();
 
         public UniCreditCamImportalo(string fajlnev, DateTime tol, DateTime ig, KulsoProgramTipus kulsoProgram)
             : base(fajlnev, tol, ig, kulsoProgram)
         {
         }
-
-        public override bool TobbBankszamlaszamKezeles => true;
-
-        public override List<string> Bankszamlaszamok() => beolvasottSorok.Select(s => s.szamla).Distinct().ToList();
 
         public override void BeolvasImportFajl()
         {
@@ -67,36 +62,6 @@ namespace Konverter.Bank.Importalok
             if (elem == null) { return null; }
             var datum = DateTime.Parse(elem.Value, CultureInfo.InvariantCulture);
             return (ItemChoiceType8)Enum.Parse(typeof(ItemChoiceType8), elem.Name.LocalName) == ItemChoiceType8.DtTm ? datum.Date : datum;
-        }
-
-        public override DataTable Importal()
-        {
-            int szamlalo = 0;
-            foreach (var (szamla, bankiTetel) in beolvasottSorok)
-            {
-                if (!string.IsNullOrEmpty(KivalasztottBankszamlaszam) && szamla != KivalasztottBankszamlaszam)
-                    continue;
-
-                if ((bankiTetel.Datum != null && ((bankiTetel.Datum < tol) || (bankiTetel.Datum > ig))) || (bankiTetel.Devizanem != Huf))
-                    continue;
-
-                if (szamlalo++ == BeolvashatoSorokSzamaDemoUzemmodban && DemoUzemmod)
-                    break;
-
-                string partnerNev = Segedprogramok.CleanString(bankiTetel.Nev);
-                string kozlemeny = Segedprogramok.CleanString(bankiTetel.Kozlemeny);
-                string konyvNev = GeneralSzoveg(kozlemeny, partnerNev);
-                if (string.IsNullOrWhiteSpace(konyvNev))
-                {
-                    konyvNev = Segedprogramok.CleanString(bankiTetel.TranzakcioTipusa);
-                }
-                importDataTable.Rows.Add(!bankiTetel.Datum.HasValue, bankiTetel.Datum, partnerNev, Segedprogramok.TisztitBankszamlaszam(bankiTetel.Bankszamlaszam),
-                    kozlemeny, Math.Round(bankiTetel.Osszeg, MidpointRounding.AwayFromZero), Segedprogramok.SubText(konyvNev, konyveloprogram));
-            }
-
-            RendezImportDataTable();
-
-            return importDataTable;
         }
     }
 }

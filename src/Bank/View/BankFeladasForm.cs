@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using Konverter.Common.View;
 using Konverter.Bank.Importalok;
 using Konverter.Caldarel;
 using Konverter.Caldarel.Model;
@@ -25,12 +26,7 @@ namespace Konverter.Bank.View
         {
             this.ceg = ceg;
             this.tetelek = tetelek;
-            Text = "Banki tételek feladása";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Size = new System.Drawing.Size(400, 170);
+            Urlap.BeallitParbeszedablak(this, "Banki tételek feladása", 400, 170);
 
             tbxFokszam.Validating += TbxLedgerAccount_Validating;
             tbxNaplo.Validating += TbxNaplo_Validating;
@@ -44,8 +40,7 @@ namespace Konverter.Bank.View
             btnFeladas.Click += BtnFeladas_Click;
             var btnMegse = new Button { Name = "btnMegse", Text = "Mégse", AutoSize = true, CausesValidation = false };
             btnMegse.Click += BtnMegse_Click;
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
-            gombok.Controls.AddRange(new Control[] { btnMegse, btnFeladas });
+            var gombok = Urlap.GombSor(btnMegse, btnFeladas);
             Controls.Add(mezok);
             Controls.Add(gombok);
         }

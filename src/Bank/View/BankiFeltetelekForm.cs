@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using Konverter.Common.View;
 using Konverter.Entities;
 
 namespace Konverter.Bank.View
@@ -43,8 +44,7 @@ namespace Konverter.Bank.View
             var btnMentes = new Button { Name = "btnMentes", Text = "Mentés", AutoSize = true };
             btnMentes.Click += BtnMentes_Click;
             var btnMegse = new Button { Text = "Mégse", AutoSize = true, DialogResult = DialogResult.Cancel };
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
-            gombok.Controls.AddRange(new Control[] { btnMegse, btnMentes, btnTorles, btnUj });
+            var gombok = Urlap.GombSor(btnMegse, btnMentes, btnTorles, btnUj);
             Controls.Add(dgvFeltetelek);
             Controls.Add(gombok);
             CancelButton = btnMegse;

@@ -74,9 +74,9 @@ namespace Konverter.Caldarel.Model
     }
 
     /// <summary>
-    /// Forintos bejövő számla (FELBESZ).
+    /// A forintos és a devizás bejövő számla közös első mezői.
     /// </summary>
-    public class Felbesz
+    public abstract class BejovoSzamlaRekord
     {
         [DbfMezo("SZAMLA", 'C', 10)] public string Szamla { get; set; }
         [DbfMezo("VSZ", 'C', 8)] public string Vsz { get; set; }
@@ -89,6 +89,13 @@ namespace Konverter.Caldarel.Model
         [DbfMezo("KIBDAT", 'D')] public DateTime? Kibdat { get; set; }
         [DbfMezo("ESEDAT", 'D')] public DateTime? Esedat { get; set; }
         [DbfMezo("FIZMOD", 'C', 1)] public string Fizmod { get; set; }
+    }
+
+    /// <summary>
+    /// Forintos bejövő számla (FELBESZ).
+    /// </summary>
+    public class Felbesz : BejovoSzamlaRekord
+    {
         [DbfMezo("AFAKOD1", 'C', 2)] public string Afakod1 { get; set; }
         [DbfMezo("AFAKOD2", 'C', 2)] public string Afakod2 { get; set; }
         [DbfMezo("AFAKOD3", 'C', 2)] public string Afakod3 { get; set; }
@@ -119,19 +126,8 @@ namespace Konverter.Caldarel.Model
     /// <summary>
     /// Devizás bejövő számla (FELKULB).
     /// </summary>
-    public class Felkulb
+    public class Felkulb : BejovoSzamlaRekord
     {
-        [DbfMezo("SZAMLA", 'C', 10)] public string Szamla { get; set; }
-        [DbfMezo("VSZ", 'C', 8)] public string Vsz { get; set; }
-        [DbfMezo("VSZNEV", 'C', DbfMezoAttribute.PartnerNevHossz)] public string Vsznev { get; set; }
-        [DbfMezo("SZALLSZAM", 'C', 50)] public string Szallszam { get; set; }
-        [DbfMezo("AZON", 'C', 20)] public string Azon { get; set; }
-        [DbfMezo("FOLYTELJ", 'C', 1)] public string Folytelj { get; set; }
-        [DbfMezo("SZTELJD", 'D')] public DateTime? Szteljd { get; set; }
-        [DbfMezo("TELJDAT", 'D')] public DateTime? Teljdat { get; set; }
-        [DbfMezo("KIBDAT", 'D')] public DateTime? Kibdat { get; set; }
-        [DbfMezo("ESEDAT", 'D')] public DateTime? Esedat { get; set; }
-        [DbfMezo("FIZMOD", 'C', 1)] public string Fizmod { get; set; }
         [DbfMezo("BANKKOD", 'C', 3)] public string Bankkod { get; set; }
         [DbfMezo("PENZNEM", 'C', 3)] public string Penznem { get; set; }
         [DbfMezo("ARFOLYAM", 'N', 12, 4)] public decimal Arfolyam { get; set; }

@@ -15,12 +15,7 @@ namespace Konverter.Common.View
 
         public AdatbazisValasztoForm()
         {
-            Text = "Adatbázis kiválasztása";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Size = new System.Drawing.Size(560, 150);
+            Urlap.BeallitParbeszedablak(this, "Adatbázis kiválasztása", 560, 150);
 
             tbxAdatbazis.Text = new DbConnectionStringBuilder { ConnectionString = KonverterContext.KapcsolatiKarakterlanc }["Data Source"].ToString();
             var btnTalloz = new Button { Text = "Tallózás...", AutoSize = true };
@@ -31,8 +26,7 @@ namespace Konverter.Common.View
 
             var mezok = new FlowLayoutPanel { Dock = DockStyle.Fill, Padding = new Padding(10) };
             mezok.Controls.AddRange(new Control[] { new Label { Text = "Adatbázisfájl:", AutoSize = true }, tbxAdatbazis, btnTalloz });
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
-            gombok.Controls.AddRange(new Control[] { btnMegse, btnOk });
+            var gombok = Urlap.GombSor(btnMegse, btnOk);
             Controls.Add(mezok);
             Controls.Add(gombok);
             AcceptButton = btnOk;

@@ -14,12 +14,7 @@ namespace Konverter.Common.View
 
         public BeallitasokForm()
         {
-            Text = "Beállítások";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Size = new System.Drawing.Size(400, 170);
+            Urlap.BeallitParbeszedablak(this, "Beállítások", 400, 170);
 
             chkFrissitesEllenorzese.Checked = Settings.Default.FrissitesEllenorzese;
             chkValtozasokMegjelenitese.Checked = Settings.Default.ValtozasokMegjelenitese;
@@ -27,8 +22,7 @@ namespace Konverter.Common.View
             var btnMentes = new Button { Name = "btnMentes", Text = "Mentés", AutoSize = true };
             btnMentes.Click += BtnMentes_Click;
             var btnMegse = new Button { Text = "Mégse", AutoSize = true, DialogResult = DialogResult.Cancel };
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
-            gombok.Controls.AddRange(new Control[] { btnMegse, btnMentes });
+            var gombok = Urlap.GombSor(btnMegse, btnMentes);
             var mezok = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Padding = new Padding(10) };
             mezok.Controls.AddRange(new Control[] { chkFrissitesEllenorzese, chkValtozasokMegjelenitese });
             Controls.Add(mezok);

@@ -107,12 +107,10 @@ namespace Konverter.Common.View
             penztargepLap.Controls.Add(penztargepGombok);
             lapok.TabPages.Add(penztargepLap);
 
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
             var btnMentes = new Button { Name = "btnMentes", Text = "Mentés", AutoSize = true };
             btnMentes.Click += BtnMentes_Click;
             var btnMegse = new Button { Name = "btnMegse", Text = "Mégse", AutoSize = true, DialogResult = DialogResult.Cancel };
-            gombok.Controls.Add(btnMegse);
-            gombok.Controls.Add(btnMentes);
+            var gombok = Urlap.GombSor(btnMegse, btnMentes);
             CancelButton = btnMegse;
 
             Controls.Add(lapok);

@@ -22,7 +22,7 @@ namespace Konverter.Common.View
             StartPosition = FormStartPosition.CenterParent;
             Size = new System.Drawing.Size(520, 400);
 
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
+            var gombok = Urlap.GombSor();
             var btnBelepes = UjGomb(gombok, "btnBelepes", "Belépés", BtnBelepes_Click);
             CancelButton = UjGomb(gombok, "btnMegse", "Mégse", (s, e) => Close());
             UjGomb(gombok, "btnTorles", "Törlés", BtnTorles_Click);

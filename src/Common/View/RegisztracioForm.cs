@@ -19,12 +19,7 @@ namespace Konverter.Common.View
         public RegisztracioForm(KonverterForm foForm)
         {
             this.foForm = foForm;
-            Text = "Regisztráció";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Size = new System.Drawing.Size(480, 230);
+            Urlap.BeallitParbeszedablak(this, "Regisztráció", 480, 230);
 
             cbxProgramverzio.Items.AddRange(new object[] { ProgramVerzio.STANDARD, ProgramVerzio.PLUS, ProgramVerzio.MAX });
             cbxProgramverzio.SelectedIndex = 0;
@@ -40,8 +35,7 @@ namespace Konverter.Common.View
             var btnLicenc = new Button { Name = "btnLicenc", Text = "Licencfájl betöltése...", AutoSize = true };
             btnLicenc.Click += BtnLicenc_Click;
             var btnBezar = new Button { Text = "Bezárás", AutoSize = true, DialogResult = DialogResult.Cancel };
-            var gombok = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
-            gombok.Controls.AddRange(new Control[] { btnBezar, btnLicenc, btnKerelem });
+            var gombok = Urlap.GombSor(btnBezar, btnLicenc, btnKerelem);
             Controls.Add(mezok);
             Controls.Add(gombok);
             CancelButton = btnBezar;

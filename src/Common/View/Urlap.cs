@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+
+namespace Konverter.Common.View
+{
+    /// <summary>
+    /// A program ablakainak közös elemei.
+    /// </summary>
+    internal static class Urlap
+    {
+        /// <summary>
+        /// Rögzített méretű, a hívó ablak közepére nyíló párbeszédablak.
+        /// </summary>
+        public static void BeallitParbeszedablak(Form form, string cim, int szelesseg, int magassag)
+        {
+            form.Text = cim;
+            form.StartPosition = FormStartPosition.CenterParent;
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.MaximizeBox = false;
+            form.MinimizeBox = false;
+            form.Size = new System.Drawing.Size(szelesseg, magassag);
+        }
+
+        /// <summary>
+        /// Gombsor az ablak alján, jobbra igazítva; az első gomb kerül a jobb szélre.
+        /// </summary>
+        public static FlowLayoutPanel GombSor(params Control[] gombok)
+        {
+            var gombSor = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
+            gombSor.Controls.AddRange(gombok);
+            return gombSor;
+        }
+    }
+}
