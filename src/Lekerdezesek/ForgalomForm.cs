@@ -1,4 +1,4 @@
-using System.Windows.Forms;
+using Konverter.Common.View;
 using Konverter.Entities;
 
 namespace Konverter.Lekerdezesek
@@ -6,13 +6,11 @@ namespace Konverter.Lekerdezesek
     /// <summary>
     /// Helyettesítő: a cég forgalmának lekérdezése (csak tesztmódban látható menüpont).
     /// </summary>
-    public class ForgalomForm : Form
+    public class ForgalomForm : HelyettesitoView
     {
-        public ForgalomForm(Ceg ceg)
+        public ForgalomForm(Ceg ceg) : base("Forgalom - " + ceg.Info)
         {
-            Text = "Forgalom - " + ceg.Info;
-            StartPosition = FormStartPosition.CenterParent;
-            Controls.Add(new Label { Text = "Ez a lekérdezés ebben a programváltozatban még nem érhető el.", Dock = DockStyle.Fill });
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Data.Entity;
 using System.Linq;
 using System.Windows.Forms;
 using Konverter.Entities;
@@ -84,8 +83,7 @@ namespace Konverter.Common.View
             db.Entry(ceg).Collection(c => c.BankiFeltetelek).Load();
             db.Entry(ceg).Collection(c => c.PenztargepTorzsek).Load();
             db.Entry(ceg).Collection(c => c.BejovoSzamlak).Load();
-            db.CaldarelAdatok.Where(c => c.CegId == ceg.Id).Load();
-            db.CaldarelAdatok.RemoveRange(db.CaldarelAdatok.Local.Where(c => c.CegId == ceg.Id).ToList());
+            db.CaldarelAdatok.RemoveRange(db.CaldarelAdatok.Where(c => c.CegId == ceg.Id));
             db.Cegek.Remove(ceg);
             db.SaveChanges();
             FrissitLista();
