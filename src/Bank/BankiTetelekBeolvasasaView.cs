@@ -1093,7 +1093,6 @@ namespace Konverter.Bank
             // 
             // rbtnErste2
             // 
-            this.rbtnErste2.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.rbtnErste2.AutoSize = true;
             this.rbtnErste2.Location = new System.Drawing.Point(5, 103);
             this.rbtnErste2.Margin = new System.Windows.Forms.Padding(2);

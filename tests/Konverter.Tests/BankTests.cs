@@ -137,5 +137,22 @@ namespace Konverter.Tests
             Assert.Equal(new[] { "20261110", "20261112" }, felnf.Select(r => r.Field<string>("teljdat")));
             Assert.Equal("Számla 13;Vevő Kft", felnf[1].Field<string>("szoveg"));
         }
+
+        [Fact]
+        public void BankiTetelekFeladasa_NaplotablaNelkul_UzenetEsNincsFajl()
+        {
+            var ui = Ui.Futtat(u =>
+            {
+                var ceg = PenztargepTests.UjCegPenztargeppel("B");
+                File.Delete(Path.Combine(ceg.KonyvelesiAllomanyEleresiUtvonala, "NAPLO.DBF"));
+                using (var form = new BankFeladasForm(ceg, new System.Collections.Generic.List<DataRow>()))
+                {
+                    form.Show();
+                    Feladas("384", "B")(form);
+                    Assert.Empty(Directory.GetFiles(ceg.KonyvelesiAllomanyEleresiUtvonala, "fel*.dbf"));
+                }
+            });
+            Assert.Contains("(naplo.dbf) nem található", ui.Uzenetek.Single());
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
@@ -54,9 +55,31 @@ namespace Konverter.Bank.View
         {
             return new DataGridViewComboBoxColumn
             {
-                Name = tulajdonsag, DataPropertyName = tulajdonsag, HeaderText = fejlec, ValueType = typeof(T),
-                DataSource = elemek.Select(e => new { Ertek = e.ertek, Nev = e.nev }).ToList(), ValueMember = "Ertek", DisplayMember = "Nev"
+                Name = tulajdonsag, DataPropertyName = tulajdonsag, HeaderText = fejlec, ValueType = typeof(T), CellTemplate = new ListaCella<T>(),
+                DataSource = elemek.Select(e => new KeyValuePair<T, string>(e.ertek, e.nev)).ToList(), ValueMember = "Key", DisplayMember = "Value"
             };
+        }
+
+        /// <summary>
+        /// Lenyíló cella, amely maga váltja a felsorolás értékét a magyar nevére és vissza: Mono a
+        /// ValueMember és DisplayMember párost a cellában nem használja (a nyers nevet mutatná, a
+        /// választott nevet pedig a felsorolás típusára próbálná alakítani).
+        /// </summary>
+        private class ListaCella<T> : DataGridViewComboBoxCell
+        {
+            private IEnumerable<KeyValuePair<T, string>> Elemek => (IEnumerable<KeyValuePair<T, string>>)DataSource;
+
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+                => value is T ertek ? Elemek.First(e => e.Key.Equals(ertek)).Value : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+                => Elemek.First(e => e.Value == (string)formattedValue).Key;
+
+            public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                ((ComboBox)DataGridView.EditingControl).SelectedIndex = Elemek.Select(e => e.Value).ToList().IndexOf((string)initialFormattedValue);
+            }
         }
 
         private void BtnMentes_Click(object sender, EventArgs e)

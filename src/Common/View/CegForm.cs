@@ -93,8 +93,10 @@ namespace Konverter.Common.View
 
             foreach (var (tulajdonsag, fejlec) in PenztargepOszlopok)
             {
-                dgvPenztargepek.Columns.Add(new DataGridViewTextBoxColumn { Name = tulajdonsag, DataPropertyName = tulajdonsag, HeaderText = fejlec, MaxInputLength = tulajdonsag == nameof(PenztargepTorzs.Naplo) ? 1 : 20 });
+                dgvPenztargepek.Columns.Add(new DataGridViewTextBoxColumn { Name = tulajdonsag, DataPropertyName = tulajdonsag, HeaderText = fejlec, MaxInputLength = tulajdonsag == nameof(PenztargepTorzs.Naplo) ? 1 : tulajdonsag == nameof(PenztargepTorzs.ApSzam) ? 20 : 8 });
             }
+            // Mono a szerkesztő szövegdobozra nem viszi át az oszlop MaxInputLength értékét.
+            dgvPenztargepek.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = ((DataGridViewTextBoxColumn)dgvPenztargepek.CurrentCell.OwningColumn).MaxInputLength; } };
             dgvPenztargepek.DataSource = penztargepek;
             var btnUjPenztargep = new Button { Name = "btnUjPenztargep", Text = "Új pénztárgép", AutoSize = true };
             btnUjPenztargep.Click += (s, e) => penztargepek.Add(new PenztargepTorzs());
