@@ -198,6 +198,14 @@ namespace Konverter
         }
 
         /// <summary>
+        /// Az analitikai sorszám a SZAMLA mezőbe jobbra igazítva (10 karakter), ahogy a könyvelő program tárolja.
+        /// </summary>
+        public static string JobbraIgazitAnalitikaSorszam(decimal sorszam)
+        {
+            return sorszam.ToString("0", System.Globalization.CultureInfo.InvariantCulture).PadLeft(10);
+        }
+
+        /// <summary>
         /// A naplóhoz tartozó NFVSZ mező: a szállító ("S") vagy vevő ("V") jele és a partnerkód.
         /// </summary>
         public static string GeneralNfvsz(string partnerkod, bool kimeno)

@@ -13,16 +13,21 @@ namespace Konverter.Caldarel
     {
         /// <summary>A könyvelő programban rögzített naplók táblája ("naplo" oszlop).</summary>
         DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram);
+
+        /// <summary>A könyvelő programban rögzített kimenő számlák táblája ("szamla" oszlop: az analitikai sorszám).</summary>
+        DataTable BeolvasKimenoSzamlakDbf(string konyvtar);
     }
 
     /// <summary>
     /// dBase (DBF) táblák olvasója. A tábla oszlopai a mezőnevek kisbetűvel, az értékek a mezők
-    /// szövege, jobbról szóköz nélkül.
+    /// szövege, a két szélén szóköz nélkül (a jobbra igazított sorszámok is).
     /// </summary>
     public class DbfOlvaso : IDbfOlvaso
     {
         /// <summary>A könyvelő program naplóinak táblája a cég könyvtárában.</summary>
         public const string NaploDbfFajlnev = "naplo.dbf";
+        /// <summary>A könyvelő program kimenő számláinak táblája a cég könyvtárában.</summary>
+        public const string KimenoSzamlakDbfFajlnev = "kisz.dbf";
 
         public DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram)
         {
@@ -32,6 +37,16 @@ namespace Konverter.Caldarel
                 throw new FileNotFoundException($"A könyvelő program naplóinak táblája ({NaploDbfFajlnev}) nem található a cég könyvtárában ({konyvtar})!");
             }
             return BeolvasDbf(fajl);
+        }
+
+        /// <summary>Ha a tábla még nincs meg (a cégnek nincs kimenő számlája), üres táblát ad.</summary>
+        public DataTable BeolvasKimenoSzamlakDbf(string konyvtar)
+        {
+            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), KimenoSzamlakDbfFajlnev, StringComparison.OrdinalIgnoreCase));
+            if (fajl != null) { return BeolvasDbf(fajl); }
+            var tabla = new DataTable();
+            tabla.Columns.Add(Allandok.Szamla, typeof(string));
+            return tabla;
         }
 
         public DataTable BeolvasDbf(string fajlnev)
@@ -62,7 +77,7 @@ namespace Konverter.Caldarel
                     var ertekek = new object[hosszak.Count];
                     for (int m = 0, pozicio = 1; m < hosszak.Count; pozicio += hosszak[m], m++)
                     {
-                        ertekek[m] = DbfFajlGeneralo.Kodlap.GetString(rekord, pozicio, hosszak[m]).TrimEnd();
+                        ertekek[m] = DbfFajlGeneralo.Kodlap.GetString(rekord, pozicio, hosszak[m]).Trim();
                     }
                     tabla.Rows.Add(ertekek);
                 }

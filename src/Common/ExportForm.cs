@@ -33,11 +33,20 @@ namespace Konverter.Common
                 // stored value with leading zeros would not match.
                 if (exportParameters.InvoiceFromAccountingSoftware.Select($"{GlobalStrings.SZAMLA_COLUMN_NAME} = '{i}'").Length > 0)
                 {
-                    Segedprogramok.MegjelenitErrorMsgBox($"A feladás nem végezhető el, mert a {i} - {n} tartományban már lettek rögzítve számlák a könyvelő programban! Módosítsa a kezdő sorszámot!");
+                    Segedprogramok.MegjelenitErrorMsgBox($"A feladás nem végezhető el, mert a {i} - {n - 1} tartományban már lettek rögzítve számlák a könyvelő programban! Módosítsa a kezdő sorszámot!");
                     return false;
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// A feladás végén: a könyvelő program átvételi menüpontja és az átadott tételek száma.
+        /// </summary>
+        protected static void MegjelenitFeladasEredmenyet(Entities.Ceg ceg, string atadottTetelek)
+        {
+            var menupont = ceg.UjegykeFelhasznalo ? "8 Egyéb funkciók - C Átvétel külső prg." : ceg.WujegykeFelhasznalo ? "Egyéb funkciók - Átvétel külső programból" : "6 Egyéb funkciók - 7 Átvétel külső programból";
+            Segedprogramok.MegjelenitInformationMsgBox($"A feladási fájlok elkészültek.\n\nLépjen be a könyvelő programba és vegye át az adatokat a következő menüpontban: {menupont}\n\nÁtadott tételek:\n{atadottTetelek}");
         }
 
         /// <summary>

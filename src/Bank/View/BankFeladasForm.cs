@@ -88,8 +88,7 @@ namespace Konverter.Bank.View
                 dbfFajlGeneralo.GeneralFelnfDbf(konyvtar, nfs);
                 dbfFajlGeneralo.GeneralFelntDbf(konyvtar, nts);
 
-                var menupont = ceg.UjegykeFelhasznalo ? "8 Egyéb funkciók - C Átvétel külső prg." : ceg.WujegykeFelhasznalo ? "Egyéb funkciók - Átvétel külső programból" : "6 Egyéb funkciók - 7 Átvétel külső programból";
-                Segedprogramok.MegjelenitInformationMsgBox($"A feladási fájlok elkészültek.\n\nLépjen be a könyvelő programba és vegye át az adatokat a következő menüpontban: {menupont}\n\nÁtadott tételek:\n-könyvelési tételek: {nfs.Count} db");
+                MegjelenitFeladasEredmenyet(ceg, $"-könyvelési tételek: {nfs.Count} db");
                 DialogResult = DialogResult.OK;
                 BezarForm();
             }

@@ -57,6 +57,10 @@ namespace Konverter.Caldarel.Model
 
         public void GeneralFelntDbf(string konyvtar, List<Felnt> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelntDbfFajlnev), elemek);
 
+        public void GeneralFelvevoDbf(string konyvtar, List<Felvevo> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelvevoDbfFajlnev), elemek);
+
+        public void GeneralFelkiszDbf(string konyvtar, List<Felkisz> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelkiszDbfFajlnev), elemek);
+
         public void GeneralFelszallDbf(string konyvtar, List<Felszall> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelszallDbfFajlnev), elemek);
 
         public void GeneralFelbeszDbf(string konyvtar, List<Felbesz> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelbeszDbfFajlnev), elemek);

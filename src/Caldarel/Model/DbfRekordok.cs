@@ -74,6 +74,52 @@ namespace Konverter.Caldarel.Model
     }
 
     /// <summary>
+    /// Vevő törzsadatai (FELVEVO).
+    /// </summary>
+    public class Felvevo
+    {
+        [DbfMezo("VKOD", 'C', 8)] public string Vkod { get; set; }
+        [DbfMezo("VNEV", 'C', DbfMezoAttribute.PartnerNevHossz)] public string Vnev { get; set; }
+        [DbfMezo("IRSZAM", 'C', 8)] public string Irszam { get; set; }
+        [DbfMezo("HELYSEG", 'C', 25)] public string Helyseg { get; set; }
+        [DbfMezo("UTCA", 'C', 25)] public string Utca { get; set; }
+        [DbfMezo("KOZTER", 'C', 15)] public string Kozter { get; set; }
+        [DbfMezo("HAZSZAM", 'C', 8)] public string Hazszam { get; set; }
+        [DbfMezo("ADOSZAM", 'C', 13)] public string Adoszam { get; set; }
+        [DbfMezo("EUADOSZ", 'C', 15)] public string Euadosz { get; set; }
+        [DbfMezo("FOKSZAM", 'C', 8)] public string Fokszam { get; set; }
+    }
+
+    /// <summary>
+    /// Kimenő számla analitikája (FELKISZ): az analitikai sorszám, a vevő, a számla száma, dátumai,
+    /// fizetési módja és áfakulcsonként az alap és az áfa.
+    /// </summary>
+    public class Felkisz
+    {
+        [DbfMezo("SZAMLA", 'C', 10)] public string Szamla { get; set; }
+        [DbfMezo("VKOD", 'C', 8)] public string Vkod { get; set; }
+        [DbfMezo("VNEV", 'C', DbfMezoAttribute.PartnerNevHossz)] public string Vnev { get; set; }
+        [DbfMezo("AZON", 'C', 50)] public string Azon { get; set; }
+        [DbfMezo("TELJDAT", 'D')] public DateTime? Teljdat { get; set; }
+        [DbfMezo("KIBDAT", 'D')] public DateTime? Kibdat { get; set; }
+        [DbfMezo("ESEDAT", 'D')] public DateTime? Esedat { get; set; }
+        [DbfMezo("FIZMOD", 'C', 1)] public string Fizmod { get; set; }
+        [DbfMezo("AFAKOD1", 'C', 2)] public string Afakod1 { get; set; }
+        [DbfMezo("AFAKOD2", 'C', 2)] public string Afakod2 { get; set; }
+        [DbfMezo("AFAKOD3", 'C', 2)] public string Afakod3 { get; set; }
+        [DbfMezo("AFAKOD4", 'C', 2)] public string Afakod4 { get; set; }
+        [DbfMezo("ALAP1", 'N', 14)] public decimal Alap1 { get; set; }
+        [DbfMezo("ALAP2", 'N', 14)] public decimal Alap2 { get; set; }
+        [DbfMezo("ALAP3", 'N', 14)] public decimal Alap3 { get; set; }
+        [DbfMezo("ALAP4", 'N', 14)] public decimal Alap4 { get; set; }
+        [DbfMezo("AFA1", 'N', 14)] public decimal Afa1 { get; set; }
+        [DbfMezo("AFA2", 'N', 14)] public decimal Afa2 { get; set; }
+        [DbfMezo("AFA3", 'N', 14)] public decimal Afa3 { get; set; }
+        [DbfMezo("AFA4", 'N', 14)] public decimal Afa4 { get; set; }
+        [DbfMezo("VEGOSSZ", 'N', 14)] public decimal Vegossz { get; set; }
+    }
+
+    /// <summary>
     /// A forintos és a devizás bejövő számla közös első mezői.
     /// </summary>
     public abstract class BejovoSzamlaRekord

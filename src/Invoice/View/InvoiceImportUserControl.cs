@@ -1,26 +1,47 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
+using Konverter.Common;
 using Konverter.Invoice.Controller;
 
 namespace Konverter.Invoice.View
 {
     /// <summary>
-    /// Helyettesítő: a kimenő számlák fájlból történő feladása ebben a programváltozatban még nem
-    /// érhető el. A vezérlő csak a címét mutatja, és bezáráskor visszaadja a főablakot.
+    /// A kimenő számlák fájlból történő feladása a főablak cellájában: fájl tallózása, beolvasás a
+    /// vezérlővel, a beolvasott számlák rácsa (a "Nem kerül feladásra" oszlop jelölhető), feladás és
+    /// bezárás; bezáráskor visszaadja a főablak menüit.
     /// </summary>
     public class InvoiceImportUserControl : UserControl
     {
-        private readonly KonverterForm mainForm;
+        private readonly TextBox tbxFajl = new TextBox { Name = "tbxFajl", Dock = DockStyle.Fill };
+        private readonly DataGridView dgvSzamlak = new DataGridView { Name = "dgvSzamlak", Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false };
+        private readonly Button btnFeladas = new Button { Name = "btnFeladas", Text = "Feladás", AutoSize = true, Enabled = false };
         private InvoiceImportController controller;
+
+        public KonverterForm MainForm { get; }
 
         public InvoiceImportUserControl(string title, KonverterForm mainForm)
         {
-            this.mainForm = mainForm;
+            MainForm = mainForm;
             Dock = DockStyle.Fill;
-            var btnBezar = new Button { Name = "btnBezar", Text = "Bezár", AutoSize = true, Dock = DockStyle.Bottom };
-            btnBezar.Click += BtnBezar_Click;
-            Controls.Add(new Label { Text = title + "\n\nEz a funkció ebben a programváltozatban még nem érhető el.", Dock = DockStyle.Fill, Font = new System.Drawing.Font(Font.FontFamily, 12) });
-            Controls.Add(btnBezar);
+            var btnTallozas = new Button { Name = "btnTallozas", Text = "Tallózás...", AutoSize = true, Dock = DockStyle.Right };
+            btnTallozas.Click += BtnTallozas_Click;
+            var btnBeolvasas = new Button { Name = "btnBeolvasas", Text = "Beolvasás", AutoSize = true, Dock = DockStyle.Right };
+            btnBeolvasas.Click += BtnBeolvasas_Click;
+            btnFeladas.Click += BtnFeladas_Click;
+            var btnBezaras = new Button { Name = "btnBezaras", Text = "Bezárás", AutoSize = true };
+            btnBezaras.Click += BtnBezaras_Click;
+            var fajlSor = new Panel { Dock = DockStyle.Top, Height = 30 };
+            fajlSor.Controls.AddRange(new Control[] { tbxFajl, btnTallozas, btnBeolvasas });
+            Controls.Add(dgvSzamlak);
+            Controls.Add(fajlSor);
+            Controls.Add(new Label { Text = title, Dock = DockStyle.Top, Height = 30, Font = new System.Drawing.Font(Font.FontFamily, 12) });
+            Controls.Add(Common.View.Urlap.GombSor(btnBezaras, btnFeladas));
+            dgvSzamlak.DataBindingComplete += (s, e) =>
+            {
+                foreach (DataGridViewColumn oszlop in dgvSzamlak.Columns) { oszlop.ReadOnly = oszlop.Name != GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME; }
+                if (dgvSzamlak.Columns.Contains(GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME)) { dgvSzamlak.Columns[GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME].HeaderText = "Nem kerül feladásra"; }
+            };
         }
 
         public void SetController(InvoiceImportController controller)
@@ -28,11 +49,53 @@ namespace Konverter.Invoice.View
             this.controller = controller;
         }
 
-        private void BtnBezar_Click(object sender, EventArgs e)
+        /// <summary>A beolvasott számlák törlése a rácsból; a feladás nem érhető el.</summary>
+        public void Reset()
         {
-            mainForm.BeallitMenuAllapot(true);
-            mainForm.TableLayoutPanel.Controls.Remove(this);
-            mainForm.CegKivalasztasa.Enabled = true;
+            dgvSzamlak.DataSource = null;
+            btnFeladas.Enabled = false;
+        }
+
+        /// <summary>A beolvasott számlák megjelenítése; a feladás elérhetővé válik.</summary>
+        public void MegjelenitSzamlak(DataTable szamlak)
+        {
+            dgvSzamlak.DataSource = szamlak;
+            btnFeladas.Enabled = true;
+        }
+
+        private void BtnTallozas_Click(object sender, EventArgs e)
+        {
+            using (var openFileDialog = new OpenFileDialog { Filter = controller.FileFilter })
+            {
+                if (openFileDialog.ShowDialog() == DialogResult.OK) { tbxFajl.Text = openFileDialog.FileName; }
+            }
+        }
+
+        private void BtnBeolvasas_Click(object sender, EventArgs e)
+        {
+            if (!System.IO.File.Exists(tbxFajl.Text))
+            {
+                Segedprogramok.MegjelenitErrorMsgBox("A kiválasztott fájl nem található vagy a felhasználó nem rendelkezik elegendő jogosultsággal a fájl olvasásához!");
+                return;
+            }
+            controller.FileName = tbxFajl.Text;
+            controller.LoadImportFile();
+        }
+
+        private void BtnFeladas_Click(object sender, EventArgs e)
+        {
+            dgvSzamlak.EndEdit();
+            using (var exportForm = new HufExportForm(controller.ExportParameter, controller.Company))
+            {
+                exportForm.ShowDialog(MainForm);
+            }
+        }
+
+        private void BtnBezaras_Click(object sender, EventArgs e)
+        {
+            MainForm.BeallitMenuAllapot(true);
+            MainForm.TableLayoutPanel.Controls.Remove(this);
+            MainForm.CegKivalasztasa.Enabled = true;
         }
     }
 }

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using Konverter.Caldarel.Model;
+using Konverter.Common;
+using Konverter.Core;
+using Konverter.Entities;
+using Konverter.Invoice.Importers;
+
+namespace Konverter.Invoice
+{
+    /// <summary>
+    /// A forintos kimenő számlák feladási fájljai: a vevők (FELVEVO), a számlák analitikája (FELKISZ)
+    /// és, ha a cég nem csak analitikába adja fel a kimenő számlákat, számlánként egy kiegyenlített
+    /// könyvelési tétel (FELNF, FELNT): a vevő tartozik a bruttó összeggel, az árbevétel és a
+    /// fizetendő áfa követel áfakulcsonként, az esetleges kerekítési különbözet a kerekítési számlára.
+    /// </summary>
+    public class HufExportFilesGenerator
+    {
+        private readonly InvoiceExportParameters exportParameters;
+        private readonly Ceg ceg;
+
+        public List<Felvevo> FelvevoList { get; } = new List<Felvevo>();
+        public List<Felkisz> FelkiszList { get; } = new List<Felkisz>();
+        public List<Felnf> FelnfList { get; } = new List<Felnf>();
+        public List<Felnt> FelntList { get; } = new List<Felnt>();
+
+        public HufExportFilesGenerator(InvoiceExportParameters exportParameters, Ceg ceg)
+        {
+            this.exportParameters = exportParameters;
+            this.ceg = ceg;
+        }
+
+        /// <summary>A kimenő számlák csak az analitikába kerülnek (kontírozás nélkül).</summary>
+        public bool CsakAnalitikaba => ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.KontirNelkul || ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.KimenoSzamlakKontirNelkulBejovoSzamlakKontirral;
+
+        /// <summary>
+        /// A FIZMOD mező kódja: a fizetési mód helye a Configurations.PAYMENT_METHODS listában,
+        /// egy hexadecimális jeggyel (inkasszó 1, átutalás 2, …, barter F).
+        /// </summary>
+        public static string FizetesiModKod(string fizetesiMod) => (Array.IndexOf(Configurations.PAYMENT_METHODS, fizetesiMod) + 1).ToString("X");
+
+        public void GenerateExportFilesContent()
+        {
+            var analitikaiSorszam = exportParameters.AnalyticsNumber;
+            var sorszam = 1;
+            var maganszemelyek = new List<string>();
+            foreach (var szamla in exportParameters.ImportDataTable.AsEnumerable().Where(r => !r.Field<bool>(GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME)))
+            {
+                var nev = szamla.Field<string>(InvoiceImporter.VEVO_NEVE);
+                var vkod = Vevokod(szamla, maganszemelyek);
+                if (FelvevoList.All(v => v.Vkod != vkod))
+                {
+                    FelvevoList.Add(new Felvevo
+                    {
+                        Vkod = vkod, Vnev = nev, Irszam = szamla.Field<string>(InvoiceImporter.VEVO_IRANYITOSZAMA), Helyseg = szamla.Field<string>(InvoiceImporter.VEVO_TELEPULESE),
+                        Utca = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULETE), Kozter = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULET_JELLEGE), Hazszam = szamla.Field<string>(InvoiceImporter.VEVO_HAZSZAMA),
+                        Adoszam = szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA), Euadosz = szamla.Field<string>(InvoiceImporter.VEVO_KOZOSSEGI_ADOSZAMA), Fokszam = exportParameters.CustomersLedgerAccount
+                    });
+                }
+
+                var kulcsok = InvoiceImporter.Afakulcsok.Where(k => szamla.Field<decimal>(k.netto) != 0 || szamla.Field<decimal>(k.afa) != 0).ToList();
+                (string kod, decimal alap, decimal afa) Rovat(int i) => i < kulcsok.Count ? (kulcsok[i].afaKod, szamla.Field<decimal>(kulcsok[i].netto), szamla.Field<decimal>(kulcsok[i].afa)) : (string.Empty, 0m, 0m);
+                var brutto = szamla.Field<decimal>(InvoiceImporter.BRUTTO);
+                var szamlaszam = szamla.Field<string>(GlobalStrings.INVOICE_NUMBER_COLUMN_NAME);
+                var teljesites = szamla.Field<DateTime>(InvoiceImporter.TELJESITES);
+                FelkiszList.Add(new Felkisz
+                {
+                    Szamla = Segedprogramok.JobbraIgazitAnalitikaSorszam(analitikaiSorszam), Vkod = vkod, Vnev = nev, Azon = szamlaszam,
+                    Teljdat = teljesites, Kibdat = szamla.Field<DateTime>(InvoiceImporter.KELTE), Esedat = szamla.Field<DateTime>(InvoiceImporter.HATARIDO),
+                    Fizmod = FizetesiModKod(szamla.Field<string>(InvoiceImporter.FIZETESI_MOD)),
+                    Afakod1 = Rovat(0).kod, Afakod2 = Rovat(1).kod, Afakod3 = Rovat(2).kod, Afakod4 = Rovat(3).kod,
+                    Alap1 = Rovat(0).alap, Alap2 = Rovat(1).alap, Alap3 = Rovat(2).alap, Alap4 = Rovat(3).alap,
+                    Afa1 = Rovat(0).afa, Afa2 = Rovat(1).afa, Afa3 = Rovat(2).afa, Afa4 = Rovat(3).afa,
+                    Vegossz = brutto
+                });
+
+                if (!CsakAnalitikaba)
+                {
+                    FelnfList.Add(new Felnf
+                    {
+                        Naplo = exportParameters.Journal, Sorszam = sorszam.ToString(), Bizev = teljesites.ToString("yy"), Honap = teljesites.ToString("MM"), Bizdat = teljesites.ToString("dd"),
+                        Bizszam = szamlaszam, Szoveg = Segedprogramok.SubText(analitikaiSorszam.ToString(CultureInfo.InvariantCulture) + " " + nev, ceg.Konyveloprogram),
+                        Teljdat = teljesites, Afakotd = teljesites, Nfvsz = Segedprogramok.GeneralNfvsz(vkod, true)
+                    });
+                    HozzaadFelnt(sorszam, "T", exportParameters.CustomersLedgerAccount, brutto, null, null);
+                    foreach (var kulcs in kulcsok)
+                    {
+                        HozzaadFelnt(sorszam, "K", exportParameters.RevenueLedgerAccount, szamla.Field<decimal>(kulcs.netto), Allandok.FA, kulcs.afaKod);
+                        HozzaadFelnt(sorszam, "K", exportParameters.PayableVatLedgerAccount, szamla.Field<decimal>(kulcs.afa), Allandok.FF, kulcs.afaKod);
+                    }
+                    HozzaadFelnt(sorszam, "K", ceg.RoundingDefferenceGLA, brutto - kulcsok.Sum(k => szamla.Field<decimal>(k.netto) + szamla.Field<decimal>(k.afa)), null, null);
+                    sorszam++;
+                }
+                analitikaiSorszam++;
+            }
+        }
+
+        /// <summary>Egy FELNT sor; negatív összeg (jóváíró számla) a másik oldalra kerül, nulla összeg nem kerül be.</summary>
+        private void HozzaadFelnt(int sorszam, string tk, string fokszam, decimal osszeg, string alapAfa, string afaKod)
+        {
+            if (osszeg == 0) { return; }
+            FelntList.Add(new Felnt
+            {
+                Naplo = exportParameters.Journal, Sorszam = sorszam.ToString(), TK = osszeg > 0 ? tk : (tk == "T" ? "K" : "T"), Fokszam = fokszam, Ossz = Math.Abs(osszeg),
+                Alapafa = alapAfa, Afakod = afaKod, Afagykod = afaKod == null ? null : exportParameters.VatCollector
+            });
+        }
+
+        /// <summary>
+        /// A vevő kódja: az adószám első nyolc számjegye (törzsszám), ennek hiányában a közösségi adószám
+        /// országkód nélkül; adószám nélküli vevő (magánszemély) "M" és a név sorszáma.
+        /// </summary>
+        private static string Vevokod(DataRow szamla, List<string> maganszemelyek)
+        {
+            var adoszam = new string((szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA) ?? string.Empty).Where(char.IsDigit).ToArray());
+            if (adoszam.Length >= 8) { return adoszam.Substring(0, 8); }
+            var kozossegi = szamla.Field<string>(InvoiceImporter.VEVO_KOZOSSEGI_ADOSZAMA) ?? string.Empty;
+            if (kozossegi.Length > 2) { var kod = kozossegi.Substring(2); return kod.Length > 8 ? kod.Substring(0, 8) : kod; }
+            var nev = szamla.Field<string>(InvoiceImporter.VEVO_NEVE);
+            if (!maganszemelyek.Contains(nev)) { maganszemelyek.Add(nev); }
+            return "M" + (maganszemelyek.IndexOf(nev) + 1).ToString("0000000");
+        }
+
+        /// <summary>A feladási fájlok írása a cég könyvtárába.</summary>
+        public void CreateExportFiles()
+        {
+            var dbfFajlGeneralo = new DbfFajlGeneralo(ceg.Konyveloprogram);
+            var konyvtar = ceg.KonyvelesiAllomanyEleresiUtvonala;
+            dbfFajlGeneralo.GeneralFelvevoDbf(konyvtar, FelvevoList);
+            dbfFajlGeneralo.GeneralFelkiszDbf(konyvtar, FelkiszList);
+            if (CsakAnalitikaba) { return; }
+            dbfFajlGeneralo.GeneralFelnfDbf(konyvtar, FelnfList);
+            dbfFajlGeneralo.GeneralFelntDbf(konyvtar, FelntList);
+        }
+    }
+}
