@@ -41,6 +41,26 @@ namespace Konverter.Common
         }
 
         /// <summary>
+        /// A feladás előkészítése: a napló ellenőrzése a könyvelő programban (null naplónál elmarad), a
+        /// régi feladási fájlok törlése a felhasználó engedélyével és a mentés. Hamis, ha nem folytatható.
+        /// </summary>
+        protected bool ElokeszitFeladast(Entities.Ceg ceg, string naplo)
+        {
+            if (naplo != null && new Caldarel.Model.FeladasModel(ceg, new Caldarel.DbfOlvaso()).VannakRogzitetlenNaplokKonyvelesben(out var hibauzenet, new[] { naplo }))
+            {
+                Segedprogramok.MegjelenitWarningMsgBox(hibauzenet);
+                return false;
+            }
+            var konyvtar = ceg.KonyvelesiAllomanyEleresiUtvonala;
+            if (Segedprogramok.TartalmazFeladasiFajlt(konyvtar))
+            {
+                if (Segedprogramok.MegjelenitQuestionMsgBox("A cég könyvtára tartalmaz feladási fájlokat. Felülírja őket?") == DialogResult.No) { return false; }
+                Segedprogramok.TorolFeladasiFajlokat(konyvtar);
+            }
+            return CreateBackup(ceg.CegKodjaKonyvelesben, konyvtar);
+        }
+
+        /// <summary>
         /// A feladás végén: a könyvelő program átvételi menüpontja és az átadott tételek száma.
         /// </summary>
         protected static void MegjelenitFeladasEredmenyet(Entities.Ceg ceg, string atadottTetelek)

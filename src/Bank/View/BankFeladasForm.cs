@@ -53,17 +53,7 @@ namespace Konverter.Bank.View
             try
             {
                 // A napló ellenőrzése is a try-ban fut: hiányzó naplótáblánál az olvasó üzenete jelenik meg.
-                if (new FeladasModel(ceg, new DbfOlvaso()).VannakRogzitetlenNaplokKonyvelesben(out var hibauzenet, new[] { naplo }))
-                {
-                    Segedprogramok.MegjelenitWarningMsgBox(hibauzenet);
-                    return;
-                }
-                if (Segedprogramok.TartalmazFeladasiFajlt(konyvtar))
-                {
-                    if (Segedprogramok.MegjelenitQuestionMsgBox("A cég könyvtára tartalmaz feladási fájlokat. Felülírja őket?") == DialogResult.No) { return; }
-                    Segedprogramok.TorolFeladasiFajlokat(konyvtar);
-                }
-                if (!CreateBackup(ceg.CegKodjaKonyvelesben, konyvtar)) { return; }
+                if (!ElokeszitFeladast(ceg, naplo)) { return; }
 
                 Cursor = Cursors.WaitCursor;
                 var nfs = new List<Felnf>();

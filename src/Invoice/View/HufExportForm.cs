@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Konverter.Caldarel;
-using Konverter.Caldarel.Model;
 using Konverter.Common;
 using Konverter.Common.View;
 using Konverter.Entities;
@@ -77,20 +76,9 @@ namespace Konverter.Invoice.View
             exportParameters.VatCollector = tbxAfaGyujto.Text.Trim();
             try
             {
-                var dbfOlvaso = new DbfOlvaso();
-                exportParameters.InvoiceFromAccountingSoftware = dbfOlvaso.BeolvasKimenoSzamlakDbf(konyvtar);
+                exportParameters.InvoiceFromAccountingSoftware = new DbfOlvaso().BeolvasKimenoSzamlakDbf(konyvtar);
                 if (!IsUsableAnalitycsNumberRange(exportParameters)) { return; }
-                if (!generator.CsakAnalitikaba && new FeladasModel(ceg, dbfOlvaso).VannakRogzitetlenNaplokKonyvelesben(out var hibauzenet, new[] { exportParameters.Journal }))
-                {
-                    Segedprogramok.MegjelenitWarningMsgBox(hibauzenet);
-                    return;
-                }
-                if (Segedprogramok.TartalmazFeladasiFajlt(konyvtar))
-                {
-                    if (Segedprogramok.MegjelenitQuestionMsgBox("A cég könyvtára tartalmaz feladási fájlokat. Felülírja őket?") == DialogResult.No) { return; }
-                    Segedprogramok.TorolFeladasiFajlokat(konyvtar);
-                }
-                if (!CreateBackup(ceg.CegKodjaKonyvelesben, konyvtar)) { return; }
+                if (!ElokeszitFeladast(ceg, generator.CsakAnalitikaba ? null : exportParameters.Journal)) { return; }
 
                 Cursor = Cursors.WaitCursor;
                 var feladas = new HufExportFilesGenerator(exportParameters, ceg);
