@@ -14,8 +14,8 @@ namespace Konverter.Caldarel
         /// <summary>A könyvelő programban rögzített naplók táblája ("naplo" oszlop).</summary>
         DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram);
 
-        /// <summary>A könyvelő programban rögzített kimenő számlák táblája ("szamla" oszlop: az analitikai sorszám).</summary>
-        DataTable BeolvasKimenoSzamlakDbf(string konyvtar);
+        /// <summary>A könyvelő programban rögzített forintos vagy devizás kimenő számlák táblája ("szamla" oszlop: az analitikai sorszám).</summary>
+        DataTable BeolvasKimenoSzamlakDbf(string konyvtar, bool devizas);
     }
 
     /// <summary>
@@ -28,6 +28,8 @@ namespace Konverter.Caldarel
         public const string NaploDbfFajlnev = "naplo.dbf";
         /// <summary>A könyvelő program kimenő számláinak táblája a cég könyvtárában.</summary>
         public const string KimenoSzamlakDbfFajlnev = "kisz.dbf";
+        /// <summary>A könyvelő program devizás kimenő számláinak táblája a cég könyvtárában.</summary>
+        public const string DevizasKimenoSzamlakDbfFajlnev = "kulkisz.dbf";
 
         public DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram)
         {
@@ -40,9 +42,10 @@ namespace Konverter.Caldarel
         }
 
         /// <summary>Ha a tábla még nincs meg (a cégnek nincs kimenő számlája), üres táblát ad.</summary>
-        public DataTable BeolvasKimenoSzamlakDbf(string konyvtar)
+        public DataTable BeolvasKimenoSzamlakDbf(string konyvtar, bool devizas)
         {
-            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), KimenoSzamlakDbfFajlnev, StringComparison.OrdinalIgnoreCase));
+            var fajlnev = devizas ? DevizasKimenoSzamlakDbfFajlnev : KimenoSzamlakDbfFajlnev;
+            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), fajlnev, StringComparison.OrdinalIgnoreCase));
             if (fajl != null) { return BeolvasDbf(fajl); }
             var tabla = new DataTable();
             tabla.Columns.Add(Allandok.Szamla, typeof(string));

@@ -21,6 +21,8 @@ namespace Konverter.Invoice
     {
         private readonly InvoiceExportParameters exportParameters;
         private readonly Ceg ceg;
+        /// <summary>Az adószám nélküli vevők nevei a kódjuk sorszámához.</summary>
+        private readonly List<string> maganszemelyek = new List<string>();
 
         public List<Felvevo> FelvevoList { get; } = new List<Felvevo>();
         public List<Felkisz> FelkiszList { get; } = new List<Felkisz>();
@@ -46,20 +48,11 @@ namespace Konverter.Invoice
         {
             var analitikaiSorszam = exportParameters.AnalyticsNumber;
             var sorszam = 1;
-            var maganszemelyek = new List<string>();
             foreach (var szamla in exportParameters.ImportDataTable.AsEnumerable().Where(r => !r.Field<bool>(GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME)))
             {
-                var nev = szamla.Field<string>(InvoiceImporter.VEVO_NEVE);
-                var vkod = Vevokod(szamla, maganszemelyek);
-                if (FelvevoList.All(v => v.Vkod != vkod))
-                {
-                    FelvevoList.Add(new Felvevo
-                    {
-                        Vkod = vkod, Vnev = nev, Irszam = szamla.Field<string>(InvoiceImporter.VEVO_IRANYITOSZAMA), Helyseg = szamla.Field<string>(InvoiceImporter.VEVO_TELEPULESE),
-                        Utca = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULETE), Kozter = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULET_JELLEGE), Hazszam = szamla.Field<string>(InvoiceImporter.VEVO_HAZSZAMA),
-                        Adoszam = szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA), Euadosz = szamla.Field<string>(InvoiceImporter.VEVO_KOZOSSEGI_ADOSZAMA), Fokszam = exportParameters.CustomersLedgerAccount
-                    });
-                }
+                var vevo = HozzaadVevot(szamla, FelvevoList);
+                var nev = vevo.Vnev;
+                var vkod = vevo.Vkod;
 
                 var kulcsok = InvoiceImporter.Afakulcsok.Where(k => szamla.Field<decimal>(k.netto) != 0 || szamla.Field<decimal>(k.afa) != 0).ToList();
                 (string kod, decimal alap, decimal afa) Rovat(int i) => i < kulcsok.Count ? (kulcsok[i].afaKod, szamla.Field<decimal>(kulcsok[i].netto), szamla.Field<decimal>(kulcsok[i].afa)) : (string.Empty, 0m, 0m);
@@ -98,6 +91,24 @@ namespace Konverter.Invoice
             }
         }
 
+        /// <summary>A számla vevője a vevők listájából; ha még nincs benne, felveszi.</summary>
+        public Felvevo HozzaadVevot(DataRow szamla, List<Felvevo> felvevok)
+        {
+            var vkod = Vevokod(szamla);
+            var vevo = felvevok.FirstOrDefault(v => v.Vkod == vkod);
+            if (vevo == null)
+            {
+                vevo = new Felvevo
+                {
+                    Vkod = vkod, Vnev = szamla.Field<string>(InvoiceImporter.VEVO_NEVE), Irszam = szamla.Field<string>(InvoiceImporter.VEVO_IRANYITOSZAMA), Helyseg = szamla.Field<string>(InvoiceImporter.VEVO_TELEPULESE),
+                    Utca = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULETE), Kozter = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULET_JELLEGE), Hazszam = szamla.Field<string>(InvoiceImporter.VEVO_HAZSZAMA),
+                    Adoszam = szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA), Euadosz = szamla.Field<string>(InvoiceImporter.VEVO_KOZOSSEGI_ADOSZAMA), Fokszam = exportParameters.CustomersLedgerAccount
+                };
+                felvevok.Add(vevo);
+            }
+            return vevo;
+        }
+
         /// <summary>Egy FELNT sor; negatív összeg (jóváíró számla) a másik oldalra kerül, nulla összeg nem kerül be.</summary>
         private void HozzaadFelnt(int sorszam, string tk, string fokszam, decimal osszeg, string alapAfa, string afaKod)
         {
@@ -113,7 +124,7 @@ namespace Konverter.Invoice
         /// A vevő kódja: az adószám első nyolc számjegye (törzsszám), ennek hiányában a közösségi adószám
         /// országkód nélkül; adószám nélküli vevő (magánszemély) "M" és a név sorszáma.
         /// </summary>
-        private static string Vevokod(DataRow szamla, List<string> maganszemelyek)
+        private string Vevokod(DataRow szamla)
         {
             var adoszam = new string((szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA) ?? string.Empty).Where(char.IsDigit).ToArray());
             if (adoszam.Length >= 8) { return adoszam.Substring(0, 8); }

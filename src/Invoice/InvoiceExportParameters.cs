@@ -20,5 +20,12 @@ namespace Konverter.Invoice
         public string RevenueLedgerAccount { get; set; }
         public string PayableVatLedgerAccount { get; set; }
         public string VatCollector { get; set; }
+        /// <summary>A kapott előlegek főkönyvi száma (devizás számlák).</summary>
+        public string AdvancesReceivedLedgerAccount { get; set; }
+        /// <summary>Igaz, ha a tételek devizás számlák (CurrencyNavXmlImporter).</summary>
+        public bool Currency { get; set; }
+        public Entities.Ceg Company { get; set; }
+        /// <summary>A cég könyvelési mappája, ide kerülnek a feladási fájlok.</summary>
+        public string CompanyFolder => Company?.KonyvelesiAllomanyEleresiUtvonala;
     }
 }

@@ -28,7 +28,7 @@ namespace Konverter.Tests
                 string.Concat(szamlak.Select(s => $"<szamla><fejlec><szlasorszam>{s.szam}</szlasorszam><szlatipus>1</szlatipus><szladatum>{s.kelte}</szladatum><teljdatum>{s.kelte}</teljdatum></fejlec>" +
                     $"<szamlakibocsato><adoszam>11111111-2-41</adoszam><nev>Bolt Kft</nev></szamlakibocsato>" +
                     $"<vevo><nev>{s.vevo}</nev><adoszam>{s.adoszam}</adoszam><cim><iranyitoszam>1111</iranyitoszam><telepules>Budapest</telepules><kozterulet_neve>Fő</kozterulet_neve><kozterulet_jellege>utca</kozterulet_jellege><hazszam>1</hazszam></cim></vevo>" +
-                    $"<nem_kotelezo><fiz_hatido>2026-12-20</fiz_hatido><fiz_mod>{s.fizmod}</fiz_mod><penznem>HUF</penznem></nem_kotelezo><osszesites>" +
+                    $"<nem_kotelezo><fiz_hatarido>2026-12-20</fiz_hatarido><fiz_mod>{s.fizmod}</fiz_mod><penznem>HUF</penznem></nem_kotelezo><osszesites>" +
                     string.Concat(s.rovatok.Select(r => $"<afarovat><nettoar>{r.netto}</nettoar><adokulcs>{r.kulcs}</adokulcs><adoertek>{r.afa}</adoertek><bruttoar>{r.netto + r.afa}</bruttoar></afarovat>")) +
                     $"<vegosszeg><bruttoarossz>{s.rovatok.Sum(r => r.netto + r.afa)}</bruttoarossz></vegosszeg></osszesites></szamla>")) + "</szamlak>", Encoding.UTF8, ".xml");
 
@@ -74,7 +74,7 @@ namespace Konverter.Tests
                     Ui.Vezerlo<Button>(f, "btnBelepes").PerformClick();
                     return true;
                 }
-                if (f is HufExportForm)
+                if (f is InvoiceExportForm)
                 {
                     if (kezdoSorszam != null) { Ui.Vezerlo<TextBox>(f, "tbxKezdoSorszam").Text = kezdoSorszam; }
                     foreach (var (mezo, ertek) in new[] { ("tbxNaplo", "B"), ("tbxVevokFokszam", "311"), ("tbxArbevetelFokszam", "911"), ("tbxFizetendoAfaFokszam", "467"), ("tbxAfaGyujto", "07") })

@@ -61,6 +61,8 @@ namespace Konverter.Caldarel.Model
 
         public void GeneralFelkiszDbf(string konyvtar, List<Felkisz> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelkiszDbfFajlnev), elemek);
 
+        public void GeneralFelkulkDbf(string konyvtar, List<Felkulk> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelkulkDbfFajlnev), elemek);
+
         public void GeneralFelszallDbf(string konyvtar, List<Felszall> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelszallDbfFajlnev), elemek);
 
         public void GeneralFelbeszDbf(string konyvtar, List<Felbesz> elemek) => Ir(Path.Combine(konyvtar, Allandok.FelbeszDbfFajlnev), elemek);

@@ -120,6 +120,44 @@ namespace Konverter.Caldarel.Model
     }
 
     /// <summary>
+    /// Devizás kimenő számla analitikája (FELKULK): pénznem, árfolyam, áfakulcsonként a devizás és a
+    /// forintos alap és a forintos áfa, a végösszeg devizában és forintban.
+    /// </summary>
+    public class Felkulk
+    {
+        [DbfMezo("SZAMLA", 'C', 10)] public string Szamla { get; set; }
+        [DbfMezo("VKOD", 'C', 8)] public string Vkod { get; set; }
+        [DbfMezo("VNEV", 'C', DbfMezoAttribute.PartnerNevHossz)] public string Vnev { get; set; }
+        [DbfMezo("AZON", 'C', 50)] public string Azon { get; set; }
+        [DbfMezo("TELJDAT", 'D')] public DateTime? Teljdat { get; set; }
+        [DbfMezo("KIBDAT", 'D')] public DateTime? Kibdat { get; set; }
+        [DbfMezo("ESEDAT", 'D')] public DateTime? Esedat { get; set; }
+        [DbfMezo("FIZMOD", 'C', 1)] public string Fizmod { get; set; }
+        [DbfMezo("BANKKOD", 'C', 3)] public string Bankkod { get; set; }
+        [DbfMezo("PENZNEM", 'C', 3)] public string Penznem { get; set; }
+        [DbfMezo("ARFOLYAM", 'N', 12, 4)] public decimal Arfolyam { get; set; }
+        [DbfMezo("ARFEGYS", 'N', 5)] public decimal Arfegys { get; set; }
+        [DbfMezo("AFAKOD1", 'C', 2)] public string Afakod1 { get; set; }
+        [DbfMezo("AFAKOD2", 'C', 2)] public string Afakod2 { get; set; }
+        [DbfMezo("AFAKOD3", 'C', 2)] public string Afakod3 { get; set; }
+        [DbfMezo("AFAKOD4", 'C', 2)] public string Afakod4 { get; set; }
+        [DbfMezo("DEVALAP1", 'N', 14, 2)] public decimal Devalap1 { get; set; }
+        [DbfMezo("DEVALAP2", 'N', 14, 2)] public decimal Devalap2 { get; set; }
+        [DbfMezo("DEVALAP3", 'N', 14, 2)] public decimal Devalap3 { get; set; }
+        [DbfMezo("DEVALAP4", 'N', 14, 2)] public decimal Devalap4 { get; set; }
+        [DbfMezo("FTALAP1", 'N', 14)] public decimal Ftalap1 { get; set; }
+        [DbfMezo("FTALAP2", 'N', 14)] public decimal Ftalap2 { get; set; }
+        [DbfMezo("FTALAP3", 'N', 14)] public decimal Ftalap3 { get; set; }
+        [DbfMezo("FTALAP4", 'N', 14)] public decimal Ftalap4 { get; set; }
+        [DbfMezo("FTAFA1", 'N', 14)] public decimal Ftafa1 { get; set; }
+        [DbfMezo("FTAFA2", 'N', 14)] public decimal Ftafa2 { get; set; }
+        [DbfMezo("FTAFA3", 'N', 14)] public decimal Ftafa3 { get; set; }
+        [DbfMezo("FTAFA4", 'N', 14)] public decimal Ftafa4 { get; set; }
+        [DbfMezo("VEGOSSZ", 'N', 14, 2)] public decimal Vegossz { get; set; }
+        [DbfMezo("VEGOFT", 'N', 14)] public decimal Vegoft { get; set; }
+    }
+
+    /// <summary>
     /// A forintos és a devizás bejövő számla közös első mezői.
     /// </summary>
     public abstract class BejovoSzamlaRekord

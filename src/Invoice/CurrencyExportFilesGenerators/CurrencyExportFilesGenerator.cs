@@ -1,5 +1,5 @@
 using Konverter.Common;
-using Konverter.Common.DbfStructure;
+using Konverter.Caldarel.Model;
 using Konverter.Common.FelntItemBuilders;
 using Konverter.Common.FelntItemBuilders.CurrencyExportFelntItemBuilder;
 using System;

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
@@ -12,7 +13,7 @@ namespace Konverter.Invoice.Importers
     /// </summary>
     public class HufNavXmlImporter : InvoiceImporter
     {
-        private static readonly XNamespace ns = "http://schemas.nav.gov.hu/2013/szamla";
+        protected static readonly XNamespace ns = "http://schemas.nav.gov.hu/2013/szamla";
 
         public HufNavXmlImporter(string fileName, DateTime from, DateTime to, bool freeVersion) : base(fileName, from, to, freeVersion) { }
 
@@ -27,8 +28,8 @@ namespace Konverter.Invoice.Importers
                 var cim = vevo.Element(ns + "cim");
                 var nemKotelezo = szamla.Element(ns + "nem_kotelezo");
                 var osszesites = szamla.Element(ns + "osszesites");
-                var hatarido = (string)nemKotelezo?.Element(ns + "fiz_hatido");
-                AddInvoice(
+                var hatarido = (string)nemKotelezo?.Element(ns + "fiz_hatarido");
+                var sor = AddInvoice(
                     (string)fejlec.Element(ns + "szlasorszam"),
                     Datum((string)fejlec.Element(ns + "szladatum")),
                     Datum((string)fejlec.Element(ns + "teljdatum")),
@@ -38,8 +39,12 @@ namespace Konverter.Invoice.Importers
                         .Concat(new[] { "iranyitoszam", "telepules", "kozterulet_neve", "kozterulet_jellege", "hazszam" }.Select(e => (string)cim?.Element(ns + e))).ToArray(),
                     osszesites.Elements(ns + "afarovat").Select(r => ((decimal?)Szam((string)r.Element(ns + "adokulcs")), Szam((string)r.Element(ns + "nettoar")), Szam((string)r.Element(ns + "adoertek")))),
                     Szam((string)osszesites.Element(ns + "vegosszeg").Element(ns + "bruttoarossz")));
+                if (sor != null) { KiegeszitSort(sor, szamla); }
             }
         }
+
+        /// <summary>A felvett számla sorának további oszlopai a leszármazott beolvasónak.</summary>
+        protected virtual void KiegeszitSort(DataRow sor, XElement szamla) { }
 
         private static DateTime Datum(string szoveg) => DateTime.ParseExact(szoveg.Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture);
     }

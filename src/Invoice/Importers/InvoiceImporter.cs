@@ -83,14 +83,15 @@ namespace Konverter.Invoice.Importers
         public List<string> GetMethodOfPayment() => table.AsEnumerable().Select(r => r.Field<string>(FIZETESI_MOD)).Distinct().ToList();
 
         /// <summary>
-        /// Egy számla felvétele, ha a kelte az időszakba esik (FREE verzióban legfeljebb 5 számla).
-        /// Az áfarovatok kulcsa százalékban; a kulcs nélküli (mentes, nem tárgyi) sorok a 0%-os oszlopba kerülnek.
+        /// Egy számla felvétele, ha a kelte az időszakba esik (FREE verzióban legfeljebb 5 számla); a
+        /// felvett sort adja, különben null-t. Az áfarovatok kulcsa százalékban; a kulcs nélküli (mentes,
+        /// nem tárgyi) sorok a 0%-os oszlopba kerülnek.
         /// </summary>
-        protected void AddInvoice(string szamlaszam, DateTime kelte, DateTime teljesites, DateTime? hatarido, string fizetesiMod,
+        protected DataRow AddInvoice(string szamlaszam, DateTime kelte, DateTime teljesites, DateTime? hatarido, string fizetesiMod,
             string[] vevo, IEnumerable<(decimal? szazalek, decimal netto, decimal afa)> afarovatok, decimal brutto)
         {
-            if (kelte.Date < from || kelte.Date > to) { return; }
-            if (freeVersion && table.Rows.Count >= BeolvashatoSzamlakSzamaFreeVerzioban) { return; }
+            if (kelte.Date < from || kelte.Date > to) { return null; }
+            if (freeVersion && table.Rows.Count >= BeolvashatoSzamlakSzamaFreeVerzioban) { return null; }
             var sor = table.NewRow();
             sor[GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME] = false;
             sor[GlobalStrings.INVOICE_NUMBER_COLUMN_NAME] = szamlaszam;
@@ -110,6 +111,7 @@ namespace Konverter.Invoice.Importers
             sor[BRUTTO] = brutto;
             if (rovatok.Count == 0) { NumberOfInvoicesHaveNotVatRowFields++; }
             table.Rows.Add(sor);
+            return sor;
         }
 
         /// <summary>

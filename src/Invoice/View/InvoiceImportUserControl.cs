@@ -39,7 +39,8 @@ namespace Konverter.Invoice.View
             Controls.Add(Common.View.Urlap.GombSor(btnBezaras, btnFeladas));
             dgvSzamlak.DataBindingComplete += (s, e) =>
             {
-                foreach (DataGridViewColumn oszlop in dgvSzamlak.Columns) { oszlop.ReadOnly = oszlop.Name != GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME; }
+                // A "nem kerül feladásra" jelölés és a devizás számlák árfolyama szerkeszthető.
+                foreach (DataGridViewColumn oszlop in dgvSzamlak.Columns) { oszlop.ReadOnly = oszlop.Name != GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME && oszlop.Name != Importers.CurrencyNavXmlImporter.ARFOLYAM; }
                 if (dgvSzamlak.Columns.Contains(GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME)) { dgvSzamlak.Columns[GlobalStrings.IS_NOT_EXPORT_COLUMN_NAME].HeaderText = "Nem kerül feladásra"; }
             };
         }
@@ -85,7 +86,7 @@ namespace Konverter.Invoice.View
         private void BtnFeladas_Click(object sender, EventArgs e)
         {
             dgvSzamlak.EndEdit();
-            using (var exportForm = new HufExportForm(controller.ExportParameter, controller.Company))
+            using (var exportForm = new InvoiceExportForm(controller.ExportParameter, controller.Company))
             {
                 exportForm.ShowDialog(MainForm);
             }

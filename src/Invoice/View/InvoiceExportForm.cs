@@ -6,6 +6,7 @@ using Konverter.Caldarel;
 using Konverter.Common;
 using Konverter.Common.View;
 using Konverter.Entities;
+using Konverter.Invoice.CurrencyExportFilesGenerators;
 
 namespace Konverter.Invoice.View
 {
@@ -14,7 +15,7 @@ namespace Konverter.Invoice.View
     /// a fizetendő áfa főkönyvi száma, áfa-gyűjtőkód; a sorszámok és a napló ellenőrzése a könyvelő
     /// program tábláiban, a régi feladási fájlok törlése, mentés, majd a feladási fájlok írása.
     /// </summary>
-    public class HufExportForm : ExportForm
+    public class InvoiceExportForm : ExportForm
     {
         private readonly InvoiceExportParameters exportParameters;
         private readonly Ceg ceg;
@@ -25,24 +26,28 @@ namespace Konverter.Invoice.View
         private readonly TextBox tbxArbevetelFokszam = new TextBox { Name = "tbxArbevetelFokszam", MaxLength = 8 };
         private readonly TextBox tbxFizetendoAfaFokszam = new TextBox { Name = "tbxFizetendoAfaFokszam", MaxLength = 8 };
         private readonly TextBox tbxAfaGyujto = new TextBox { Name = "tbxAfaGyujto", MaxLength = 2 };
+        private readonly TextBox tbxElolegFokszam = new TextBox { Name = "tbxElolegFokszam", MaxLength = 8 };
 
-        public HufExportForm(InvoiceExportParameters exportParameters, Ceg ceg)
+        public InvoiceExportForm(InvoiceExportParameters exportParameters, Ceg ceg)
         {
             this.exportParameters = exportParameters;
             this.ceg = ceg;
             generator = new HufExportFilesGenerator(exportParameters, ceg);
-            Urlap.BeallitParbeszedablak(this, "Kimenő számlák feladása", 420, 280);
+            Urlap.BeallitParbeszedablak(this, "Kimenő számlák feladása", 420, 310);
 
             tbxKezdoSorszam.KeyPress += TextBox_KeyPress;
             tbxKezdoSorszam.Validating += TbxKezdoSzamlaSorszam_Validating;
             tbxNaplo.Validating += TbxNaplo_Validating;
-            foreach (var fokszam in new[] { tbxVevokFokszam, tbxArbevetelFokszam, tbxFizetendoAfaFokszam }) { fokszam.Validating += TbxLedgerAccount_Validating; }
+            foreach (var fokszam in new[] { tbxVevokFokszam, tbxArbevetelFokszam, tbxFizetendoAfaFokszam, tbxElolegFokszam }) { fokszam.Validating += TbxLedgerAccount_Validating; }
             tbxAfaGyujto.Validating += TbxVatCollector_Validating;
             FormClosing += ExportForm_FormClosing;
 
             // Csak analitikába történő feladásnál nincs könyvelési tétel, így napló és főkönyvi szám sem kell.
-            foreach (var mezo in new[] { tbxNaplo, tbxVevokFokszam, tbxArbevetelFokszam, tbxFizetendoAfaFokszam, tbxAfaGyujto }) { mezo.Enabled = !generator.CsakAnalitikaba; }
-            var kimenoSzamlak = new DbfOlvaso().BeolvasKimenoSzamlakDbf(ceg.KonyvelesiAllomanyEleresiUtvonala).AsEnumerable().Select(r => decimal.TryParse(r.Field<string>(Allandok.Szamla), out var sorszam) ? sorszam : 0m);
+            // A devizás számlák mindig könyvelésbe is kerülnek; az áfa-gyűjtőkódjuk áfakulcsonként adott, kapott előleg is lehet.
+            foreach (var mezo in new[] { tbxNaplo, tbxVevokFokszam, tbxArbevetelFokszam, tbxFizetendoAfaFokszam, tbxAfaGyujto }) { mezo.Enabled = exportParameters.Currency || !generator.CsakAnalitikaba; }
+            tbxAfaGyujto.Enabled &= !exportParameters.Currency;
+            tbxElolegFokszam.Enabled = exportParameters.Currency;
+            var kimenoSzamlak = new DbfOlvaso().BeolvasKimenoSzamlakDbf(ceg.KonyvelesiAllomanyEleresiUtvonala, exportParameters.Currency).AsEnumerable().Select(r => decimal.TryParse(r.Field<string>(Allandok.Szamla), out var sorszam) ? sorszam : 0m);
             tbxKezdoSorszam.Text = (kimenoSzamlak.DefaultIfEmpty(0m).Max() + 1).ToString();
             tbxVevokFokszam.Text = ceg.BelfoldiVevokFokszam;
             tbxArbevetelFokszam.Text = ceg.BelfoldiErtekesitesNettoArbevetele27Fokszam;
@@ -55,7 +60,8 @@ namespace Konverter.Invoice.View
                 new Label { Text = "Vevők főkönyvi száma:", AutoSize = true }, tbxVevokFokszam,
                 new Label { Text = "Árbevétel főkönyvi száma:", AutoSize = true }, tbxArbevetelFokszam,
                 new Label { Text = "Fizetendő áfa főkönyvi száma:", AutoSize = true }, tbxFizetendoAfaFokszam,
-                new Label { Text = "Áfa-gyűjtőkód:", AutoSize = true }, tbxAfaGyujto });
+                new Label { Text = "Áfa-gyűjtőkód:", AutoSize = true }, tbxAfaGyujto,
+                new Label { Text = "Kapott előlegek főkönyvi száma:", AutoSize = true }, tbxElolegFokszam });
             var btnFeladas = new Button { Name = "btnFeladas", Text = "Feladás", AutoSize = true };
             btnFeladas.Click += BtnFeladas_Click;
             var btnMegse = new Button { Name = "btnMegse", Text = "Mégse", AutoSize = true, CausesValidation = false };
@@ -74,13 +80,28 @@ namespace Konverter.Invoice.View
             exportParameters.RevenueLedgerAccount = tbxArbevetelFokszam.Text.Trim();
             exportParameters.PayableVatLedgerAccount = tbxFizetendoAfaFokszam.Text.Trim();
             exportParameters.VatCollector = tbxAfaGyujto.Text.Trim();
+            exportParameters.AdvancesReceivedLedgerAccount = tbxElolegFokszam.Text.Trim();
+            exportParameters.Company = ceg;
             try
             {
-                exportParameters.InvoiceFromAccountingSoftware = new DbfOlvaso().BeolvasKimenoSzamlakDbf(konyvtar);
+                exportParameters.InvoiceFromAccountingSoftware = new DbfOlvaso().BeolvasKimenoSzamlakDbf(konyvtar, exportParameters.Currency);
                 if (!IsUsableAnalitycsNumberRange(exportParameters)) { return; }
-                if (!ElokeszitFeladast(ceg, generator.CsakAnalitikaba ? null : exportParameters.Journal)) { return; }
+                if (!ElokeszitFeladast(ceg, generator.CsakAnalitikaba && !exportParameters.Currency ? null : exportParameters.Journal)) { return; }
 
                 Cursor = Cursors.WaitCursor;
+                if (exportParameters.Currency)
+                {
+                    var devizas = new CompanyCurrencyExportFilesGenerator(exportParameters);
+                    devizas.GenerateExportFilesContent();
+                    devizas.CreateFelvevoDbfFile();
+                    devizas.CreateFelkulkDbfFile();
+                    devizas.CreateFelnfDbfFile();
+                    devizas.CreateFelntDbfFile();
+                    MegjelenitFeladasEredmenyet(ceg, $"-vevők: {devizas.GetFelvevoListCount()} db\n-számlák: {devizas.GetFelkulkListCount()} db\n-könyvelési tételek: {devizas.GetFelnfListCount()} db");
+                    DialogResult = DialogResult.OK;
+                    BezarForm();
+                    return;
+                }
                 var feladas = new HufExportFilesGenerator(exportParameters, ceg);
                 feladas.GenerateExportFilesContent();
                 feladas.CreateExportFiles();
