@@ -14,10 +14,21 @@ namespace Konverter
         /// </summary>
         protected ErrorProvider errorProvider = new ErrorProvider();
 
+        public OsForm() : this(null) { }
+
         public OsForm(Form szuloView)
         {
             this.szuloView = szuloView;
         }
+
+        /// <summary>Párbeszédablakként jelenik meg a hívó nézet fölött.</summary>
+        public void Megjelenit() => ShowDialog(szuloView);
+
+        public void Bezar() => BezarForm();
+
+        public void Engedelyez() => Enabled = true;
+
+        public void Letilt() => Enabled = false;
 
         protected void MegjelenitHiba(string uzenet)
         {

@@ -260,6 +260,41 @@ namespace Konverter
         }
 
         /// <summary>
+        /// Az objektum XML-je (UTF-8 deklarációval), ahogy a NAV kérések elküldésre kerülnek.
+        /// </summary>
+        public static string Serialize(object objektum)
+        {
+            using (var memoria = new MemoryStream())
+            {
+                using (var writer = System.Xml.XmlWriter.Create(memoria, new System.Xml.XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
+                {
+                    new System.Xml.Serialization.XmlSerializer(objektum.GetType()).Serialize(writer, objektum);
+                }
+                return Encoding.UTF8.GetString(memoria.ToArray());
+            }
+        }
+
+        public static T Deserialize<T>(string xml)
+        {
+            using (var reader = new StringReader(xml))
+            {
+                return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+        }
+
+        /// <summary>
+        /// A gzip-pel tömörített bájtok kicsomagolva, UTF-8 szövegként.
+        /// </summary>
+        public static string Unzip(byte[] tomoritett)
+        {
+            using (var gzip = new GZipStream(new MemoryStream(tomoritett), CompressionMode.Decompress))
+            using (var reader = new StreamReader(gzip, Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
         /// Érvényes naplókód: egy számjegy vagy az ABC egy nagybetűje.
         /// </summary>
         public static bool ErvenyesNaplokod(string naplo)

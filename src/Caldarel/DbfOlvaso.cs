@@ -16,6 +16,9 @@ namespace Konverter.Caldarel
 
         /// <summary>A könyvelő programban rögzített forintos vagy devizás kimenő számlák táblája ("szamla" oszlop: az analitikai sorszám).</summary>
         DataTable BeolvasKimenoSzamlakDbf(string konyvtar, bool devizas);
+
+        /// <summary>A könyvelő program egy táblája a cég könyvtárából; ha nincs meg, üres tábla.</summary>
+        DataTable BeolvasKonyvelesiTabla(string konyvtar, string fajlnev);
     }
 
     /// <summary>
@@ -30,6 +33,15 @@ namespace Konverter.Caldarel
         public const string KimenoSzamlakDbfFajlnev = "kisz.dbf";
         /// <summary>A könyvelő program devizás kimenő számláinak táblája a cég könyvtárában.</summary>
         public const string DevizasKimenoSzamlakDbfFajlnev = "kulkisz.dbf";
+        /// <summary>A könyvelő program további táblái: sorszámok (mezo, sorszam), szállítók, vevők,
+        /// főkönyvi számok, forintos és devizás bejövő számlák, könyvelési tételek fejlécei.</summary>
+        public const string SorszamDbfFajlnev = "sorszam.dbf";
+        public const string SzallDbfFajlnev = "szall.dbf";
+        public const string VevoDbfFajlnev = "vevo.dbf";
+        public const string FokszamDbfFajlnev = "fok.dbf";
+        public const string BeszDbfFajlnev = "besz.dbf";
+        public const string KulbeszDbfFajlnev = "kulbesz.dbf";
+        public const string NfDbfFajlnev = "nf.dbf";
 
         public DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram)
         {
@@ -44,12 +56,15 @@ namespace Konverter.Caldarel
         /// <summary>Ha a tábla még nincs meg (a cégnek nincs kimenő számlája), üres táblát ad.</summary>
         public DataTable BeolvasKimenoSzamlakDbf(string konyvtar, bool devizas)
         {
-            var fajlnev = devizas ? DevizasKimenoSzamlakDbfFajlnev : KimenoSzamlakDbfFajlnev;
-            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), fajlnev, StringComparison.OrdinalIgnoreCase));
-            if (fajl != null) { return BeolvasDbf(fajl); }
-            var tabla = new DataTable();
-            tabla.Columns.Add(Allandok.Szamla, typeof(string));
+            var tabla = BeolvasKonyvelesiTabla(konyvtar, devizas ? DevizasKimenoSzamlakDbfFajlnev : KimenoSzamlakDbfFajlnev);
+            if (!tabla.Columns.Contains(Allandok.Szamla)) { tabla.Columns.Add(Allandok.Szamla, typeof(string)); }
             return tabla;
+        }
+
+        public DataTable BeolvasKonyvelesiTabla(string konyvtar, string fajlnev)
+        {
+            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), fajlnev, StringComparison.OrdinalIgnoreCase));
+            return fajl == null ? new DataTable(Path.GetFileNameWithoutExtension(fajlnev)) : BeolvasDbf(fajl);
         }
 
         public DataTable BeolvasDbf(string fajlnev)

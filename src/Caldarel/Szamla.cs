@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 
 namespace Konverter.Caldarel
 {
@@ -54,9 +55,28 @@ namespace Konverter.Caldarel
     }
 
     /// <summary>
-    /// A könyvelő programból átvett adatok (partnerek, főkönyvi számok, sorszámok).
+    /// A könyvelő programból átvett adatok: sorszámok, szállítók, vevők, főkönyvi számok és a
+    /// már könyvelt számlák táblái, a cég könyvtárából a DbfOlvasóval betöltve.
     /// </summary>
     public class KonyvelesbolAtvettAdatok
     {
+        public KonyvelesbolAtvettAdatok(string konyvtar, IDbfOlvaso dbfOlvaso)
+        {
+            SorszamDbf = dbfOlvaso.BeolvasKonyvelesiTabla(konyvtar, DbfOlvaso.SorszamDbfFajlnev);
+            SzallDbf = dbfOlvaso.BeolvasKonyvelesiTabla(konyvtar, DbfOlvaso.SzallDbfFajlnev);
+            VevoDbf = dbfOlvaso.BeolvasKonyvelesiTabla(konyvtar, DbfOlvaso.VevoDbfFajlnev);
+            FokszamDbf = dbfOlvaso.BeolvasKonyvelesiTabla(konyvtar, DbfOlvaso.FokszamDbfFajlnev);
+            BeszDbf = dbfOlvaso.BeolvasKonyvelesiTabla(konyvtar, DbfOlvaso.BeszDbfFajlnev);
+            KulbeszDbf = dbfOlvaso.BeolvasKonyvelesiTabla(konyvtar, DbfOlvaso.KulbeszDbfFajlnev);
+            NfDbf = dbfOlvaso.BeolvasKonyvelesiTabla(konyvtar, DbfOlvaso.NfDbfFajlnev);
+        }
+
+        public DataTable SorszamDbf { get; }
+        public DataTable SzallDbf { get; }
+        public DataTable VevoDbf { get; }
+        public DataTable FokszamDbf { get; }
+        public DataTable BeszDbf { get; }
+        public DataTable KulbeszDbf { get; }
+        public DataTable NfDbf { get; }
     }
 }

@@ -15,9 +15,11 @@ namespace Konverter.Core
 
         /// <summary>
         /// The test or live endpoint is picked once, when the class is first used, so changing the
-        /// switch at run time has no effect on this URL.
+        /// switch at run time has no effect on this URL. The App.config "NavAlapUrl" setting, when
+        /// present, points it elsewhere (for example at the stand-in server, see README).
         /// </summary>
-        public static readonly string NAV_ALAP_URL = Program.KAPCSOLODAS_NAV_TESZT_RENDSZERHEZ ? "https://api-test.onlineszamla.nav.gov.hu/" : "https://api.onlineszamla.nav.gov.hu/";
+        public static readonly string NAV_ALAP_URL = System.Configuration.ConfigurationManager.AppSettings["NavAlapUrl"]
+            ?? (Program.KAPCSOLODAS_NAV_TESZT_RENDSZERHEZ ? "https://api-test.onlineszamla.nav.gov.hu/" : "https://api.onlineszamla.nav.gov.hu/");
 
         /// <summary>
         /// Resource paths are relative and get appended to the base URL, so they must not start

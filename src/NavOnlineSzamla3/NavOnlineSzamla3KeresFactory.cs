@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
+using Konverter.Entities;
 using Konverter.Semak.NavOnlineSzamlaSema3;
 using Org.BouncyCastle.Crypto.Digests;
 
@@ -19,7 +20,7 @@ namespace Konverter.NavOnlineSzamla3
             this.bejelentkezesiNev = ceg.TechnikaiFelhNev;
             // The stored password has 'Á' replaced with char 0 before EncryptOrDecrypt; the result
             // is kept as plain text and hashed for each request.
-            this.jelszo = SegedProgramok.EncryptOrDecrypt(ceg.TechnikaiFelhJelszo.Replace('Á', (char)0));
+            this.jelszo = Segedprogramok.EncryptOrDecrypt(ceg.TechnikaiFelhJelszo.Replace('Á', (char)0));
             this.xmlAlairoKulcs = ceg.Alairokulcs;
         }
 
@@ -48,10 +49,10 @@ namespace Konverter.NavOnlineSzamla3
         }
 
         /// <summary>
-        /// The page number goes into the request unchanged, and the date interval only applies to
-        /// inbound invoices.
+        /// The page number goes into the request unchanged; the direction (inbound or outbound) is
+        /// the caller's.
         /// </summary>
-        public QueryInvoiceDigestRequest GetQueryInvoiceDigestRequest(DateTime from, DateTime to, int page)
+        public QueryInvoiceDigestRequest GetQueryInvoiceDigestRequest(DateTime from, DateTime to, int page, InvoiceDirectionType invoiceDirection)
         {
             var header = GetBasicHeaderType();
             QueryInvoiceDigestRequest request = new QueryInvoiceDigestRequest
@@ -60,7 +61,7 @@ namespace Konverter.NavOnlineSzamla3
                 user = GetUserHeaderType(header),
                 software = GetSoftwareType(),
                 page = page,
-                invoiceDirection = InvoiceDirectionType.INBOUND,
+                invoiceDirection = invoiceDirection,
                 invoiceQueryParams = new InvoiceQueryParamsType
                 {
                     mandatoryQueryParams = new MandatoryQueryParamsType
@@ -77,9 +78,10 @@ namespace Konverter.NavOnlineSzamla3
         }
 
         /// <summary>
-        /// Looks up one inbound invoice by number; taxNumber is sent as the supplier's tax number.
+        /// Looks up one invoice by number in the given direction; taxNumber is sent as the supplier's
+        /// tax number (null for outbound invoices, whose supplier is the company).
         /// </summary>
-        public QueryInvoiceDataRequest GetQueryInvoiceDataRequest(string invoiceNumber, string taxNumber)
+        public QueryInvoiceDataRequest GetQueryInvoiceDataRequest(string invoiceNumber, InvoiceDirectionType invoiceDirection, string taxNumber)
         {
             var header = GetBasicHeaderType();
             QueryInvoiceDataRequest request = new QueryInvoiceDataRequest
@@ -90,7 +92,7 @@ namespace Konverter.NavOnlineSzamla3
                 invoiceNumberQuery = new InvoiceNumberQueryType
                 {
                     invoiceNumber = invoiceNumber,
-                    invoiceDirection = InvoiceDirectionType.INBOUND,
+                    invoiceDirection = invoiceDirection,
                     supplierTaxNumber = taxNumber
                 }
             };

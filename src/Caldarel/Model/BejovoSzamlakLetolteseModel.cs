@@ -115,7 +115,7 @@ namespace Konverter.Caldarel.Model
                 BruttoVegosszeg = szamlaKivonat.BruttoVegosszeg.GetValueOrDefault(),
                 Devizanem = szamlaKivonat.Devizanem,
                 Xml = System.Text.Encoding.UTF8.GetBytes(szamlaKivonat.Xml),
-                XmlVerzio = XmlVerzio.Nav_3_0,
+                XmlVerzio = LetoltottXmlVerzio.NAV30,
                 Allapot = CaldarelAdatAllapot.Letoltott,
                 MuveletTipus = CaldarelMuveletTipus.Eredeti,
                 CaldarelSzamlaTipus = CaldarelSzamlaTipus.Normal,

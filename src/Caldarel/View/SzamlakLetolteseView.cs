@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Konverter.Core;
 
 namespace Konverter.Caldarel.View
 {
@@ -43,7 +44,13 @@ namespace Konverter.Caldarel.View
         public object DataGridViewDataSource
         {
             get { return bindingSource.DataSource; }
-            set { bindingSource.DataSource = value; }
+            set
+            {
+                bindingSource.DataSource = value;
+                // Mono a BindingSource listájának cseréjekor nem köti újra az oszlopokat a tulajdonságokhoz.
+                dataGridView.DataSource = null;
+                dataGridView.DataSource = bindingSource;
+            }
         }
 
         public DataGridViewRowCollection GridSorok => dataGridView.Rows;
