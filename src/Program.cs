@@ -39,6 +39,13 @@ namespace Konverter
 
         public static KonverterForm FoForm;
 
+        /// <summary>
+        /// A forintos és a devizás bejövő számlák első analitikai sorszáma, ha a könyvelő program
+        /// sorszámtáblája nem adja meg a következőt.
+        /// </summary>
+        public const int FORINTOS_ANALITIKA_KEZDO_SORSZAM = 1;
+        public const int DEVIZAS_ANALITIKA_KEZDO_SORSZAM = 1;
+
         [STAThread]
         static void Main(string[] args)
         {

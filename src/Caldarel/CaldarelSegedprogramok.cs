@@ -10,6 +10,18 @@ namespace Konverter.Caldarel
     public static class CaldarelSegedprogramok
     {
         /// <summary>
+        /// A korrekciós (M65KJEL, AFA132) jelölés az analitikában: áfakörös cégnél kell (az alanyi
+        /// adómentes cég nem ad áfabevallást).
+        /// </summary>
+        public static bool KorrekciotAnalitikabanKellJelolni(Entities.Ceg ceg, Szamla szamla) => !ceg.AlanyiMentes;
+
+        /// <summary>A korrekciós jelölés a könyvelési tételen: áfakörös cégnél, kettős könyvvitelben.</summary>
+        public static bool KorrekciotKonyvelesbenKellJelolni(Entities.Ceg ceg, Szamla szamla) => !ceg.AlanyiMentes && !ceg.UjegyszFelhasznalo;
+
+        /// <summary>Az árfolyam egysége: a japán jen 100 egységre, a többi pénznem 1 egységre szól.</summary>
+        public static decimal GetArfolyamEgyseg(string devizanem) => devizanem == "JPY" ? 100m : 1m;
+
+        /// <summary>
         /// Igaz, ha a bejövő számla már szerepel a könyvelő programban: a szállító adószámának első
         /// nyolc karaktere és a szállítói számlaszám egyezik egy forintos bejövő számláéval, UJEGYKE és
         /// WUJEGYKE esetén egy devizás bejövő számláéval vagy egy könyvelési tétel bizonylatszámával is

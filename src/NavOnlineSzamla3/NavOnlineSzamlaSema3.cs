@@ -203,3 +203,187 @@ namespace Konverter.Semak.NavOnlineSzamlaSema3
         public InvoiceDataResultType invoiceDataResult { get; set; }
     }
 }
+
+// A számla adatai (InvoiceData, data névtér); a cím és az adószám típusai a base névtérben vannak.
+// Csak a letöltött számla feldolgozásához olvasott tagok.
+namespace Konverter.Semak.NavOnlineSzamlaSema3
+{
+    internal static class AdatNevterek
+    {
+        public const string Data = "http://schemas.nav.gov.hu/OSA/3.0/data";
+        public const string Base = "http://schemas.nav.gov.hu/OSA/3.0/base";
+    }
+
+    [XmlRoot(Namespace = AdatNevterek.Data)]
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class InvoiceData
+    {
+        public string invoiceNumber { get; set; }
+        [XmlElement(DataType = "date")] public DateTime invoiceIssueDate { get; set; }
+        public InvoiceMainType invoiceMain { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class InvoiceMainType
+    {
+        public InvoiceType invoice { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class InvoiceType
+    {
+        public InvoiceReferenceType invoiceReference { get; set; }
+        public InvoiceHeadType invoiceHead { get; set; }
+        public SummaryType invoiceSummary { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class InvoiceReferenceType
+    {
+        public string originalInvoiceNumber { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class InvoiceHeadType
+    {
+        public SupplierInfoType supplierInfo { get; set; }
+        public CustomerInfoType customerInfo { get; set; }
+        public InvoiceDetailType invoiceDetail { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class SupplierInfoType
+    {
+        public TaxNumberType supplierTaxNumber { get; set; }
+        public TaxNumberType groupMemberTaxNumber { get; set; }
+        public string communityVatNumber { get; set; }
+        public string supplierName { get; set; }
+        public AddressType supplierAddress { get; set; }
+        public string supplierBankAccountNumber { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class CustomerInfoType
+    {
+        public CustomerVatDataType customerVatData { get; set; }
+        public string customerName { get; set; }
+        public AddressType customerAddress { get; set; }
+        public string customerBankAccountNumber { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class CustomerVatDataType
+    {
+        public CustomerTaxNumberType customerTaxNumber { get; set; }
+        public string communityVatNumber { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Base)]
+    public class TaxNumberType
+    {
+        public string taxpayerId { get; set; }
+        public string vatCode { get; set; }
+        public string countyCode { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class CustomerTaxNumberType : TaxNumberType
+    {
+        [XmlElement(Namespace = AdatNevterek.Data)] public TaxNumberType groupMemberTaxNumber { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Base)]
+    public class AddressType
+    {
+        public SimpleAddressType simpleAddress { get; set; }
+        public DetailedAddressType detailedAddress { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Base)]
+    public class SimpleAddressType
+    {
+        public string countryCode { get; set; }
+        public string postalCode { get; set; }
+        public string city { get; set; }
+        public string additionalAddressDetail { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Base)]
+    public class DetailedAddressType
+    {
+        public string countryCode { get; set; }
+        public string postalCode { get; set; }
+        public string city { get; set; }
+        public string streetName { get; set; }
+        public string publicPlaceCategory { get; set; }
+        public string number { get; set; }
+        public string building { get; set; }
+        public string staircase { get; set; }
+        public string floor { get; set; }
+        public string door { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class InvoiceDetailType
+    {
+        public string invoiceCategory { get; set; }
+        [XmlElement(DataType = "date")] public DateTime invoiceDeliveryDate { get; set; }
+        public string currencyCode { get; set; }
+        public decimal exchangeRate { get; set; }
+        public bool smallBusinessIndicator { get; set; }
+        public string paymentMethod { get; set; }
+        [XmlElement(DataType = "date")] public DateTime paymentDate { get; set; }
+        [XmlIgnore] public bool paymentDateSpecified { get; set; }
+        public bool cashAccountingIndicator { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class SummaryType
+    {
+        public SummaryNormalType summaryNormal { get; set; }
+        public SummaryGrossDataType summaryGrossData { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class SummaryNormalType
+    {
+        [XmlElement("summaryByVatRate")] public SummaryByVatRateType[] summaryByVatRate { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class SummaryByVatRateType
+    {
+        public VatRateType vatRate { get; set; }
+        public VatRateNetDataType vatRateNetData { get; set; }
+        public VatRateVatDataType vatRateVatData { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class VatRateType
+    {
+        public decimal vatPercentage { get; set; }
+        [XmlIgnore] public bool vatPercentageSpecified { get; set; }
+        public bool vatDomesticReverseCharge { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class VatRateNetDataType
+    {
+        public decimal vatRateNetAmount { get; set; }
+        public decimal vatRateNetAmountHUF { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class VatRateVatDataType
+    {
+        public decimal vatRateVatAmount { get; set; }
+        public decimal vatRateVatAmountHUF { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class SummaryGrossDataType
+    {
+        public decimal invoiceGrossAmount { get; set; }
+        public decimal invoiceGrossAmountHUF { get; set; }
+    }
+}

@@ -62,6 +62,7 @@ namespace Konverter.Caldarel.Model
             // instance.
             FeladasCsakAnalitikaba = Ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.KontirNelkul ||
                                      Ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.BejovoSzamlakKontirNelkulKimenoSzamlakKontirral;
+            konyvelesFeladhato = !FeladasCsakAnalitikaba;
         }
         /// <summary>
         /// Egyszeres könyvelésbe történő feladás
@@ -496,7 +497,7 @@ namespace Konverter.Caldarel.Model
                         {
                             Naplo = feladasBeallitas.PenztarNaplo,
                             Sorszam = osszesSorszam.ToString(),
-                            TK = szamla.Kontirozas.Tetelek[0].TK == TK.Tartozik ? "T" : "K",
+                            TK = szamla.Kontirozas.Tetelek[0].TK == TK.T ? "T" : "K",
                             Fokszam = Ceg.PenztarFokszamBeSzla,
                             Ossz = szamla.Kontirozas.Tetelek[0].Osszeg,
                             Alapafa = string.Empty,

@@ -1,17 +1,18 @@
-using System.Collections.Generic;
 using System.Linq;
 using Konverter.Entities;
 
 namespace Konverter.Caldarel.Model
 {
     /// <summary>
-    /// A bejövő vagy kimenő NAV számlák feldolgozásának modellje: a cég tárolt számlái és a letöltés
-    /// modellje az irányhoz.
+    /// A bejövő vagy kimenő NAV számlák feldolgozásának modellje: a cég feladásra váró számlái, a
+    /// könyvelő program adatai, a letöltés és a feladás modellje az irányhoz.
     /// </summary>
     public class SzamlakFeldolgozasaModel
     {
         public Ceg Ceg { get; }
         public bool IsKimenoSzamla { get; }
+        public SzamlaSortableBindingList Szamlak { get; private set; } = new SzamlaSortableBindingList();
+        public KonyvelesbolAtvettAdatok KonyvelesbolAtvettAdatok { get; private set; }
 
         public SzamlakFeldolgozasaModel(Ceg ceg, bool isKimenoSzamla)
         {
@@ -19,12 +20,21 @@ namespace Konverter.Caldarel.Model
             IsKimenoSzamla = isKimenoSzamla;
         }
 
-        /// <summary>A cég tárolt számlái (kimenő: KimenoCaldarelAdatok, bejövő: BejovoCaldarelAdatok) kibocsátás szerint.</summary>
-        public List<CaldarelAdatAlap> TaroltSzamlak()
+        /// <summary>
+        /// A könyvelő program adatainak betöltése a cég könyvtárából és a még fel nem dolgozott tárolt
+        /// számlák (kimenő: KimenoCaldarelAdatok, bejövő: BejovoCaldarelAdatok) átalakítása, kibocsátás szerint.
+        /// </summary>
+        public SzamlaSortableBindingList BetoltSzamlak()
         {
+            KonyvelesbolAtvettAdatok = new KonyvelesbolAtvettAdatok(Ceg.KonyvelesiAllomanyEleresiUtvonala, new DbfOlvaso());
             var db = KonverterContext.GetDb();
-            IQueryable<CaldarelAdatAlap> szamlak = IsKimenoSzamla ? (IQueryable<CaldarelAdatAlap>)db.CaldarelAdatok.Where(c => c.CegId == Ceg.Id) : db.BejovoSzamlaCaldarelAdatok.Where(c => c.CegId == Ceg.Id);
-            return szamlak.OrderBy(c => c.KibocsatasDatuma).ThenBy(c => c.SzamlaSorszam).ToList();
+            IQueryable<CaldarelAdatAlap> tarolt = IsKimenoSzamla ? (IQueryable<CaldarelAdatAlap>)db.CaldarelAdatok.Where(c => c.CegId == Ceg.Id) : db.BejovoSzamlaCaldarelAdatok.Where(c => c.CegId == Ceg.Id);
+            Szamlak = new SzamlaSortableBindingList();
+            foreach (var adat in tarolt.Where(c => c.Allapot != CaldarelAdatAllapot.Feldolgozott).OrderBy(c => c.KibocsatasDatuma).ThenBy(c => c.SzamlaSorszam).ToList())
+            {
+                Szamlak.Add(Model.SzamlaGeneralo.Letrehoz(adat, Ceg, KonyvelesbolAtvettAdatok, IsKimenoSzamla));
+            }
+            return Szamlak;
         }
 
         /// <summary>A letöltés modellje a könyvelő program adataival, a program HTTP kliensével.</summary>
@@ -34,5 +44,8 @@ namespace Konverter.Caldarel.Model
             return IsKimenoSzamla ? (SzamlaLetoltesModel)new KimenoSzamlakLetolteseModel(new CaldarelHttpClient(), Ceg, konyvelesbolAtvettAdatok)
                 : new BejovoSzamlakLetolteseModel(new CaldarelHttpClient(), Ceg, konyvelesbolAtvettAdatok);
         }
+
+        /// <summary>A betöltött számlák feladásának modellje.</summary>
+        public ISzamlaFeladasModel LetrehozFeladasModel() => new BejovoSzamlakFeladasaModel(Ceg, Szamlak, KonyvelesbolAtvettAdatok, new DbfOlvaso());
     }
 }

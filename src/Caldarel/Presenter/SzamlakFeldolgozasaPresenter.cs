@@ -6,8 +6,8 @@ using Konverter.Caldarel.View;
 namespace Konverter.Caldarel.Presenter
 {
     /// <summary>
-    /// A NAV számlák feldolgozásának nézete a főablak MDI gyermekeként: a tárolt számlák listája és a
-    /// letöltés; bezáráskor a főablak visszakapja a paneljét és a menüit.
+    /// A NAV számlák feldolgozásának nézete a főablak MDI gyermekeként: a feladásra váró számlák, a
+    /// letöltés és a feladás; bezáráskor a főablak visszakapja a paneljét és a menüit.
     /// </summary>
     public class SzamlakFeldolgozasaPresenter
     {
@@ -21,6 +21,7 @@ namespace Konverter.Caldarel.Presenter
             this.model = model;
             this.foForm = foForm;
             view.LetoltesKeres += View_LetoltesKeres;
+            view.FeladasKeres += View_FeladasKeres;
         }
 
         public void MegjelenitView()
@@ -32,7 +33,17 @@ namespace Konverter.Caldarel.Presenter
             FrissitSzamlak();
         }
 
-        private void FrissitSzamlak() => view.SzamlakDataSource = model.TaroltSzamlak();
+        private void FrissitSzamlak()
+        {
+            try
+            {
+                view.SzamlakDataSource = model.BetoltSzamlak();
+            }
+            catch (Exception ex)
+            {
+                Segedprogramok.MegjelenitErrorMsgBox("A számlák nem tölthetők be! A hiba további részletei: " + ex.Message);
+            }
+        }
 
         /// <summary>A letöltés párbeszédablaka; bezárása után a lista frissül.</summary>
         private void View_LetoltesKeres(object sender, EventArgs e)
@@ -52,6 +63,24 @@ namespace Konverter.Caldarel.Presenter
                 new SzamlakLetoltesePresenter(letoltesView, letoltesModel).MegjelenitView();
             }
             FrissitSzamlak();
+        }
+
+        /// <summary>A feladás ablaka a betöltött számlákkal; bezárása után a lista frissül (a feladottak kikerülnek).</summary>
+        private void View_FeladasKeres(object sender, EventArgs e)
+        {
+            if (model.IsKimenoSzamla)
+            {
+                Segedprogramok.MegjelenitInformationMsgBox("A kimenő számlák feladása ebben a programváltozatban még nem érhető el.");
+                return;
+            }
+            if (model.Szamlak.Count == 0)
+            {
+                Segedprogramok.MegjelenitInformationMsgBox("Nincs feladásra váró számla!");
+                return;
+            }
+            var feladasView = new BejovoSzamlakFeladasaForm { SzuloView = view };
+            feladasView.FormClosed += (s, a) => FrissitSzamlak();
+            new FeladasPresenter(feladasView, model.LetrehozFeladasModel()).MegjelenitView();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Konverter.Caldarel.Model;
 using Konverter.Common.View;
 using Konverter.Core;
 
@@ -13,6 +12,8 @@ namespace Konverter.Caldarel.View
     {
         event EventHandler LetoltesKeres;
 
+        event EventHandler FeladasKeres;
+
         object SzamlakDataSource { set; }
 
         void AktivalSzamlakGrid();
@@ -21,42 +22,96 @@ namespace Konverter.Caldarel.View
     }
 
     /// <summary>
-    /// A feldolgozás MDI ablaka: a cég tárolt számlái az ablak irányában (bejövő vagy kimenő), és a
-    /// letöltés a NAV rendszeréből.
+    /// A feldolgozás MDI ablaka: a cég feladásra váró számlái az ablak irányában (bejövő vagy kimenő), a
+    /// kiválasztott számla kontírozása (a főkönyvi szám módosítható) és analitikája; letöltés a NAV
+    /// rendszeréből és feladás.
     /// </summary>
     public class SzamlakFeldolgozasaView : Form, ISzamlakFeldolgozasaView
     {
-        private readonly DataGridView dgvSzamlak = new DataGridView
-        {
-            Name = "dgvSzamlak", Dock = DockStyle.Fill, AutoGenerateColumns = false, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
-            SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false
-        };
+        private readonly DataGridView dgvSzamlak = Racs("dgvSzamlak", false, (nameof(Szamla.Kihagyva), "Kihagy"), (nameof(Szamla.Sorszam), "Számla sorszáma"),
+            (nameof(Szamla.Partnerkod), "Partnerkód"), (nameof(Szamla.Partnernev), "Partner neve"), (nameof(Szamla.KibocsatasDatuma), "Kibocsátás dátuma"),
+            (nameof(Szamla.TeljesitesDatuma), "Teljesítés dátuma"), (nameof(Szamla.BruttoOsszesen), "Bruttó (Ft)"), (nameof(Szamla.Devizanem), "Devizanem"),
+            (nameof(Szamla.Arfolyam), "Árfolyam"), (nameof(Szamla.Allapot), "Állapot"));
+        private readonly DataGridView dgvKontirozas = Racs("dgvKontirozas", false, (nameof(Kontirozas.Tetel.TK), "T/K"), (nameof(Kontirozas.Tetel.FokonyviSzam), "Főkönyvi számla"),
+            (nameof(Kontirozas.Tetel.Osszeg), "Összeg"), (nameof(Kontirozas.Tetel.AfaIrany), "Ir."), (nameof(Kontirozas.Tetel.AfaKulcs), "%"),
+            (nameof(Kontirozas.Tetel.AfaGyujto), "Áfa-gyűjtő"), (nameof(Kontirozas.Tetel.Gyujto), "Gyűjtő"));
+        private readonly DataGridView dgvAnalitika = Racs("dgvAnalitika", true, (nameof(Analitika.Tetel.AfaKulcs), "%"), (nameof(Analitika.Tetel.Netto), "Nettó"),
+            (nameof(Analitika.Tetel.Afa), "Áfa"), (nameof(Analitika.Tetel.Brutto), "Bruttó"), (nameof(Analitika.Tetel.NettoHuf), "Nettó (Ft)"),
+            (nameof(Analitika.Tetel.AfaHuf), "Áfa (Ft)"), (nameof(Analitika.Tetel.LevonhatoAfaGyujto), "Levonható á.gy."), (nameof(Analitika.Tetel.FizetendoAfaGyujto), "Fizetendő á.gy."));
 
         public event EventHandler LetoltesKeres;
+        public event EventHandler FeladasKeres;
 
         public IView SzuloView { get; set; }
 
         public SzamlakFeldolgozasaView(string cim)
         {
             Text = cim;
-            foreach (var (tulajdonsag, fejlec) in new[] { (nameof(CaldarelAdat.SzamlaSorszam), "Számla sorszáma"), (nameof(CaldarelAdat.Partnernev), "Partner neve"),
-                (nameof(CaldarelAdat.PartnerAdoszam), "Adószám"), (nameof(CaldarelAdat.KibocsatasDatuma), "Kibocsátás dátuma"), (nameof(CaldarelAdat.TeljesitesDatuma), "Teljesítés dátuma"),
-                (nameof(CaldarelAdat.BruttoVegosszeg), "Bruttó végösszeg"), (nameof(CaldarelAdat.Devizanem), "Devizanem"), (nameof(CaldarelAdat.Allapot), "Állapot") })
-            {
-                dgvSzamlak.Columns.Add(new DataGridViewTextBoxColumn { Name = tulajdonsag, DataPropertyName = tulajdonsag, HeaderText = fejlec, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells });
-            }
-            dgvSzamlak.Columns[nameof(CaldarelAdat.BruttoVegosszeg)].DefaultCellStyle = new DataGridViewCellStyle { Format = "N2", Alignment = DataGridViewContentAlignment.MiddleRight };
-            dgvSzamlak.DoubleBuffered(true);
+            // Csak a kihagyás jelölése és a kontírozás főkönyvi száma szerkeszthető.
+            foreach (DataGridViewColumn oszlop in dgvSzamlak.Columns) { oszlop.ReadOnly = oszlop.Name != nameof(Szamla.Kihagyva); }
+            foreach (DataGridViewColumn oszlop in dgvKontirozas.Columns) { oszlop.ReadOnly = oszlop.Name != nameof(Kontirozas.Tetel.FokonyviSzam); }
+            dgvKontirozas.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = 8; } };
+            dgvSzamlak.SelectionChanged += (s, e) => MegjelenitKivalasztottSzamla();
 
             var btnLetoltes = new Button { Name = "btnLetoltes", Text = "Számlák letöltése a NAV Online számla rendszerből", AutoSize = true };
             btnLetoltes.Click += (s, e) => LetoltesKeres?.Invoke(this, EventArgs.Empty);
+            var btnFeladas = new Button { Name = "btnFeladas", Text = "Feladás", AutoSize = true };
+            btnFeladas.Click += (s, e) => { dgvSzamlak.EndEdit(); dgvKontirozas.EndEdit(); FeladasKeres?.Invoke(this, EventArgs.Empty); };
             var btnBezaras = new Button { Name = "btnBezaras", Text = "Bezárás", AutoSize = true };
             btnBezaras.Click += (s, e) => Bezar();
-            Controls.Add(dgvSzamlak);
-            Controls.Add(Urlap.GombSor(btnBezaras, btnLetoltes));
+
+            var racsok = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 2 };
+            racsok.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            racsok.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            racsok.RowStyles.Add(new RowStyle(SizeType.Percent, 60));
+            racsok.RowStyles.Add(new RowStyle(SizeType.Percent, 40));
+            racsok.Controls.Add(dgvSzamlak, 0, 0);
+            racsok.SetColumnSpan(dgvSzamlak, 2);
+            racsok.Controls.Add(dgvKontirozas, 0, 1);
+            racsok.Controls.Add(dgvAnalitika, 1, 1);
+            Controls.Add(racsok);
+            Controls.Add(Urlap.GombSor(btnBezaras, btnFeladas, btnLetoltes));
         }
 
-        public object SzamlakDataSource { set => dgvSzamlak.DataSource = value; }
+        private static DataGridView Racs(string nev, bool csakOlvashato, params (string tulajdonsag, string fejlec)[] oszlopok)
+        {
+            var racs = new DataGridView
+            {
+                Name = nev, Dock = DockStyle.Fill, AutoGenerateColumns = false, ReadOnly = csakOlvashato, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false
+            };
+            foreach (var (tulajdonsag, fejlec) in oszlopok)
+            {
+                racs.Columns.Add(tulajdonsag == nameof(Szamla.Kihagyva) ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn());
+                var oszlop = racs.Columns[racs.Columns.Count - 1];
+                oszlop.Name = tulajdonsag;
+                oszlop.DataPropertyName = tulajdonsag;
+                oszlop.HeaderText = fejlec;
+                oszlop.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+            }
+            racs.DoubleBuffered(true);
+            return racs;
+        }
+
+        /// <summary>A listát a rács közvetlenül kapja (Mono a csere után így köti újra az oszlopokat).</summary>
+        public object SzamlakDataSource
+        {
+            set
+            {
+                dgvSzamlak.DataSource = null;
+                dgvSzamlak.DataSource = value;
+                MegjelenitKivalasztottSzamla();
+            }
+        }
+
+        private void MegjelenitKivalasztottSzamla()
+        {
+            var szamla = dgvSzamlak.CurrentRow?.DataBoundItem as Szamla;
+            dgvKontirozas.DataSource = null;
+            dgvKontirozas.DataSource = szamla?.Kontirozas.Tetelek;
+            dgvAnalitika.DataSource = null;
+            dgvAnalitika.DataSource = szamla?.Analitika.Tetelek;
+        }
 
         public void Megjelenit() => Show();
 
@@ -68,6 +123,6 @@ namespace Konverter.Caldarel.View
 
         public void AktivalSzamlakGrid() => dgvSzamlak.Focus();
 
-        public void AktivalKontirozasGrid() => dgvSzamlak.Focus();
+        public void AktivalKontirozasGrid() => dgvKontirozas.Focus();
     }
 }

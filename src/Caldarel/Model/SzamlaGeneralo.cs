@@ -1,0 +1,180 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Text;
+using Konverter.Core;
+using Konverter.Entities;
+using Konverter.Semak.NavOnlineSzamlaSema3;
+
+namespace Konverter.Caldarel.Model
+{
+    /// <summary>
+    /// A letöltött és tárolt NAV számla (InvoiceData 3.0) feldolgozható Szamla-vá alakítása: partner
+    /// a könyvelő program partnerkódjával, analitika áfakulcsonként, bejövő számlánál a kontírozás.
+    /// </summary>
+    public static class SzamlaGeneralo
+    {
+        private const string LA = "LA";
+        private const string LF = "LF";
+        /// <summary>Áfaarányosításnál minden kulcs ezt a gyűjtőkódot kapja.</summary>
+        private const string AranyositottAfaGyujto = "68";
+
+        public static Szamla Letrehoz(CaldarelAdatAlap adat, Ceg ceg, KonyvelesbolAtvettAdatok adatok, bool kimeno)
+        {
+            var invoiceData = Segedprogramok.Deserialize<InvoiceData>(Encoding.UTF8.GetString(adat.Xml));
+            var szamla = invoiceData.invoiceMain.invoice;
+            var reszletek = szamla.invoiceHead.invoiceDetail;
+            var devizanem = string.IsNullOrEmpty(reszletek.currencyCode) ? Allandok.HUF : reszletek.currencyCode;
+            var eredmeny = new Szamla
+            {
+                Sorszam = invoiceData.invoiceNumber,
+                KibocsatasDatuma = invoiceData.invoiceIssueDate,
+                TeljesitesDatuma = reszletek.invoiceDeliveryDate,
+                Devizanem = devizanem,
+                Arfolyam = devizanem == Allandok.HUF || reszletek.exchangeRate == 0 ? 1m : reszletek.exchangeRate,
+                UgyletIrany = kimeno ? (devizanem == Allandok.HUF ? Szamla.UgyletIranyaEnum.Kimeno : Szamla.UgyletIranyaEnum.KimenoDevizas)
+                    : (devizanem == Allandok.HUF ? Szamla.UgyletIranyaEnum.Bejovo : Szamla.UgyletIranyaEnum.BejovoDevizas),
+                ModositoVagyErvenytelenitoSzamla = szamla.invoiceReference != null,
+                CaldarelAdat = adat,
+                Kihagyva = adat.Allapot == CaldarelAdatAllapot.Konyvelt,
+            };
+            eredmeny.Szallito = kimeno ? Vevo(szamla.invoiceHead.customerInfo) : Szallito(szamla.invoiceHead.supplierInfo);
+            eredmeny.Partnernev = eredmeny.Szallito.Nev;
+
+            var analitika = eredmeny.Analitika;
+            analitika.AfaKotelezettsegDatuma = eredmeny.TeljesitesDatuma;
+            analitika.FizetesiHatarido = reszletek.paymentDateSpecified ? reszletek.paymentDate : (DateTime?)null;
+            analitika.FizetesMod = reszletek.paymentMethod == "CASH" ? FizetesMod.Keszpenz : reszletek.paymentMethod == "CARD" ? FizetesMod.Bankkartya
+                : reszletek.paymentMethod == "VOUCHER" ? FizetesMod.Utalvany : reszletek.paymentMethod == "OTHER" ? FizetesMod.Egyeb : FizetesMod.Atutalas;
+            analitika.Azonosito = adat.TranzakcioAzonosito;
+            analitika.Kisadozo = reszletek.smallBusinessIndicator;
+            analitika.PenzforgalmiElszamolas = reszletek.cashAccountingIndicator;
+            foreach (var rovat in szamla.invoiceSummary.summaryNormal?.summaryByVatRate ?? new SummaryByVatRateType[0])
+            {
+                var afaKulcs = rovat.vatRate.vatDomesticReverseCharge ? Configurations.AFA_KULCS_FA : AfaKulcs(rovat.vatRate);
+                analitika.Tetelek.Add(new Analitika.Tetel
+                {
+                    AfaKulcs = afaKulcs,
+                    Netto = rovat.vatRateNetData.vatRateNetAmount, NettoHuf = rovat.vatRateNetData.vatRateNetAmountHUF,
+                    Afa = rovat.vatRateVatData?.vatRateVatAmount ?? 0m, AfaHuf = rovat.vatRateVatData?.vatRateVatAmountHUF ?? 0m,
+                    LevonhatoAfaGyujto = LevonhatoAfaGyujto(ceg, afaKulcs)
+                });
+            }
+            eredmeny.BruttoOsszesen = szamla.invoiceSummary.summaryGrossData?.invoiceGrossAmountHUF ?? analitika.BruttoHuf;
+            analitika.Kerekites = analitika.KeszpenzJellegu() && devizanem == Allandok.HUF ? Segedprogramok.Kiszamol5FtraKerekitesKulonbozet(analitika.BruttoHuf) : 0m;
+
+            BeallitPartnerkod(eredmeny, kimeno ? adatok.VevoDbf : adatok.SzallDbf, kimeno ? Allandok.Vkod : Allandok.Vsz, kimeno ? Allandok.Vnev : Allandok.Vsznev);
+            if (!kimeno)
+            {
+                GeneralBejovoKontirozas(eredmeny, ceg);
+            }
+            return eredmeny;
+        }
+
+        /// <summary>A százalékos kulcs kódja a könyvelő programban (27, 18, 05, 0); kulcs nélkül (mentes, nem tárgyi) 0.</summary>
+        private static string AfaKulcs(VatRateType kulcs)
+        {
+            var szazalek = kulcs.vatPercentageSpecified ? Math.Round(kulcs.vatPercentage * 100m) : 0m;
+            return szazalek == 27m ? Configurations.AFA_KULCS_27 : szazalek == 18m ? Configurations.AFA_KULCS_18 : szazalek == 5m ? Configurations.AFA_KULCS_05 : Configurations.AFA_KULCS_0;
+        }
+
+        /// <summary>A levonható áfa gyűjtőkódja kulcsonként; áfaarányosításnál és fordított adózásnál 68.</summary>
+        private static string LevonhatoAfaGyujto(Ceg ceg, string afaKulcs) =>
+            afaKulcs == Configurations.AFA_KULCS_FA || (ceg.Afaaranyositas && afaKulcs != Configurations.AFA_KULCS_0) ? AranyositottAfaGyujto
+            : afaKulcs == Configurations.AFA_KULCS_27 ? Configurations.AFAGYUJTO_KOD_66 : afaKulcs == Configurations.AFA_KULCS_18 ? Configurations.AFAGYUJTO_KOD_65
+            : afaKulcs == Configurations.AFA_KULCS_05 ? Configurations.AFAGYUJTO_KOD_64 : string.Empty;
+
+        private static Partner Szallito(SupplierInfoType szallito) => new Partner
+        {
+            Nev = szallito.supplierName, Adoszam = Adoszam(szallito.supplierTaxNumber), Csoportazonosito = Adoszam(szallito.groupMemberTaxNumber),
+            KozossegiAdoszam = szallito.communityVatNumber, Bankszamlaszam = szallito.supplierBankAccountNumber, Cim = Cim(szallito.supplierAddress)
+        };
+
+        private static Partner Vevo(CustomerInfoType vevo) => new Partner
+        {
+            Nev = vevo.customerName, Adoszam = Adoszam(vevo.customerVatData?.customerTaxNumber), Csoportazonosito = Adoszam(vevo.customerVatData?.customerTaxNumber?.groupMemberTaxNumber),
+            KozossegiAdoszam = vevo.customerVatData?.communityVatNumber, Bankszamlaszam = vevo.customerBankAccountNumber, Cim = Cim(vevo.customerAddress),
+            Tipus = vevo.customerVatData == null ? PartnerTipus.Maganszemely : PartnerTipus.Ceg
+        };
+
+        private static string Adoszam(TaxNumberType adoszam) =>
+            adoszam == null ? null : string.Join("-", new[] { adoszam.taxpayerId, adoszam.vatCode, adoszam.countyCode }.Where(r => !string.IsNullOrEmpty(r)));
+
+        private static Cim Cim(AddressType cim)
+        {
+            if (cim?.detailedAddress is DetailedAddressType r)
+            {
+                return new Cim { OrszagKod = r.countryCode, Iranyitoszam = r.postalCode, Helyseg = r.city, KozteruletNev = r.streetName, KozteruletJelleg = r.publicPlaceCategory,
+                    Hazszam = r.number, Epulet = r.building, Lepcsohaz = r.staircase, Emelet = r.floor, Ajto = r.door };
+            }
+            var e = cim?.simpleAddress;
+            return new Cim { OrszagKod = e?.countryCode, Iranyitoszam = e?.postalCode, Helyseg = e?.city, TovabbiCimAdatok = e?.additionalAddressDetail };
+        }
+
+        /// <summary>
+        /// A partnerkód a könyvelő program partnertáblájából, ahol az adószám első nyolc számjegye
+        /// egyezik; vele a könyvelésbeli név és a partner főkönyvi számai (FOKSZAM, FOKSZAM2).
+        /// </summary>
+        private static void BeallitPartnerkod(Szamla szamla, DataTable partnerek, string kodOszlop, string nevOszlop)
+        {
+            var adotorzsszam = szamla.Szallito.Adotorzsszam;
+            if (string.IsNullOrEmpty(adotorzsszam) || !partnerek.Columns.Contains(kodOszlop) || !partnerek.Columns.Contains(Allandok.Adoszam)) { return; }
+            var partner = partnerek.AsEnumerable().FirstOrDefault(p => (p.Field<string>(Allandok.Adoszam) ?? string.Empty).StartsWith(adotorzsszam));
+            if (partner == null) { return; }
+            szamla.Partnerkod = partner.Field<string>(kodOszlop);
+            szamla.KonyvelesbolAtvettPartnernev = partnerek.Columns.Contains(nevOszlop) ? partner.Field<string>(nevOszlop) : null;
+            szamla.Szallito.FokonyviSzamla = partnerek.Columns.Contains(Allandok.Fokszam) ? partner.Field<string>(Allandok.Fokszam) : null;
+            szamla.Szallito.Ellenszamla = partnerek.Columns.Contains(Allandok.Fokszam2) ? partner.Field<string>(Allandok.Fokszam2) : null;
+        }
+
+        /// <summary>
+        /// A bejövő számla kontírozása: a bruttó összeg követel a szállító (készpénzes számlánál, ha a
+        /// cég csak pénztárnaplóra könyveli, a pénztár) számláján; áfakulcsonként a nettó tartozik a
+        /// költségszámlán (LA), az áfa a levonható áfa számláján (LF), kulccsal és gyűjtőkóddal, kivéve
+        /// pénzforgalmi, devizás számlánál és pénzforgalmi vagy alanyi mentes cégnél; alanyi mentes cégnél
+        /// a bruttó a költség és nincs áfasor. A 10 forintnál kisebb eltérés a kerekítési számlára kerül.
+        /// </summary>
+        public static void GeneralBejovoKontirozas(Szamla szamla, Ceg ceg)
+        {
+            var forintos = szamla.UgyletIrany == Szamla.UgyletIranyaEnum.Bejovo;
+            var szallitoFokszam = !string.IsNullOrWhiteSpace(szamla.Szallito.FokonyviSzamla) ? szamla.Szallito.FokonyviSzamla : forintos ? ceg.SzallitokFokszam : ceg.BelfoldiDevizasSzallitokFokszam;
+            var koltsegFokszam = !string.IsNullOrWhiteSpace(szamla.Szallito.Ellenszamla) ? szamla.Szallito.Ellenszamla : "5";
+            var tetelek = szamla.Kontirozas.Tetelek;
+            tetelek.Clear();
+            bool kellAfaParameter;
+            if (ceg.KpSzamlaKonyvelesMod == KeszpenzesSzamlaKonyvelesMod.ROGZITES_CSAK_PENZTAR_NAPLORA && szamla.Analitika.KeszpenzJellegu() && forintos && !szamla.Analitika.VanForditottAfasTetel())
+            {
+                tetelek.Add(new Kontirozas.Tetel { TK = TK.K, FokonyviSzam = ceg.PenztarFokszamBeSzla, Osszeg = szamla.BruttoOsszesen });
+                kellAfaParameter = ceg.AlanyiMentes;
+            }
+            else
+            {
+                tetelek.Add(new Kontirozas.Tetel { TK = TK.K, FokonyviSzam = szallitoFokszam, Osszeg = szamla.BruttoOsszesen });
+                kellAfaParameter = szamla.Analitika.PenzforgalmiElszamolas || !forintos || ceg.AlanyiMentes || ceg.PenzforgalmiAfas;
+            }
+            foreach (var rovat in szamla.Analitika.Tetelek)
+            {
+                var kodolt = rovat.AfaKulcs == Configurations.AFA_KULCS_27 || rovat.AfaKulcs == Configurations.AFA_KULCS_18 || rovat.AfaKulcs == Configurations.AFA_KULCS_05;
+                var kodok = kodolt && !kellAfaParameter;
+                tetelek.Add(new Kontirozas.Tetel
+                {
+                    TK = TK.T, FokonyviSzam = koltsegFokszam, Osszeg = ceg.AlanyiMentes ? rovat.BruttoHuf : rovat.NettoHuf,
+                    AfaIrany = kodok ? LA : string.Empty, AfaKulcs = kodok ? rovat.AfaKulcs : string.Empty, AfaGyujto = kodok ? rovat.LevonhatoAfaGyujto : string.Empty
+                });
+                if (kodolt && !ceg.AlanyiMentes)
+                {
+                    tetelek.Add(new Kontirozas.Tetel
+                    {
+                        TK = TK.T, FokonyviSzam = ceg.LevonhatoAfaFokszam, Osszeg = rovat.AfaHuf,
+                        AfaIrany = kodok ? LF : string.Empty, AfaKulcs = kodok ? rovat.AfaKulcs : string.Empty, AfaGyujto = kodok ? rovat.LevonhatoAfaGyujto : string.Empty
+                    });
+                }
+            }
+            var egyenleg = szamla.Kontirozas.Egyenleg;
+            if (egyenleg != 0 && egyenleg > -10 && egyenleg < 10)
+            {
+                tetelek.Add(new Kontirozas.Tetel { TK = tetelek[0].TK == TK.K ? TK.T : TK.K, FokonyviSzam = ceg.RoundingDefferenceGLA, Osszeg = -egyenleg });
+            }
+        }
+    }
+}
