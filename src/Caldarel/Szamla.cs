@@ -69,6 +69,8 @@ namespace Konverter.Caldarel
         public string FokonyviSzamla { get; set; }
         public string Ellenszamla { get; set; }
         public Cim Cim { get; set; } = new Cim();
+        public string HarmadikOrszagbeliAdoazonosito { get; set; }
+        public bool Maganszemely => Tipus == PartnerTipus.Maganszemely;
         /// <summary>Az adószám első nyolc számjegye.</summary>
         public string Adotorzsszam => string.IsNullOrEmpty(Adoszam) || Adoszam.Length < 8 ? Adoszam : Adoszam.Substring(0, 8);
     }
@@ -87,6 +89,13 @@ namespace Konverter.Caldarel
         public string Ajto { get; set; }
         /// <summary>Egyszerű cím esetén a cím szabad szövege.</summary>
         public string TovabbiCimAdatok { get; set; }
+
+        /// <summary>A cím egy sorban, például "1111 Budapest, Fő utca 1.".</summary>
+        public override string ToString()
+        {
+            var utca = string.IsNullOrWhiteSpace(TovabbiCimAdatok) ? string.Join(" ", new[] { KozteruletNev, KozteruletJelleg, Hazszam }.Where(r => !string.IsNullOrWhiteSpace(r))) : TovabbiCimAdatok;
+            return string.Join(", ", new[] { string.Join(" ", new[] { Iranyitoszam, Helyseg }.Where(r => !string.IsNullOrWhiteSpace(r))), utca }.Where(r => !string.IsNullOrWhiteSpace(r)));
+        }
     }
 
     /// <summary>
@@ -197,5 +206,7 @@ namespace Konverter.Caldarel
         public DataTable BeszDbf { get; }
         public DataTable KulbeszDbf { get; }
         public DataTable NfDbf { get; }
+        /// <summary>Az utoljára kiosztott számszerű partnerkód (0: még nem osztott ki a program).</summary>
+        public int UtoljaraKiosztottPartnerKod { get; set; }
     }
 }

@@ -33,7 +33,7 @@ namespace Konverter.Tests
         }
 
         /// <summary>Bejövő számla InvoiceData 3.0 XML-je a cégnek: szállító, fizetési mód, pénznem és árfolyam, áfarovatok (kulcs, nettó, áfa devizában és forintban).</summary>
-        private static string SzamlaXml(string szam, string szallito, string fizetesiMod, string penznem, decimal arfolyam, decimal bruttoHuf, params (decimal kulcs, decimal netto, decimal afa, decimal nettoHuf, decimal afaHuf)[] rovatok) =>
+        internal static string SzamlaXml(string szam, string szallito, string fizetesiMod, string penznem, decimal arfolyam, decimal bruttoHuf, params (decimal kulcs, decimal netto, decimal afa, decimal nettoHuf, decimal afaHuf)[] rovatok) =>
             "<?xml version=\"1.0\" encoding=\"UTF-8\"?><InvoiceData xmlns=\"http://schemas.nav.gov.hu/OSA/3.0/data\" xmlns:base=\"http://schemas.nav.gov.hu/OSA/3.0/base\">" +
             $"<invoiceNumber>{szam}</invoiceNumber><invoiceIssueDate>2026-11-10</invoiceIssueDate><completenessIndicator>false</completenessIndicator><invoiceMain><invoice><invoiceHead>" +
             $"<supplierInfo><supplierTaxNumber><base:taxpayerId>{szallito}</base:taxpayerId><base:vatCode>2</base:vatCode><base:countyCode>41</base:countyCode></supplierTaxNumber><supplierName>Szállító {szallito}</supplierName>" +
@@ -46,15 +46,17 @@ namespace Konverter.Tests
             $"<invoiceNetAmount>0</invoiceNetAmount><invoiceVatAmount>0</invoiceVatAmount></summaryNormal><summaryGrossData><invoiceGrossAmount>0</invoiceGrossAmount><invoiceGrossAmountHUF>{bruttoHuf}</invoiceGrossAmountHUF></summaryGrossData></invoiceSummary></invoice></invoiceMain></InvoiceData>";
 
         /// <summary>Egy cég a könyvelő program szállító-, sorszám- és naplótáblájával, és a letöltött (tárolt) számlái.</summary>
-        private static Ceg CegSzamlakkal(KulsoProgramTipus konyveloprogram, params (string szam, string xml)[] szamlak)
+        internal static Ceg CegSzamlakkal(KulsoProgramTipus konyveloprogram, params (string szam, string xml)[] szamlak) => CegSzamlakkal(konyveloprogram, new[] {
+                new SzallRekord { Vsz = "SZ001", Vsznev = "Első Szállító Kft", Adoszam = "87654321-2-41", Fokszam = "4541", Fokszam2 = "5211" },
+                new SzallRekord { Vsz = "SZ002", Vsznev = "Kis Bolt Bt", Adoszam = "11112222-1-13" },
+                new SzallRekord { Vsz = "SZ003", Vsznev = "Euro GmbH", Adoszam = "33334444-2-42" } }, szamlak);
+
+        internal static Ceg CegSzamlakkal(KulsoProgramTipus konyveloprogram, SzallRekord[] szallitok, params (string szam, string xml)[] szamlak)
         {
             var ceg = PenztargepTests.UjCegPenztargeppel("S", "P", "D");
             ceg.Konyveloprogram = konyveloprogram;
             var generalo = new DbfFajlGeneralo(KulsoProgramTipus.Ujegyke);
-            generalo.Ir(Path.Combine(ceg.KonyvelesiAllomanyEleresiUtvonala, "SZALL.DBF"), new[] {
-                new SzallRekord { Vsz = "SZ001", Vsznev = "Első Szállító Kft", Adoszam = "87654321-2-41", Fokszam = "4541", Fokszam2 = "5211" },
-                new SzallRekord { Vsz = "SZ002", Vsznev = "Kis Bolt Bt", Adoszam = "11112222-1-13" },
-                new SzallRekord { Vsz = "SZ003", Vsznev = "Euro GmbH", Adoszam = "33334444-2-42" } });
+            generalo.Ir(Path.Combine(ceg.KonyvelesiAllomanyEleresiUtvonala, "SZALL.DBF"), szallitok);
             generalo.Ir(Path.Combine(ceg.KonyvelesiAllomanyEleresiUtvonala, "SORSZAM.DBF"), new[] { new SorszamRekord { Mezo = "besz", Sorszam = "100" }, new SorszamRekord { Mezo = "kulbesz", Sorszam = "7" } });
             foreach (var (szam, xml) in szamlak)
             {
@@ -68,13 +70,13 @@ namespace Konverter.Tests
             return ceg;
         }
 
-        private static List<DataRow> Tabla(Ceg ceg, string fajl) =>
+        internal static List<DataRow> Tabla(Ceg ceg, string fajl) =>
             new DbfOlvaso().BeolvasDbf(Path.Combine(ceg.KonyvelesiAllomanyEleresiUtvonala, fajl)).AsEnumerable().ToList();
 
-        private static decimal Szam(DataRow sor, string mezo) => decimal.Parse(sor.Field<string>(mezo), CultureInfo.InvariantCulture);
+        internal static decimal Szam(DataRow sor, string mezo) => decimal.Parse(sor.Field<string>(mezo), CultureInfo.InvariantCulture);
 
         /// <summary>A feladás ablakában a naplók megadása és a Feladás gomb.</summary>
-        private static void Felad(BejovoSzamlakFeladasaForm feladas, string szallitoNaplo)
+        internal static void Felad(BejovoSzamlakFeladasaForm feladas, string szallitoNaplo)
         {
             Ui.Vezerlo<TextBox>(feladas, "tbxSzallitoNaplo").Text = szallitoNaplo;
             Ui.Vezerlo<TextBox>(feladas, "tbxPenztarNaplo").Text = "P";

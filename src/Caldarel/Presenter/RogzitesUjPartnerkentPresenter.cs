@@ -51,16 +51,16 @@ namespace Konverter.Caldarel.Presenter
 
         private void Ment(object sender, EventArgs e)
         {
-            // The parent is enabled even when the code is rejected below and this form stays open.
-            this.view.SzuloView?.Engedelyez();
-
-            // Duplicate codes are refused; the user must give another code and save again.
+            // Duplicate codes are refused; the user must give another code and save again, while
+            // the parent stays disabled.
             if (this.model.HasznaltPartnerKod(this.view.PartnerKod))
             {
                 this.view.MegjelenitInfo("A megadott kóddal már van rögzítve egy partner! Kérem, adjon meg egy másik kódot!", true);
 
                 return;
             }
+
+            this.view.SzuloView?.Engedelyez();
 
             // Private persons are added by the typed name only, others with the full partner data.
             if (this.model.Partner.Maganszemely)

@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Konverter.Caldarel.Model;
 using Konverter.Caldarel.View;
@@ -22,6 +24,8 @@ namespace Konverter.Caldarel.Presenter
             this.foForm = foForm;
             view.LetoltesKeres += View_LetoltesKeres;
             view.FeladasKeres += View_FeladasKeres;
+            view.PartnerKeresesKeres += View_PartnerKeresesKeres;
+            view.FokonyviSzamKeresesKeres += View_FokonyviSzamKeresesKeres;
         }
 
         public void MegjelenitView()
@@ -63,6 +67,50 @@ namespace Konverter.Caldarel.Presenter
                 new SzamlakLetoltesePresenter(letoltesView, letoltesModel).MegjelenitView();
             }
             FrissitSzamlak();
+        }
+
+        /// <summary>
+        /// A kiválasztott számla partnerének keresése; a választott partner kódja és könyvelésbeli neve
+        /// a számlára, vagy (ha a presenter engedi) az azonos adószámú számlák mindegyikére kerül.
+        /// </summary>
+        private void View_PartnerKeresesKeres(object sender, EventArgs e)
+        {
+            var szamla = view.KivalasztottSzamla;
+            if (szamla == null) { return; }
+            var keresoModel = new PartnerKereseseModel(szamla.Szallito, model.KonyvelesbolAtvettAdatok, model.IsKimenoSzamla);
+            using (var keresoView = new PartnerKereseseView { SzuloView = view })
+            {
+                var kereso = new PartnerKeresesePresenter(keresoView, keresoModel);
+                kereso.FrissitPartnerAdatEvent += (partner, csakKivalasztott) =>
+                {
+                    var szamlak = csakKivalasztott || string.IsNullOrEmpty(szamla.Szallito.Adotorzsszam) ? new[] { szamla }
+                        : model.Szamlak.Where(sz => sz.Szallito.Adotorzsszam == szamla.Szallito.Adotorzsszam).ToArray();
+                    foreach (var sz in szamlak)
+                    {
+                        sz.Partnerkod = partner.Field<string>(keresoModel.KodOszlop)?.Trim();
+                        sz.KonyvelesbolAtvettPartnernev = partner.Field<string>(keresoModel.NevOszlop);
+                    }
+                    view.Frissit();
+                };
+                kereso.MegjelenitView();
+            }
+        }
+
+        /// <summary>A kiválasztott kontírozási sor főkönyvi számának keresése a könyvelő program főkönyvi számai között.</summary>
+        private void View_FokonyviSzamKeresesKeres(object sender, EventArgs e)
+        {
+            var tetel = view.KivalasztottKontirozasTetel;
+            if (tetel == null) { return; }
+            using (var keresoView = new FokonyviSzamlaKereseseView { SzuloView = view })
+            {
+                var kereso = new FokonyviSzamlaKeresesePresenter(keresoView, new FokonyviSzamlaKereseseModel(model.KonyvelesbolAtvettAdatok));
+                kereso.FrissitFokonyviSzamEvent += fokszam =>
+                {
+                    tetel.FokonyviSzam = fokszam.Row.Field<string>(Allandok.Fokszam)?.Trim();
+                    view.Frissit();
+                };
+                kereso.MegjelenitView();
+            }
         }
 
         /// <summary>A feladás ablaka a betöltött számlákkal; bezárása után a lista frissül (a feladottak kikerülnek).</summary>

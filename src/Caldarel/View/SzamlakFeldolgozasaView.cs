@@ -14,7 +14,18 @@ namespace Konverter.Caldarel.View
 
         event EventHandler FeladasKeres;
 
+        event EventHandler PartnerKeresesKeres;
+
+        event EventHandler FokonyviSzamKeresesKeres;
+
         object SzamlakDataSource { set; }
+
+        Szamla KivalasztottSzamla { get; }
+
+        Kontirozas.Tetel KivalasztottKontirozasTetel { get; }
+
+        /// <summary>A rácsok újrarajzolása a számlák változása után.</summary>
+        void Frissit();
 
         void AktivalSzamlakGrid();
 
@@ -41,6 +52,8 @@ namespace Konverter.Caldarel.View
 
         public event EventHandler LetoltesKeres;
         public event EventHandler FeladasKeres;
+        public event EventHandler PartnerKeresesKeres;
+        public event EventHandler FokonyviSzamKeresesKeres;
 
         public IView SzuloView { get; set; }
 
@@ -52,11 +65,18 @@ namespace Konverter.Caldarel.View
             foreach (DataGridViewColumn oszlop in dgvKontirozas.Columns) { oszlop.ReadOnly = oszlop.Name != nameof(Kontirozas.Tetel.FokonyviSzam); }
             dgvKontirozas.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = 8; } };
             dgvSzamlak.SelectionChanged += (s, e) => MegjelenitKivalasztottSzamla();
+            // A partnerkód, illetve a főkönyvi szám cellájára duplán kattintva nyílik a kereső.
+            dgvSzamlak.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && dgvSzamlak.Columns[e.ColumnIndex].Name == nameof(Szamla.Partnerkod)) { PartnerKeresesKeres?.Invoke(this, EventArgs.Empty); } };
+            dgvKontirozas.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && dgvKontirozas.Columns[e.ColumnIndex].Name == nameof(Kontirozas.Tetel.FokonyviSzam)) { FokonyviSzamKeresesKeres?.Invoke(this, EventArgs.Empty); } };
 
             var btnLetoltes = new Button { Name = "btnLetoltes", Text = "Számlák letöltése a NAV Online számla rendszerből", AutoSize = true };
             btnLetoltes.Click += (s, e) => LetoltesKeres?.Invoke(this, EventArgs.Empty);
             var btnFeladas = new Button { Name = "btnFeladas", Text = "Feladás", AutoSize = true };
             btnFeladas.Click += (s, e) => { dgvSzamlak.EndEdit(); dgvKontirozas.EndEdit(); FeladasKeres?.Invoke(this, EventArgs.Empty); };
+            var btnPartnerKereses = new Button { Name = "btnPartnerKereses", Text = "Partner keresése", AutoSize = true };
+            btnPartnerKereses.Click += (s, e) => PartnerKeresesKeres?.Invoke(this, EventArgs.Empty);
+            var btnFokonyviSzamKereses = new Button { Name = "btnFokonyviSzamKereses", Text = "Főkönyvi szám keresése", AutoSize = true };
+            btnFokonyviSzamKereses.Click += (s, e) => FokonyviSzamKeresesKeres?.Invoke(this, EventArgs.Empty);
             var btnBezaras = new Button { Name = "btnBezaras", Text = "Bezárás", AutoSize = true };
             btnBezaras.Click += (s, e) => Bezar();
 
@@ -70,7 +90,7 @@ namespace Konverter.Caldarel.View
             racsok.Controls.Add(dgvKontirozas, 0, 1);
             racsok.Controls.Add(dgvAnalitika, 1, 1);
             Controls.Add(racsok);
-            Controls.Add(Urlap.GombSor(btnBezaras, btnFeladas, btnLetoltes));
+            Controls.Add(Urlap.GombSor(btnBezaras, btnFeladas, btnFokonyviSzamKereses, btnPartnerKereses, btnLetoltes));
         }
 
         private static DataGridView Racs(string nev, bool csakOlvashato, params (string tulajdonsag, string fejlec)[] oszlopok)
@@ -102,6 +122,18 @@ namespace Konverter.Caldarel.View
                 dgvSzamlak.DataSource = value;
                 MegjelenitKivalasztottSzamla();
             }
+        }
+
+        public Szamla KivalasztottSzamla => dgvSzamlak.CurrentRow?.DataBoundItem as Szamla;
+
+        public Kontirozas.Tetel KivalasztottKontirozasTetel => dgvKontirozas.CurrentRow?.DataBoundItem as Kontirozas.Tetel;
+
+        public void Frissit()
+        {
+            dgvSzamlak.Refresh();
+            var sor = dgvKontirozas.CurrentRow?.Index;
+            MegjelenitKivalasztottSzamla();
+            if (sor < dgvKontirozas.Rows.Count) { dgvKontirozas.CurrentCell = dgvKontirozas.Rows[sor.Value].Cells[0]; }
         }
 
         private void MegjelenitKivalasztottSzamla()
