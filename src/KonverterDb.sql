@@ -14,6 +14,8 @@ CREATE TABLE [Cegek] (
     [SzallitoNaplo] nvarchar(1),
     [DevizasSzallitoNaplo] nvarchar(1),
     [PenztarNaplo] nvarchar(1),
+    [VevoNaplo] nvarchar(1),
+    [DevizasVevoNaplo] nvarchar(1),
     [SzallitokFokszam] nvarchar(15),
     [BelfoldiDevizasSzallitokFokszam] nvarchar(15),
     [LevonhatoAfaFokszam] nvarchar(15),

@@ -24,6 +24,16 @@ namespace Konverter.Caldarel
             toolStripStatusLabel.Text = string.Empty;
         }
 
+        /// <summary>Kimenő számláknál a feliratok a vevőkre szólnak.</summary>
+        public BejovoSzamlakFeladasaForm(bool kimeno) : this()
+        {
+            if (!kimeno) { return; }
+            Text = "Kimenő számlák feladása";
+            groupBox1.Text = "Forintos kimenő számlák";
+            label2.Text = "Vevő napló:";
+            groupBox2.Text = "Devizás kimenő számlák";
+        }
+
         public bool HasznalKonyveloProgrambolAtvettNevek { get => cbxKonyvelesbolAtvettNevekHasznalata.Checked; set => cbxKonyvelesbolAtvettNevekHasznalata.Checked = value; }
         public string ForintosKezdoSzamlasorszam { get => tbxForintosBejovoSzamlaKezdoSorszam.Text; set => tbxForintosBejovoSzamlaKezdoSorszam.Text = value; }
         public string ForintosPartnerNaplo { get => tbxSzallitoNaplo.Text; set => tbxSzallitoNaplo.Text = value; }

@@ -48,6 +48,8 @@ namespace Konverter.Entities
         public string SzallitoNaplo { get; set; }
         public string DevizasSzallitoNaplo { get; set; }
         public string PenztarNaplo { get; set; }
+        public string VevoNaplo { get; set; }
+        public string DevizasVevoNaplo { get; set; }
         #endregion
 
         #region Főkönyvi számok

@@ -85,9 +85,18 @@ namespace Konverter.Caldarel.Model
         [DbfMezo("UTCA", 'C', 25)] public string Utca { get; set; }
         [DbfMezo("KOZTER", 'C', 15)] public string Kozter { get; set; }
         [DbfMezo("HAZSZAM", 'C', 8)] public string Hazszam { get; set; }
+        [DbfMezo("EPULET", 'C', 5)] public string Epulet { get; set; }
+        [DbfMezo("LEPCSO", 'C', 5)] public string Lepcso { get; set; }
+        [DbfMezo("EMELET", 'C', 5)] public string Emelet { get; set; }
+        [DbfMezo("AJTO", 'C', 5)] public string Ajto { get; set; }
+        [DbfMezo("BANKSZ95", 'C', 34)] public string Banksz95 { get; set; }
         [DbfMezo("ADOSZAM", 'C', 13)] public string Adoszam { get; set; }
         [DbfMezo("EUADOSZ", 'C', 15)] public string Euadosz { get; set; }
+        [DbfMezo("CSOPSZAM", 'C', 13)] public string Csopszam { get; set; }
         [DbfMezo("FOKSZAM", 'C', 8)] public string Fokszam { get; set; }
+        [DbfMezo("FOKSZAM2", 'C', 8)] public string Fokszam2 { get; set; }
+        [DbfMezo("ISO3166", 'C', 2)] public string ISO3166 { get; set; }
+        [DbfMezo("MAGANSZEM", 'C', 1)] public string Maganszem { get; set; }
     }
 
     /// <summary>

@@ -118,3 +118,51 @@ namespace Konverter.Caldarel.Model
         public DataTable FokszamDbf { get; }
     }
 }
+
+namespace Konverter.Caldarel.Model
+{
+    /// <summary>A vevőkód nélküli számlák vevőinek közös kóddal való feltöltése.</summary>
+    public interface IAutomatikusPartnerkodFeltoltesValasztoModel
+    {
+        SzamlaSortableBindingList Szamlak { get; }
+        void FeltoltInternetesPartnerkoddal();
+    }
+
+    /// <summary>A vevőkód nélküli számlák vevőinek egyedi kóddal való feltöltése.</summary>
+    public interface IFeltoltesEgyediVevokoddalModel
+    {
+        /// <summary>A feldolgozható, vevőkód nélküli számlák.</summary>
+        System.Collections.Generic.List<Szamla> KodNelkuliSzamlak { get; }
+        void FeltoltEgyediVevokoddal(System.Collections.Generic.IEnumerable<Szamla> szamlak);
+        void Kihagy(System.Collections.Generic.IEnumerable<Szamla> szamlak);
+    }
+
+    public class FeltoltesEgyediVevokoddalModel : IFeltoltesEgyediVevokoddalModel
+    {
+        private readonly KonyvelesbolAtvettAdatok konyvelesbolAtvettAdatok;
+
+        public FeltoltesEgyediVevokoddalModel(SzamlaSortableBindingList szamlak, KonyvelesbolAtvettAdatok konyvelesbolAtvettAdatok)
+        {
+            this.konyvelesbolAtvettAdatok = konyvelesbolAtvettAdatok;
+            KodNelkuliSzamlak = szamlak.Where(s => s.Feldolgozhato && !s.Kihagyva && string.IsNullOrWhiteSpace(s.Partnerkod)).ToList();
+        }
+
+        public System.Collections.Generic.List<Szamla> KodNelkuliSzamlak { get; }
+
+        /// <summary>Minden számla vevője a következő szabad vevőkódot kapja; a kód a vevők közé kerül, így nem ismétlődik.</summary>
+        public void FeltoltEgyediVevokoddal(System.Collections.Generic.IEnumerable<Szamla> szamlak)
+        {
+            foreach (var szamla in szamlak)
+            {
+                szamla.Partnerkod = new RogzitesUjPartnerkentModel(szamla.Szallito, konyvelesbolAtvettAdatok, true).GetPartnerKod();
+                szamla.KonyvelesbolAtvettPartnernev = szamla.Partnernev;
+                new PartnerKereseseModel(szamla.Szallito, konyvelesbolAtvettAdatok, true).HozzaadPartnerekhez(szamla.Partnerkod, szamla.Szallito);
+            }
+        }
+
+        public void Kihagy(System.Collections.Generic.IEnumerable<Szamla> szamlak)
+        {
+            foreach (var szamla in szamlak) { szamla.Kihagyva = true; }
+        }
+    }
+}

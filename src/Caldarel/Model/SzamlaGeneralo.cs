@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
@@ -57,7 +58,8 @@ namespace Konverter.Caldarel.Model
                     AfaKulcs = afaKulcs,
                     Netto = rovat.vatRateNetData.vatRateNetAmount, NettoHuf = rovat.vatRateNetData.vatRateNetAmountHUF,
                     Afa = rovat.vatRateVatData?.vatRateVatAmount ?? 0m, AfaHuf = rovat.vatRateVatData?.vatRateVatAmountHUF ?? 0m,
-                    LevonhatoAfaGyujto = LevonhatoAfaGyujto(ceg, afaKulcs)
+                    LevonhatoAfaGyujto = kimeno ? null : LevonhatoAfaGyujto(ceg, afaKulcs),
+                    FizetendoAfaGyujto = kimeno ? FizetendoAfaGyujto(afaKulcs) : null
                 });
             }
             eredmeny.BruttoOsszesen = szamla.invoiceSummary.summaryGrossData?.invoiceGrossAmountHUF ?? analitika.BruttoHuf;
@@ -83,6 +85,11 @@ namespace Konverter.Caldarel.Model
             afaKulcs == Configurations.AFA_KULCS_FA || (ceg.Afaaranyositas && afaKulcs != Configurations.AFA_KULCS_0) ? AranyositottAfaGyujto
             : afaKulcs == Configurations.AFA_KULCS_27 ? Configurations.AFAGYUJTO_KOD_66 : afaKulcs == Configurations.AFA_KULCS_18 ? Configurations.AFAGYUJTO_KOD_65
             : afaKulcs == Configurations.AFA_KULCS_05 ? Configurations.AFAGYUJTO_KOD_64 : string.Empty;
+
+        /// <summary>A fizetendő áfa gyűjtőkódja kulcsonként (27% 07, 18% 06, 5% 05, 0% 08).</summary>
+        private static string FizetendoAfaGyujto(string afaKulcs) =>
+            afaKulcs == Configurations.AFA_KULCS_27 ? Allandok.AfaGyujtoKod07 : afaKulcs == Configurations.AFA_KULCS_18 ? Allandok.AfaGyujtoKod06
+            : afaKulcs == Configurations.AFA_KULCS_05 ? Allandok.AfaGyujtoKod05 : Allandok.AfaGyujtoKod08;
 
         private static Partner Szallito(SupplierInfoType szallito) => new Partner
         {
@@ -170,11 +177,77 @@ namespace Konverter.Caldarel.Model
                     });
                 }
             }
+            HozzaadKerekites(szamla, ceg);
+        }
+
+        /// <summary>A 10 forintnál kisebb eltérés az első sorral ellentétes oldalon a kerekítési számlára kerül.</summary>
+        private static void HozzaadKerekites(Szamla szamla, Ceg ceg)
+        {
             var egyenleg = szamla.Kontirozas.Egyenleg;
             if (egyenleg != 0 && egyenleg > -10 && egyenleg < 10)
             {
-                tetelek.Add(new Kontirozas.Tetel { TK = tetelek[0].TK == TK.K ? TK.T : TK.K, FokonyviSzam = ceg.RoundingDefferenceGLA, Osszeg = -egyenleg });
+                var elso = szamla.Kontirozas[0].TK;
+                szamla.Kontirozas.Tetelek.Add(new Kontirozas.Tetel { TK = elso == TK.K ? TK.T : TK.K, FokonyviSzam = ceg.RoundingDefferenceGLA, Osszeg = elso == TK.K ? -egyenleg : egyenleg });
             }
+        }
+
+        /// <summary>Külföldi vevő: nem magyar közösségi adószámú, vagy adószám nélküli, nem magyarországi címmel.</summary>
+        private static bool KulfoldiVevo(Partner vevo) => KozossegiVevo(vevo) || (string.IsNullOrEmpty(vevo.Adoszam) && !string.IsNullOrEmpty(vevo.Cim.OrszagKod) && vevo.Cim.OrszagKod != "HU");
+
+        private static bool KozossegiVevo(Partner vevo) => !string.IsNullOrEmpty(vevo.KozossegiAdoszam) && !vevo.KozossegiAdoszam.StartsWith("HU");
+
+        /// <summary>
+        /// A kimenő számla kontírozása: a bruttó összeg tartozik a vevő (belföldi vagy külföldi, forintos
+        /// vagy devizás; készpénzes számlánál, ha a cég csak pénztárnaplóra könyveli, a pénztár)
+        /// számláján, a könyvelő programból átvett főkönyvi számával, ha azt kell használni; az
+        /// árbevétel követel a fizetési mód számláján, vagy áfakulcsonként (belföld), illetve közösségi
+        /// és export értékesítésként, a gyűjtőkkel; a fizetendő áfa követel a fizetendő áfa számláján.
+        /// </summary>
+        public static void GeneralKimenoKontirozas(Szamla szamla, Ceg ceg, bool arbevetelFizetesiModSzerint, bool hasznalKonyvelesbolAtvettFokszam)
+        {
+            var forintos = szamla.UgyletIrany == Szamla.UgyletIranyaEnum.Kimeno;
+            var kulfoldi = KulfoldiVevo(szamla.Szallito);
+            var vevoFokszam = hasznalKonyvelesbolAtvettFokszam && !string.IsNullOrWhiteSpace(szamla.Szallito.FokonyviSzamla) ? szamla.Szallito.FokonyviSzamla
+                : kulfoldi ? (forintos ? ceg.KulfoldiVevokForintbanFokszam : ceg.KulfoldiVevokDevizabanFokszam) : (forintos ? ceg.BelfoldiVevokFokszam : ceg.BelfoldiVevokDevizabanFokszam);
+            if (ceg.KpSzamlaKonyvelesMod == KeszpenzesSzamlaKonyvelesMod.ROGZITES_CSAK_PENZTAR_NAPLORA && szamla.Analitika.KeszpenzJellegu() && forintos)
+            {
+                vevoFokszam = ceg.PenztarFokszamKiSzla;
+            }
+            var tetelek = szamla.Kontirozas.Tetelek;
+            tetelek.Clear();
+            tetelek.Add(new Kontirozas.Tetel { TK = TK.T, FokonyviSzam = vevoFokszam, Osszeg = szamla.BruttoOsszesen });
+            var fizetesiModFokszam = new Dictionary<FizetesMod, string> { { FizetesMod.Atutalas, ceg.AtutalasArbevetelFokszam }, { FizetesMod.Keszpenz, ceg.KeszpenzArbevetelFokszam },
+                { FizetesMod.Bankkartya, ceg.BankkartyaArbevetelFokszam }, { FizetesMod.Utalvany, ceg.UtalvanyArbevetelFokszam }, { FizetesMod.Egyeb, ceg.EgyebArbevetelFokszam } };
+            foreach (var rovat in szamla.Analitika.Tetelek)
+            {
+                var arbevetel = new Kontirozas.Tetel { TK = TK.K, Osszeg = rovat.NettoHuf };
+                if (kulfoldi)
+                {
+                    var kozossegi = KozossegiVevo(szamla.Szallito);
+                    arbevetel.FokonyviSzam = kozossegi ? ceg.EUErtekesitesNettoArbevetelFokszam : ceg.ExportErtekesitesNettoArbevetelFokszam;
+                    arbevetel.Gyujto = kozossegi ? ceg.EUErtekesitesArbevetelGyujto : ceg.ExportErtekesitesArbevetelGyujto;
+                    arbevetel.AfaIrany = kozossegi ? Allandok.EA : Allandok.XA;
+                }
+                else
+                {
+                    var kulcsok = new Dictionary<string, (string fokszam, string gyujto)> {
+                        { Configurations.AFA_KULCS_27, (ceg.BelfoldiErtekesitesNettoArbevetele27Fokszam, ceg.BelfoldiErtekesites27ArbevetelGyujto) },
+                        { Configurations.AFA_KULCS_18, (ceg.BelfoldiErtekesitesNettoArbevetele18Fokszam, ceg.BelfoldiErtekesites18ArbevetelGyujto) },
+                        { Configurations.AFA_KULCS_05, (ceg.BelfoldiErtekesitesNettoArbevetele5Fokszam, ceg.BelfoldiErtekesites5ArbevetelGyujto) } };
+                    var kulcs = kulcsok.TryGetValue(rovat.AfaKulcs, out var k) ? k : (fokszam: ceg.BelfoldiErtekesitesNettoArbevetele0Fokszam, gyujto: ceg.BelfoldiErtekesites0ArbevetelGyujto);
+                    arbevetel.FokonyviSzam = arbevetelFizetesiModSzerint ? fizetesiModFokszam[szamla.Analitika.FizetesMod] : kulcs.fokszam;
+                    arbevetel.Gyujto = arbevetelFizetesiModSzerint ? null : kulcs.gyujto;
+                    arbevetel.AfaIrany = Allandok.FA;
+                    arbevetel.AfaKulcs = rovat.AfaKulcs;
+                    arbevetel.AfaGyujto = rovat.FizetendoAfaGyujto;
+                }
+                tetelek.Add(arbevetel);
+                if (rovat.AfaHuf != 0)
+                {
+                    tetelek.Add(new Kontirozas.Tetel { TK = TK.K, FokonyviSzam = ceg.FizetendoAfaFokszam, Osszeg = rovat.AfaHuf, AfaIrany = Allandok.FF, AfaKulcs = rovat.AfaKulcs, AfaGyujto = rovat.FizetendoAfaGyujto });
+                }
+            }
+            HozzaadKerekites(szamla, ceg);
         }
     }
 }

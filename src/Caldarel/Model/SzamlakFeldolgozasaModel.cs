@@ -46,6 +46,7 @@ namespace Konverter.Caldarel.Model
         }
 
         /// <summary>A betöltött számlák feladásának modellje.</summary>
-        public ISzamlaFeladasModel LetrehozFeladasModel() => new BejovoSzamlakFeladasaModel(Ceg, Szamlak, KonyvelesbolAtvettAdatok, new DbfOlvaso());
+        public ISzamlaFeladasModel LetrehozFeladasModel() => IsKimenoSzamla ? (ISzamlaFeladasModel)new KimenoSzamlakFeladasaModel(Ceg, Szamlak, KonyvelesbolAtvettAdatok, new DbfOlvaso())
+            : new BejovoSzamlakFeladasaModel(Ceg, Szamlak, KonyvelesbolAtvettAdatok, new DbfOlvaso());
     }
 }

@@ -3,8 +3,8 @@ using System;
 namespace Konverter.Caldarel.Presenter
 {
     /// <summary>
-    /// Screen for uploading with individual customer codes; only cancelling is handled here, the
-    /// other buttons do nothing yet.
+    /// Screen for filling the invoices without a customer code with individual customer codes: the
+    /// selection can be inverted, the selected invoices skipped or given new unique codes.
     /// </summary>
     public class FeltoltesEgyediVevokoddalPresenter
     {
@@ -26,11 +26,13 @@ namespace Konverter.Caldarel.Presenter
         {
             this.view.SzuloView?.Letilt();
 
+            this.view.BetoltSzamlak(this.model.KodNelkuliSzamlak);
             this.view.Megjelenit();
         }
 
         private void KijelolesMegforditasa(object sender, EventArgs e)
         {
+            this.view.MegforditKijeloles();
         }
 
         /// <summary>
@@ -43,12 +45,26 @@ namespace Konverter.Caldarel.Presenter
             this.view.Bezar();
         }
 
+        /// <summary>
+        /// The selected invoices are left out of the posting.
+        /// </summary>
         private void Kihagy(object sender, EventArgs e)
         {
+            this.model.Kihagy(this.view.KijeloltSzamlak);
+
+            this.view.SzuloView?.Engedelyez();
+            this.view.Bezar();
         }
 
+        /// <summary>
+        /// Each selected invoice's customer gets a new unique customer code.
+        /// </summary>
         private void Tovabb(object sender, EventArgs e)
         {
+            this.model.FeltoltEgyediVevokoddal(this.view.KijeloltSzamlak);
+
+            this.view.SzuloView?.Engedelyez();
+            this.view.Bezar();
         }
     }
 }

@@ -87,12 +87,11 @@ namespace Konverter.Caldarel.Presenter
             // Saves through the shared context, so any other pending changes on it are saved too.
             KonverterContext.GetDb().SaveChanges();
 
-            this.view.SzuloView.Engedelyez();
+            this.view.SzuloView?.Engedelyez();
             this.view.Bezar();
 
-            // Raised after the view is closed; with no subscriber this call throws, as the event
-            // is invoked without a null check.
-            this.GeneralKonyvelesEvent(this.view.ArbevetelBontasaFizetesiModSzerint, this.view.HasznalKonyvelesbolAtvettFokszam);
+            // Raised after the view is closed, for the subscriber that builds the postings.
+            this.GeneralKonyvelesEvent?.Invoke(this.view.ArbevetelBontasaFizetesiModSzerint, this.view.HasznalKonyvelesbolAtvettFokszam);
         }
 
         /// <summary>

@@ -16,6 +16,9 @@ namespace Konverter.Caldarel.Presenter
         private readonly SzamlakFeldolgozasaView view;
         private readonly SzamlakFeldolgozasaModel model;
         private readonly KonverterForm foForm;
+        /// <summary>A kimenő számlák kontírozásának választásai (a főkönyvi számok ablakából).</summary>
+        private bool arbevetelFizetesiModSzerint;
+        private bool hasznalKonyvelesbolAtvettFokszam = true;
 
         public SzamlakFeldolgozasaPresenter(SzamlakFeldolgozasaView view, SzamlakFeldolgozasaModel model, KonverterForm foForm)
         {
@@ -26,6 +29,7 @@ namespace Konverter.Caldarel.Presenter
             view.FeladasKeres += View_FeladasKeres;
             view.PartnerKeresesKeres += View_PartnerKeresesKeres;
             view.FokonyviSzamKeresesKeres += View_FokonyviSzamKeresesKeres;
+            view.VevokodFeltoltesKeres += View_VevokodFeltoltesKeres;
         }
 
         public void MegjelenitView()
@@ -33,15 +37,36 @@ namespace Konverter.Caldarel.Presenter
             view.MdiParent = foForm;
             view.WindowState = FormWindowState.Maximized;
             view.FormClosed += (s, e) => foForm.VisszaallitFoablak();
+            view.BeallitVevokodFeltoltesLathato(model.IsKimenoSzamla);
             view.Megjelenit();
             FrissitSzamlak();
+            if (model.IsKimenoSzamla)
+            {
+                // A kimenő számlák feldolgozása előtt a főkönyvi számok; a választás szerint készül a kontírozás.
+                using (var fokszamView = new FokonyviSzamokBeallitasaView { SzuloView = view })
+                {
+                    var fokszamok = new FokonyviSzamokBeallitasaPresenter(fokszamView, model.Ceg);
+                    fokszamok.GeneralKonyvelesEvent += (fizetesiModSzerint, atvettFokszam) =>
+                    {
+                        arbevetelFizetesiModSzerint = fizetesiModSzerint;
+                        hasznalKonyvelesbolAtvettFokszam = atvettFokszam;
+                        FrissitSzamlak();
+                    };
+                    fokszamok.MegjelenitView();
+                }
+            }
         }
 
         private void FrissitSzamlak()
         {
             try
             {
-                view.SzamlakDataSource = model.BetoltSzamlak();
+                var szamlak = model.BetoltSzamlak();
+                if (model.IsKimenoSzamla)
+                {
+                    foreach (var szamla in szamlak) { SzamlaGeneralo.GeneralKimenoKontirozas(szamla, model.Ceg, arbevetelFizetesiModSzerint, hasznalKonyvelesbolAtvettFokszam); }
+                }
+                view.SzamlakDataSource = szamlak;
             }
             catch (Exception ex)
             {
@@ -113,20 +138,43 @@ namespace Konverter.Caldarel.Presenter
             }
         }
 
+        /// <summary>
+        /// A vevőkód nélküli kimenő számlák vevői egy közös vevőkódot (a következő szabad kódot) vagy a
+        /// feltöltés ablakában egyedi vevőkódokat kapnak.
+        /// </summary>
+        private void View_VevokodFeltoltesKeres(object sender, EventArgs e)
+        {
+            var egyediModel = new FeltoltesEgyediVevokoddalModel(model.Szamlak, model.KonyvelesbolAtvettAdatok);
+            if (egyediModel.KodNelkuliSzamlak.Count == 0)
+            {
+                Segedprogramok.MegjelenitInformationMsgBox("Minden számlának van vevőkódja!");
+                return;
+            }
+            if (Segedprogramok.MegjelenitQuestionMsgBox("A vevőkód nélküli számlák vevői egy közös vevőkódot kapjanak?\n\nIgen: közös vevőkód, Nem: egyedi vevőkódok") == DialogResult.Yes)
+            {
+                var kozosKod = new RogzitesUjPartnerkentModel(new Partner(), model.KonyvelesbolAtvettAdatok, true).GetPartnerKod();
+                new PartnerKereseseModel(new Partner(), model.KonyvelesbolAtvettAdatok, true).HozzaadPartnerekhez(kozosKod, "Közös vevő");
+                new AutomatikusPartnerkodFeltoltesValasztoModel(kozosKod, model.Szamlak).FeltoltInternetesPartnerkoddal();
+            }
+            else
+            {
+                using (var egyediView = new FeltoltesEgyediVevokoddalView { SzuloView = view })
+                {
+                    new FeltoltesEgyediVevokoddalPresenter(egyediView, egyediModel).MegjelenitView();
+                }
+            }
+            view.Frissit();
+        }
+
         /// <summary>A feladás ablaka a betöltött számlákkal; bezárása után a lista frissül (a feladottak kikerülnek).</summary>
         private void View_FeladasKeres(object sender, EventArgs e)
         {
-            if (model.IsKimenoSzamla)
-            {
-                Segedprogramok.MegjelenitInformationMsgBox("A kimenő számlák feladása ebben a programváltozatban még nem érhető el.");
-                return;
-            }
             if (model.Szamlak.Count == 0)
             {
                 Segedprogramok.MegjelenitInformationMsgBox("Nincs feladásra váró számla!");
                 return;
             }
-            var feladasView = new BejovoSzamlakFeladasaForm { SzuloView = view };
+            var feladasView = new BejovoSzamlakFeladasaForm(model.IsKimenoSzamla) { SzuloView = view };
             feladasView.FormClosed += (s, a) => FrissitSzamlak();
             new FeladasPresenter(feladasView, model.LetrehozFeladasModel()).MegjelenitView();
         }

@@ -18,6 +18,11 @@ namespace Konverter.Caldarel.View
 
         event EventHandler FokonyviSzamKeresesKeres;
 
+        event EventHandler VevokodFeltoltesKeres;
+
+        /// <summary>A vevőkód nélküli vevők kódjának kitöltése csak kimenő számláknál látszik.</summary>
+        void BeallitVevokodFeltoltesLathato(bool lathato);
+
         object SzamlakDataSource { set; }
 
         Szamla KivalasztottSzamla { get; }
@@ -54,6 +59,8 @@ namespace Konverter.Caldarel.View
         public event EventHandler FeladasKeres;
         public event EventHandler PartnerKeresesKeres;
         public event EventHandler FokonyviSzamKeresesKeres;
+        public event EventHandler VevokodFeltoltesKeres;
+        private readonly Button btnVevokodFeltoltes = new Button { Name = "btnVevokodFeltoltes", Text = "Vevőkódok kitöltése", AutoSize = true, Visible = false };
 
         public IView SzuloView { get; set; }
 
@@ -77,6 +84,7 @@ namespace Konverter.Caldarel.View
             btnPartnerKereses.Click += (s, e) => PartnerKeresesKeres?.Invoke(this, EventArgs.Empty);
             var btnFokonyviSzamKereses = new Button { Name = "btnFokonyviSzamKereses", Text = "Főkönyvi szám keresése", AutoSize = true };
             btnFokonyviSzamKereses.Click += (s, e) => FokonyviSzamKeresesKeres?.Invoke(this, EventArgs.Empty);
+            btnVevokodFeltoltes.Click += (s, e) => VevokodFeltoltesKeres?.Invoke(this, EventArgs.Empty);
             var btnBezaras = new Button { Name = "btnBezaras", Text = "Bezárás", AutoSize = true };
             btnBezaras.Click += (s, e) => Bezar();
 
@@ -90,7 +98,7 @@ namespace Konverter.Caldarel.View
             racsok.Controls.Add(dgvKontirozas, 0, 1);
             racsok.Controls.Add(dgvAnalitika, 1, 1);
             Controls.Add(racsok);
-            Controls.Add(Urlap.GombSor(btnBezaras, btnFeladas, btnFokonyviSzamKereses, btnPartnerKereses, btnLetoltes));
+            Controls.Add(Urlap.GombSor(btnBezaras, btnFeladas, btnFokonyviSzamKereses, btnVevokodFeltoltes, btnPartnerKereses, btnLetoltes));
         }
 
         private static DataGridView Racs(string nev, bool csakOlvashato, params (string tulajdonsag, string fejlec)[] oszlopok)
@@ -123,6 +131,8 @@ namespace Konverter.Caldarel.View
                 MegjelenitKivalasztottSzamla();
             }
         }
+
+        public void BeallitVevokodFeltoltesLathato(bool lathato) => btnVevokodFeltoltes.Visible = lathato;
 
         public Szamla KivalasztottSzamla => dgvSzamlak.CurrentRow?.DataBoundItem as Szamla;
 

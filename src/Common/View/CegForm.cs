@@ -28,6 +28,8 @@ namespace Konverter.Common.View
         private readonly TextBox tbxSzallitoNaplo = NaploMezo("tbxSzallitoNaplo");
         private readonly TextBox tbxDevizasSzallitoNaplo = NaploMezo("tbxDevizasSzallitoNaplo");
         private readonly TextBox tbxPenztarNaplo = NaploMezo("tbxPenztarNaplo");
+        private readonly TextBox tbxVevoNaplo = NaploMezo("tbxVevoNaplo");
+        private readonly TextBox tbxDevizasVevoNaplo = NaploMezo("tbxDevizasVevoNaplo");
         private readonly TextBox tbxSzallitokFokszam = FokszamMezo("tbxSzallitokFokszam");
         private readonly TextBox tbxBelfoldiDevizasSzallitokFokszam = FokszamMezo("tbxBelfoldiDevizasSzallitokFokszam");
         private readonly TextBox tbxLevonhatoAfaFokszam = FokszamMezo("tbxLevonhatoAfaFokszam");
@@ -85,6 +87,7 @@ namespace Konverter.Common.View
                 ("Könyvelési feladás módja:", cbxKonyvelesFeladasMod), ("Készpénzes számlák könyvelése:", cbxKpSzamlaKonyvelesMod)));
             lapok.TabPages.Add(UjLap("Naplók és főkönyvi számok",
                 ("Szállító napló:", tbxSzallitoNaplo), ("Devizás szállító napló:", tbxDevizasSzallitoNaplo), ("Pénztár napló:", tbxPenztarNaplo),
+                ("Vevő napló:", tbxVevoNaplo), ("Devizás vevő napló:", tbxDevizasVevoNaplo),
                 ("Belföldi szállítók:", tbxSzallitokFokszam), ("Belföldi devizás szállítók:", tbxBelfoldiDevizasSzallitokFokszam),
                 ("Levonható áfa:", tbxLevonhatoAfaFokszam), ("Pénztár (bejövő számlák):", tbxPenztarFokszamBeSzla),
                 ("Kerekítési különbözet:", tbxKerekitesFokszam)));
@@ -173,6 +176,8 @@ namespace Konverter.Common.View
             tbxSzallitoNaplo.Text = ceg.SzallitoNaplo;
             tbxDevizasSzallitoNaplo.Text = ceg.DevizasSzallitoNaplo;
             tbxPenztarNaplo.Text = ceg.PenztarNaplo;
+            tbxVevoNaplo.Text = ceg.VevoNaplo;
+            tbxDevizasVevoNaplo.Text = ceg.DevizasVevoNaplo;
             tbxSzallitokFokszam.Text = ceg.SzallitokFokszam;
             tbxBelfoldiDevizasSzallitokFokszam.Text = ceg.BelfoldiDevizasSzallitokFokszam;
             tbxLevonhatoAfaFokszam.Text = ceg.LevonhatoAfaFokszam;
@@ -216,7 +221,7 @@ namespace Konverter.Common.View
                 Segedprogramok.MegjelenitErrorMsgBox("Adja meg a cég nevét!");
                 return;
             }
-            var hibasNaplo = new[] { tbxSzallitoNaplo, tbxDevizasSzallitoNaplo, tbxPenztarNaplo }.FirstOrDefault(t => t.Text.Length > 0 && !Segedprogramok.ErvenyesNaplokod(t.Text));
+            var hibasNaplo = new[] { tbxSzallitoNaplo, tbxDevizasSzallitoNaplo, tbxPenztarNaplo, tbxVevoNaplo, tbxDevizasVevoNaplo }.FirstOrDefault(t => t.Text.Length > 0 && !Segedprogramok.ErvenyesNaplokod(t.Text));
             if (hibasNaplo != null)
             {
                 Segedprogramok.MegjelenitErrorMsgBox("Hibás napló! Csak szám vagy az ABC nagy betűi adhatók meg!");
@@ -246,6 +251,8 @@ namespace Konverter.Common.View
             ceg.SzallitoNaplo = tbxSzallitoNaplo.Text;
             ceg.DevizasSzallitoNaplo = tbxDevizasSzallitoNaplo.Text;
             ceg.PenztarNaplo = tbxPenztarNaplo.Text;
+            ceg.VevoNaplo = tbxVevoNaplo.Text;
+            ceg.DevizasVevoNaplo = tbxDevizasVevoNaplo.Text;
             ceg.SzallitokFokszam = tbxSzallitokFokszam.Text.Trim();
             ceg.BelfoldiDevizasSzallitokFokszam = tbxBelfoldiDevizasSzallitokFokszam.Text.Trim();
             ceg.LevonhatoAfaFokszam = tbxLevonhatoAfaFokszam.Text.Trim();
