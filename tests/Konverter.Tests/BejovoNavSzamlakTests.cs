@@ -75,6 +75,19 @@ namespace Konverter.Tests
 
         internal static decimal Szam(DataRow sor, string mezo) => decimal.Parse(sor.Field<string>(mezo), CultureInfo.InvariantCulture);
 
+        /// <summary>A NAV számlák feldolgozási ablaka a főablakban, ahogy a KonverterForm megnyitja (a MAX verzió menüpontja mögött).</summary>
+        internal static SzamlakFeldolgozasaView NavAblak(KonverterForm foForm, Ceg ceg, bool kimeno)
+        {
+            Program.FoForm = foForm;
+            foForm.Show();
+            foForm.ElmentettControl = foForm.TableLayoutPanel;
+            foForm.Controls.Remove(foForm.TableLayoutPanel);
+            foForm.IsMdiContainer = true;
+            var view = new SzamlakFeldolgozasaView((kimeno ? "Kimenő" : "Bejövő") + " számlák NAV Online számla rendszerből");
+            new SzamlakFeldolgozasaPresenter(view, new SzamlakFeldolgozasaModel(ceg, kimeno), foForm).MegjelenitView();
+            return view;
+        }
+
         /// <summary>A feladás ablakában a naplók megadása és a Feladás gomb.</summary>
         internal static void Felad(BejovoSzamlakFeladasaForm feladas, string szallitoNaplo)
         {
@@ -97,13 +110,7 @@ namespace Konverter.Tests
                 u.Valaszok.Enqueue(DialogResult.No);
                 using (var foForm = new KonverterForm())
                 {
-                    Program.FoForm = foForm;
-                    foForm.Show();
-                    foForm.ElmentettControl = foForm.TableLayoutPanel;
-                    foForm.Controls.Remove(foForm.TableLayoutPanel);
-                    foForm.IsMdiContainer = true;
-                    var view = new SzamlakFeldolgozasaView("Bejövő számlák NAV Online számla rendszerből");
-                    new SzamlakFeldolgozasaPresenter(view, new SzamlakFeldolgozasaModel(ceg, isKimenoSzamla: false), foForm).MegjelenitView();
+                    var view = NavAblak(foForm, ceg, false);
 
                     var szamlak = Ui.Vezerlo<DataGridView>(view, "dgvSzamlak");
                     Assert.Equal(new[] { "E-1", "H-1", "H-2" }, szamlak.Rows.Cast<DataGridViewRow>().Select(r => ((Szamla)r.DataBoundItem).Sorszam).OrderBy(s => s));

@@ -87,13 +87,7 @@ namespace Konverter.Tests
                 u.Valaszok.Enqueue(DialogResult.No);
                 using (var foForm = new KonverterForm())
                 {
-                    Program.FoForm = foForm;
-                    foForm.Show();
-                    foForm.ElmentettControl = foForm.TableLayoutPanel;
-                    foForm.Controls.Remove(foForm.TableLayoutPanel);
-                    foForm.IsMdiContainer = true;
-                    var view = new SzamlakFeldolgozasaView("Kimenő számlák NAV Online számla rendszerből");
-                    new SzamlakFeldolgozasaPresenter(view, new SzamlakFeldolgozasaModel(ceg, isKimenoSzamla: true), foForm).MegjelenitView();
+                    var view = NavAblak(foForm, ceg, true);
                     Assert.Equal("9111", ceg.BelfoldiErtekesitesNettoArbevetele27Fokszam);
                     Ui.Vezerlo<Button>(view, "btnVevokodFeltoltes").PerformClick();
                     var szamlak = Ui.Vezerlo<DataGridView>(view, "dgvSzamlak").Rows.Cast<DataGridViewRow>().Select(r => (Szamla)r.DataBoundItem).ToList();

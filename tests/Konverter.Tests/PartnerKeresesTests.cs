@@ -67,13 +67,7 @@ namespace Konverter.Tests
                 u.Valaszok.Enqueue(DialogResult.No);
                 using (var foForm = new KonverterForm())
                 {
-                    Program.FoForm = foForm;
-                    foForm.Show();
-                    foForm.ElmentettControl = foForm.TableLayoutPanel;
-                    foForm.Controls.Remove(foForm.TableLayoutPanel);
-                    foForm.IsMdiContainer = true;
-                    var view = new SzamlakFeldolgozasaView("Bejövő számlák NAV Online számla rendszerből");
-                    new SzamlakFeldolgozasaPresenter(view, new SzamlakFeldolgozasaModel(ceg, isKimenoSzamla: false), foForm).MegjelenitView();
+                    var view = NavAblak(foForm, ceg, false);
                     var szamlak = Ui.Vezerlo<DataGridView>(view, "dgvSzamlak");
                     DataGridViewRow Sor(string sorszam) => szamlak.Rows.Cast<DataGridViewRow>().Single(r => ((Szamla)r.DataBoundItem).Sorszam == sorszam);
                     Assert.Equal(new string[] { null, null, "100" }, new[] { "A-1", "A-2", "B-1" }.Select(s => ((Szamla)Sor(s).DataBoundItem).Partnerkod));
