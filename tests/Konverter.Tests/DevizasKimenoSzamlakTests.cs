@@ -22,10 +22,10 @@ namespace Konverter.Tests
         private static string Szamla(string szam, string tipus, string penznem, string vevoAdoszamok, decimal brutto, params (int kulcs, decimal netto, decimal afa, string besorszam, string eloleg)[] tetelek) =>
             $"<szamla><fejlec><szlasorszam>{szam}</szlasorszam><szlatipus>{tipus}</szlatipus><szladatum>2026-11-10</szladatum><teljdatum>2026-11-10</teljdatum></fejlec>" +
             $"<vevo><nev>Vevő {szam}</nev>{vevoAdoszamok}<cim><iranyitoszam>1111</iranyitoszam><telepules>Város</telepules></cim></vevo>" +
-            string.Concat(tetelek.Select(t => $"<termek_szolgaltatas_tetelek><termeknev>x</termeknev>{(t.eloleg == null ? "" : $"<eloleg>{t.eloleg}</eloleg>")}<besorszam>{t.besorszam}</besorszam><menny>1</menny><mertekegys>db</mertekegys><nettoar>{t.netto}</nettoar><adokulcs>{t.kulcs}</adokulcs><adoertek>{t.afa}</adoertek></termek_szolgaltatas_tetelek>")) +
+            string.Concat(tetelek.Select(t => FormattableString.Invariant($"<termek_szolgaltatas_tetelek><termeknev>x</termeknev>{(t.eloleg == null ? "" : $"<eloleg>{t.eloleg}</eloleg>")}<besorszam>{t.besorszam}</besorszam><menny>1</menny><mertekegys>db</mertekegys><nettoar>{t.netto}</nettoar><adokulcs>{t.kulcs}</adokulcs><adoertek>{t.afa}</adoertek></termek_szolgaltatas_tetelek>"))) +
             $"<nem_kotelezo><fiz_hatarido>2026-12-10</fiz_hatarido><fiz_mod>átutalás</fiz_mod><penznem>{penznem}</penznem></nem_kotelezo><osszesites>" +
-            string.Concat(tetelek.GroupBy(t => t.kulcs).Select(g => $"<afarovat><nettoar>{g.Sum(t => t.netto)}</nettoar><adokulcs>{g.Key}</adokulcs><adoertek>{g.Sum(t => t.afa)}</adoertek></afarovat>")) +
-            $"<vegosszeg><bruttoarossz>{brutto}</bruttoarossz></vegosszeg></osszesites></szamla>";
+            string.Concat(tetelek.GroupBy(t => t.kulcs).Select(g => FormattableString.Invariant($"<afarovat><nettoar>{g.Sum(t => t.netto)}</nettoar><adokulcs>{g.Key}</adokulcs><adoertek>{g.Sum(t => t.afa)}</adoertek></afarovat>"))) +
+            FormattableString.Invariant($"<vegosszeg><bruttoarossz>{brutto}</bruttoarossz></vegosszeg></osszesites></szamla>");
 
         private static string Xml(params string[] szamlak) =>
             Fajlok.Szoveg("<?xml version=\"1.0\" encoding=\"UTF-8\"?><szamlak xmlns=\"http://schemas.nav.gov.hu/2013/szamla\">" + string.Concat(szamlak) + "</szamlak>", Encoding.UTF8, ".xml");
