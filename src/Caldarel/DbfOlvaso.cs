@@ -45,7 +45,7 @@ namespace Konverter.Caldarel
 
         public DataTable BeolvasNaploDbf(string konyvtar, KulsoProgramTipus konyveloprogram)
         {
-            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), NaploDbfFajlnev, StringComparison.OrdinalIgnoreCase));
+            var fajl = KeresFajl(konyvtar, NaploDbfFajlnev);
             if (fajl == null)
             {
                 throw new FileNotFoundException($"A könyvelő program naplóinak táblája ({NaploDbfFajlnev}) nem található a cég könyvtárában ({konyvtar})!");
@@ -63,9 +63,13 @@ namespace Konverter.Caldarel
 
         public DataTable BeolvasKonyvelesiTabla(string konyvtar, string fajlnev)
         {
-            var fajl = Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), fajlnev, StringComparison.OrdinalIgnoreCase));
+            var fajl = KeresFajl(konyvtar, fajlnev);
             return fajl == null ? new DataTable(Path.GetFileNameWithoutExtension(fajlnev)) : BeolvasDbf(fajl);
         }
+
+        /// <summary>A tábla fájlja a cég könyvtárában, a kis- és nagybetűtől függetlenül; null, ha nincs meg.</summary>
+        private static string KeresFajl(string konyvtar, string fajlnev) =>
+            Directory.GetFiles(konyvtar).FirstOrDefault(f => string.Equals(Path.GetFileName(f), fajlnev, StringComparison.OrdinalIgnoreCase));
 
         public DataTable BeolvasDbf(string fajlnev)
         {

@@ -39,6 +39,9 @@ namespace Konverter.Entities
 
         public KonyvelesFeladasMod KonyvelesFeladasMod { get; set; }
 
+        /// <summary>A kimenő számlák csak az analitikába kerülnek (kontírozás nélkül).</summary>
+        public bool KimenoSzamlakCsakAnalitikaba => KonyvelesFeladasMod == KonyvelesFeladasMod.KontirNelkul || KonyvelesFeladasMod == KonyvelesFeladasMod.KimenoSzamlakKontirNelkulBejovoSzamlakKontirral;
+
         public KeszpenzesSzamlaKonyvelesMod KpSzamlaKonyvelesMod { get; set; }
         public bool KeszpenzesSzamlakatRogziteniKellAnalitikabaEsKonyvelesbe => KpSzamlaKonyvelesMod == KeszpenzesSzamlaKonyvelesMod.ROGZITES_ANALITIKABA_ES_KONYVELESBE;
         public bool KeszpenzesSzamlaKonyvelveCsakVevoVagySzallitoNaplora => KpSzamlaKonyvelesMod == KeszpenzesSzamlaKonyvelesMod.ROGZITES_CSAK_VEVO_VAGY_SZALLITO_NAPLORA;

@@ -35,9 +35,6 @@ namespace Konverter.Invoice
             this.ceg = ceg;
         }
 
-        /// <summary>A kimenő számlák csak az analitikába kerülnek (kontírozás nélkül).</summary>
-        public bool CsakAnalitikaba => ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.KontirNelkul || ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.KimenoSzamlakKontirNelkulBejovoSzamlakKontirral;
-
         /// <summary>
         /// A FIZMOD mező kódja: a fizetési mód helye a Configurations.PAYMENT_METHODS listában,
         /// egy hexadecimális jeggyel (inkasszó 1, átutalás 2, …, barter F).
@@ -70,7 +67,7 @@ namespace Konverter.Invoice
                     Vegossz = brutto
                 });
 
-                if (!CsakAnalitikaba)
+                if (!ceg.KimenoSzamlakCsakAnalitikaba)
                 {
                     FelnfList.Add(new Felnf
                     {
@@ -142,7 +139,7 @@ namespace Konverter.Invoice
             var konyvtar = ceg.KonyvelesiAllomanyEleresiUtvonala;
             dbfFajlGeneralo.GeneralFelvevoDbf(konyvtar, FelvevoList);
             dbfFajlGeneralo.GeneralFelkiszDbf(konyvtar, FelkiszList);
-            if (CsakAnalitikaba) { return; }
+            if (ceg.KimenoSzamlakCsakAnalitikaba) { return; }
             dbfFajlGeneralo.GeneralFelnfDbf(konyvtar, FelnfList);
             dbfFajlGeneralo.GeneralFelntDbf(konyvtar, FelntList);
         }

@@ -13,6 +13,7 @@ using Konverter.Entities;
 using Konverter.Invoice.Controller;
 using Konverter.Invoice.View;
 using Xunit;
+using static Konverter.Tests.BejovoNavSzamlakTests;
 
 namespace Konverter.Tests
 {
@@ -79,11 +80,6 @@ namespace Konverter.Tests
             });
             return (ceg, ui);
         }
-
-        private static List<DataRow> Tabla(Ceg ceg, string fajl) =>
-            new DbfOlvaso().BeolvasDbf(Path.Combine(ceg.KonyvelesiAllomanyEleresiUtvonala, fajl)).AsEnumerable().ToList();
-
-        private static decimal Szam(DataRow sor, string mezo) => decimal.Parse(sor.Field<string>(mezo), CultureInfo.InvariantCulture);
 
         [Fact]
         public void DevizasSzamlak_KonyvelesiTetelekAGeneratorSzerint()

@@ -12,6 +12,7 @@ using Konverter.Common.View;
 using Konverter.Entities;
 using Konverter.Invoice.View;
 using Xunit;
+using static Konverter.Tests.BejovoNavSzamlakTests;
 
 namespace Konverter.Tests
 {
@@ -109,11 +110,6 @@ namespace Konverter.Tests
                 return szamlak;
             }
         }
-
-        private static List<DataRow> Tabla(Ceg ceg, string fajl) =>
-            new DbfOlvaso().BeolvasDbf(Path.Combine(ceg.KonyvelesiAllomanyEleresiUtvonala, fajl)).AsEnumerable().ToList();
-
-        private static decimal Szam(DataRow sor, string mezo) => decimal.Parse(sor.Field<string>(mezo), CultureInfo.InvariantCulture);
 
         /// <summary>Számlánként a tartozik és a követel oldal összege egyezik.</summary>
         private static void KiegyenlitettTetelek(Ceg ceg)

@@ -19,10 +19,9 @@ namespace Konverter.Caldarel.Model
         public KimenoSzamlakFeladasaModel(Entities.Ceg ceg, SzamlaSortableBindingList szamlak, KonyvelesbolAtvettAdatok konyvelesbolAtvettAdatok, IDbfOlvaso dbfOlvaso)
             : base(ceg, szamlak, konyvelesbolAtvettAdatok, dbfOlvaso)
         {
-            FeladasCsakAnalitikaba = Ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.KontirNelkul || Ceg.KonyvelesFeladasMod == KonyvelesFeladasMod.KimenoSzamlakKontirNelkulBejovoSzamlakKontirral;
         }
 
-        public bool FeladasCsakAnalitikaba { get; }
+        public bool FeladasCsakAnalitikaba => Ceg.KimenoSzamlakCsakAnalitikaba;
 
         public string SikeresFeladasUzenet =>
             "A feladási fájlok elkészültek.\n\nLépjen be a könyvelő programba és vegye át az adatokat a következő menüpontban: " +

@@ -218,22 +218,22 @@ namespace Konverter.Caldarel.Model
             tetelek.Add(new Kontirozas.Tetel { TK = TK.T, FokonyviSzam = vevoFokszam, Osszeg = szamla.BruttoOsszesen });
             var fizetesiModFokszam = new Dictionary<FizetesMod, string> { { FizetesMod.Atutalas, ceg.AtutalasArbevetelFokszam }, { FizetesMod.Keszpenz, ceg.KeszpenzArbevetelFokszam },
                 { FizetesMod.Bankkartya, ceg.BankkartyaArbevetelFokszam }, { FizetesMod.Utalvany, ceg.UtalvanyArbevetelFokszam }, { FizetesMod.Egyeb, ceg.EgyebArbevetelFokszam } };
+            var kozossegi = KozossegiVevo(szamla.Szallito);
+            var kulcsok = new Dictionary<string, (string fokszam, string gyujto)> {
+                { Configurations.AFA_KULCS_27, (ceg.BelfoldiErtekesitesNettoArbevetele27Fokszam, ceg.BelfoldiErtekesites27ArbevetelGyujto) },
+                { Configurations.AFA_KULCS_18, (ceg.BelfoldiErtekesitesNettoArbevetele18Fokszam, ceg.BelfoldiErtekesites18ArbevetelGyujto) },
+                { Configurations.AFA_KULCS_05, (ceg.BelfoldiErtekesitesNettoArbevetele5Fokszam, ceg.BelfoldiErtekesites5ArbevetelGyujto) } };
             foreach (var rovat in szamla.Analitika.Tetelek)
             {
                 var arbevetel = new Kontirozas.Tetel { TK = TK.K, Osszeg = rovat.NettoHuf };
                 if (kulfoldi)
                 {
-                    var kozossegi = KozossegiVevo(szamla.Szallito);
                     arbevetel.FokonyviSzam = kozossegi ? ceg.EUErtekesitesNettoArbevetelFokszam : ceg.ExportErtekesitesNettoArbevetelFokszam;
                     arbevetel.Gyujto = kozossegi ? ceg.EUErtekesitesArbevetelGyujto : ceg.ExportErtekesitesArbevetelGyujto;
                     arbevetel.AfaIrany = kozossegi ? Allandok.EA : Allandok.XA;
                 }
                 else
                 {
-                    var kulcsok = new Dictionary<string, (string fokszam, string gyujto)> {
-                        { Configurations.AFA_KULCS_27, (ceg.BelfoldiErtekesitesNettoArbevetele27Fokszam, ceg.BelfoldiErtekesites27ArbevetelGyujto) },
-                        { Configurations.AFA_KULCS_18, (ceg.BelfoldiErtekesitesNettoArbevetele18Fokszam, ceg.BelfoldiErtekesites18ArbevetelGyujto) },
-                        { Configurations.AFA_KULCS_05, (ceg.BelfoldiErtekesitesNettoArbevetele5Fokszam, ceg.BelfoldiErtekesites5ArbevetelGyujto) } };
                     var kulcs = kulcsok.TryGetValue(rovat.AfaKulcs, out var k) ? k : (fokszam: ceg.BelfoldiErtekesitesNettoArbevetele0Fokszam, gyujto: ceg.BelfoldiErtekesites0ArbevetelGyujto);
                     arbevetel.FokonyviSzam = arbevetelFizetesiModSzerint ? fizetesiModFokszam[szamla.Analitika.FizetesMod] : kulcs.fokszam;
                     arbevetel.Gyujto = arbevetelFizetesiModSzerint ? null : kulcs.gyujto;

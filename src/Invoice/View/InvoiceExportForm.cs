@@ -19,7 +19,6 @@ namespace Konverter.Invoice.View
     {
         private readonly InvoiceExportParameters exportParameters;
         private readonly Ceg ceg;
-        private readonly HufExportFilesGenerator generator;
         private readonly TextBox tbxKezdoSorszam = new TextBox { Name = "tbxKezdoSorszam", MaxLength = 8 };
         private readonly TextBox tbxNaplo = new TextBox { Name = "tbxNaplo", MaxLength = 1, CharacterCasing = CharacterCasing.Upper };
         private readonly TextBox tbxVevokFokszam = new TextBox { Name = "tbxVevokFokszam", MaxLength = 8 };
@@ -32,7 +31,6 @@ namespace Konverter.Invoice.View
         {
             this.exportParameters = exportParameters;
             this.ceg = ceg;
-            generator = new HufExportFilesGenerator(exportParameters, ceg);
             Urlap.BeallitParbeszedablak(this, "Kimenő számlák feladása", 420, 310);
 
             tbxKezdoSorszam.KeyPress += TextBox_KeyPress;
@@ -44,7 +42,7 @@ namespace Konverter.Invoice.View
 
             // Csak analitikába történő feladásnál nincs könyvelési tétel, így napló és főkönyvi szám sem kell.
             // A devizás számlák mindig könyvelésbe is kerülnek; az áfa-gyűjtőkódjuk áfakulcsonként adott, kapott előleg is lehet.
-            foreach (var mezo in new[] { tbxNaplo, tbxVevokFokszam, tbxArbevetelFokszam, tbxFizetendoAfaFokszam, tbxAfaGyujto }) { mezo.Enabled = exportParameters.Currency || !generator.CsakAnalitikaba; }
+            foreach (var mezo in new[] { tbxNaplo, tbxVevokFokszam, tbxArbevetelFokszam, tbxFizetendoAfaFokszam, tbxAfaGyujto }) { mezo.Enabled = exportParameters.Currency || !ceg.KimenoSzamlakCsakAnalitikaba; }
             tbxAfaGyujto.Enabled &= !exportParameters.Currency;
             tbxElolegFokszam.Enabled = exportParameters.Currency;
             var kimenoSzamlak = new DbfOlvaso().BeolvasKimenoSzamlakDbf(ceg.KonyvelesiAllomanyEleresiUtvonala, exportParameters.Currency).AsEnumerable().Select(r => decimal.TryParse(r.Field<string>(Allandok.Szamla), out var sorszam) ? sorszam : 0m);
@@ -86,7 +84,7 @@ namespace Konverter.Invoice.View
             {
                 exportParameters.InvoiceFromAccountingSoftware = new DbfOlvaso().BeolvasKimenoSzamlakDbf(konyvtar, exportParameters.Currency);
                 if (!IsUsableAnalitycsNumberRange(exportParameters)) { return; }
-                if (!ElokeszitFeladast(ceg, generator.CsakAnalitikaba && !exportParameters.Currency ? null : exportParameters.Journal)) { return; }
+                if (!ElokeszitFeladast(ceg, ceg.KimenoSzamlakCsakAnalitikaba && !exportParameters.Currency ? null : exportParameters.Journal)) { return; }
 
                 Cursor = Cursors.WaitCursor;
                 if (exportParameters.Currency)
