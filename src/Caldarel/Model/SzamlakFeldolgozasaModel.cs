@@ -37,10 +37,10 @@ namespace Konverter.Caldarel.Model
             return Szamlak;
         }
 
-        /// <summary>A letöltés modellje a könyvelő program adataival, a program HTTP kliensével.</summary>
+        /// <summary>A letöltés modellje a könyvelő program (a számlák betöltésekor már beolvasott) adataival, a program HTTP kliensével.</summary>
         public SzamlaLetoltesModel LetrehozLetoltesModel()
         {
-            var konyvelesbolAtvettAdatok = new KonyvelesbolAtvettAdatok(Ceg.KonyvelesiAllomanyEleresiUtvonala, new DbfOlvaso());
+            var konyvelesbolAtvettAdatok = KonyvelesbolAtvettAdatok ?? new KonyvelesbolAtvettAdatok(Ceg.KonyvelesiAllomanyEleresiUtvonala, new DbfOlvaso());
             return IsKimenoSzamla ? (SzamlaLetoltesModel)new KimenoSzamlakLetolteseModel(new CaldarelHttpClient(), Ceg, konyvelesbolAtvettAdatok)
                 : new BejovoSzamlakLetolteseModel(new CaldarelHttpClient(), Ceg, konyvelesbolAtvettAdatok);
         }
