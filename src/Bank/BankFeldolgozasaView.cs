@@ -50,6 +50,8 @@ namespace Konverter.Bank
             gombok.Controls.AddRange(new Control[] { btnBeolvasas, btnFeltetelek, btnFeladas, btnBezaras });
 
             dgvBankiTetelek.DataBindingComplete += (s, e) => BeallitSorokat();
+            // Csak az ellenszámla szerkeszthető szövegként: a FELNT FOKSZAM mezője 8 karakteres.
+            dgvBankiTetelek.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = 8; } };
             Controls.Add(dgvBankiTetelek);
             Controls.Add(gombok);
             SetControlsState(false);

@@ -22,6 +22,11 @@ namespace Konverter.Caldarel
         {
             InitializeComponent();
             toolStripStatusLabel.Text = string.Empty;
+            // Mono a kitöltő dokkolású AutoSize panelek és az ablak méretét minden elrendezéskor növeli (a képernyőnél
+            // magasabbra): a panelek felülre dokkolva a tartalmukhoz igazodnak, az ablak mérete rögzített.
+            foreach (var panel in new[] { tableLayoutPanel1, tableLayoutPanel2, tableLayoutPanel3, tableLayoutPanel4 }) { panel.Dock = DockStyle.Top; }
+            AutoSize = false;
+            ClientSize = new System.Drawing.Size(345, 300);
         }
 
         /// <summary>Kimenő számláknál a feliratok a vevőkre szólnak.</summary>

@@ -16,8 +16,8 @@ namespace Konverter.Lekerdezesek
     public class ForgalomForm : Form
     {
         private readonly Ceg ceg;
-        private readonly DateTimePicker dtpTol = new DateTimePicker { Name = "dtpTol", Format = DateTimePickerFormat.Short };
-        private readonly DateTimePicker dtpIg = new DateTimePicker { Name = "dtpIg", Format = DateTimePickerFormat.Short };
+        private readonly DateTimePicker dtpTol = new DateTimePicker { Name = "dtpTol", Format = DateTimePickerFormat.Short, Width = 160 };
+        private readonly DateTimePicker dtpIg = new DateTimePicker { Name = "dtpIg", Format = DateTimePickerFormat.Short, Width = 160 };
         private readonly Label lblForgalom = new Label { Name = "lblForgalom", Dock = DockStyle.Fill, Padding = new Padding(10) };
 
         /// <summary>Egy irány forgalma: a számlák száma és a bruttó összeg pénznemenként.</summary>

@@ -36,6 +36,7 @@ namespace Konverter.Bank.View
             mezok.Controls.AddRange(new Control[] {
                 new Label { Text = "Bankszámla főkönyvi száma:", AutoSize = true }, tbxFokszam,
                 new Label { Text = "Napló:", AutoSize = true }, tbxNaplo });
+            Urlap.RogzitCellakat(mezok);
             var btnFeladas = new Button { Name = "btnFeladas", Text = "Feladás", AutoSize = true };
             btnFeladas.Click += BtnFeladas_Click;
             var btnMegse = new Button { Name = "btnMegse", Text = "Mégse", AutoSize = true, CausesValidation = false };

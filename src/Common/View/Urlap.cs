@@ -29,5 +29,14 @@ namespace Konverter.Common.View
             gombSor.Controls.AddRange(gombok);
             return gombSor;
         }
+
+        /// <summary>
+        /// A panel vezérlői rögzített cellákban, sorfolytonosan: Mono a hibajelző (ErrorProvider) ikonját a
+        /// panel vezérlői közé teszi, így rögzített cellák nélkül a feliratok és mezők egy cellával elcsúsznának.
+        /// </summary>
+        public static void RogzitCellakat(TableLayoutPanel panel)
+        {
+            for (var i = 0; i < panel.Controls.Count; i++) { panel.SetCellPosition(panel.Controls[i], new TableLayoutPanelCellPosition(i % panel.ColumnCount, i / panel.ColumnCount)); }
+        }
     }
 }

@@ -60,6 +60,7 @@ namespace Konverter.Invoice.View
                 new Label { Text = "Fizetendő áfa főkönyvi száma:", AutoSize = true }, tbxFizetendoAfaFokszam,
                 new Label { Text = "Áfa-gyűjtőkód:", AutoSize = true }, tbxAfaGyujto,
                 new Label { Text = "Kapott előlegek főkönyvi száma:", AutoSize = true }, tbxElolegFokszam });
+            Urlap.RogzitCellakat(mezok);
             var btnFeladas = new Button { Name = "btnFeladas", Text = "Feladás", AutoSize = true };
             btnFeladas.Click += BtnFeladas_Click;
             var btnMegse = new Button { Name = "btnMegse", Text = "Mégse", AutoSize = true, CausesValidation = false };

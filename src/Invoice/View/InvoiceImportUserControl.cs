@@ -53,6 +53,9 @@ namespace Konverter.Invoice.View
         /// <summary>A beolvasott számlák törlése a rácsból; a feladás nem érhető el.</summary>
         public void Reset()
         {
+            // Mono a rácsot a DataSource törlése után is a korábbi vízszintes görgetési helytől rajzolná
+            // (ArgumentOutOfRangeException): az első cella kiválasztása előbb visszagörget az első oszlopra.
+            if (dgvSzamlak.Rows.Count > 0) { dgvSzamlak.CurrentCell = dgvSzamlak.Rows[0].Cells[0]; }
             dgvSzamlak.DataSource = null;
             btnFeladas.Enabled = false;
         }
