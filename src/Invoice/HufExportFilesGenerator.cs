@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using Konverter.Caldarel;
 using Konverter.Caldarel.Model;
 using Konverter.Common;
 using Konverter.Core;
@@ -21,8 +22,8 @@ namespace Konverter.Invoice
     {
         private readonly InvoiceExportParameters exportParameters;
         private readonly Ceg ceg;
-        /// <summary>Az adószám nélküli vevők nevei a kódjuk sorszámához.</summary>
-        private readonly List<string> maganszemelyek = new List<string>();
+        /// <summary>A könyvelő program vevőtáblája (vevo.dbf); az ebben a feladásban kiosztott kódok is bekerülnek.</summary>
+        private readonly KonyvelesbolAtvettAdatok konyvelesbolAtvettAdatok;
 
         public List<Felvevo> FelvevoList { get; } = new List<Felvevo>();
         public List<Felkisz> FelkiszList { get; } = new List<Felkisz>();
@@ -33,6 +34,7 @@ namespace Konverter.Invoice
         {
             this.exportParameters = exportParameters;
             this.ceg = ceg;
+            konyvelesbolAtvettAdatok = new KonyvelesbolAtvettAdatok(ceg.KonyvelesiAllomanyEleresiUtvonala, new DbfOlvaso());
         }
 
         /// <summary>
@@ -88,22 +90,38 @@ namespace Konverter.Invoice
             }
         }
 
-        /// <summary>A számla vevője a vevők listájából; ha még nincs benne, felveszi.</summary>
+        /// <summary>
+        /// A számla vevője a vevők listájából; ha még nincs benne, felveszi. Egy vevő az azonos adótörzsszámú,
+        /// ennek hiányában az azonos közösségi adószámú, adószám nélkül (magánszemély) az azonos nevű; a
+        /// magánszemély MAGANSZEM jele 1, a többi vevőé 0 (mint a NAV számlák feladásában).
+        /// </summary>
         public Felvevo HozzaadVevot(DataRow szamla, List<Felvevo> felvevok)
         {
-            var vkod = Vevokod(szamla);
-            var vevo = felvevok.FirstOrDefault(v => v.Vkod == vkod);
+            var adotorzsszam = Adotorzsszam(szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA));
+            var kozossegi = szamla.Field<string>(InvoiceImporter.VEVO_KOZOSSEGI_ADOSZAMA) ?? string.Empty;
+            var nev = szamla.Field<string>(InvoiceImporter.VEVO_NEVE);
+            var maganszemely = adotorzsszam == null && kozossegi.Length <= 2;
+            var vevo = felvevok.FirstOrDefault(v => adotorzsszam != null ? Adotorzsszam(v.Adoszam) == adotorzsszam
+                : maganszemely ? v.Maganszem == "1" && v.Vnev == nev : Adotorzsszam(v.Adoszam) == null && v.Euadosz == kozossegi);
             if (vevo == null)
             {
                 vevo = new Felvevo
                 {
-                    Vkod = vkod, Vnev = szamla.Field<string>(InvoiceImporter.VEVO_NEVE), Irszam = szamla.Field<string>(InvoiceImporter.VEVO_IRANYITOSZAMA), Helyseg = szamla.Field<string>(InvoiceImporter.VEVO_TELEPULESE),
+                    Vkod = Vevokod(adotorzsszam, kozossegi, nev, felvevok.Count(v => v.Maganszem == "1") + 1), Vnev = nev, Irszam = szamla.Field<string>(InvoiceImporter.VEVO_IRANYITOSZAMA), Helyseg = szamla.Field<string>(InvoiceImporter.VEVO_TELEPULESE),
                     Utca = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULETE), Kozter = szamla.Field<string>(InvoiceImporter.VEVO_KOZTERULET_JELLEGE), Hazszam = szamla.Field<string>(InvoiceImporter.VEVO_HAZSZAMA),
-                    Adoszam = szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA), Euadosz = szamla.Field<string>(InvoiceImporter.VEVO_KOZOSSEGI_ADOSZAMA), Fokszam = exportParameters.CustomersLedgerAccount
+                    Adoszam = szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA), Euadosz = kozossegi, Fokszam = exportParameters.CustomersLedgerAccount,
+                    Maganszem = maganszemely ? "1" : "0"
                 };
                 felvevok.Add(vevo);
             }
             return vevo;
+        }
+
+        /// <summary>Az adószám első nyolc számjegye; null, ha nincs nyolc számjegye.</summary>
+        private static string Adotorzsszam(string adoszam)
+        {
+            var szamjegyek = new string((adoszam ?? string.Empty).Where(char.IsDigit).ToArray());
+            return szamjegyek.Length >= 8 ? szamjegyek.Substring(0, 8) : null;
         }
 
         /// <summary>Egy FELNT sor; negatív összeg (jóváíró számla) a másik oldalra kerül, nulla összeg nem kerül be.</summary>
@@ -118,18 +136,22 @@ namespace Konverter.Invoice
         }
 
         /// <summary>
-        /// A vevő kódja: az adószám első nyolc számjegye (törzsszám), ennek hiányában a közösségi adószám
-        /// országkód nélkül; adószám nélküli vevő (magánszemély) "M" és a név sorszáma.
+        /// Az új vevő kódja: a könyvelő program vevőtáblájában (vevo.dbf) adótörzsszám szerint megtalált vevőé
+        /// az ottani kód; a többié az adótörzsszám, ennek hiányában a közösségi adószám első nyolc számjegye,
+        /// adószám nélkül (magánszemély) "M" és a magánszemélyek sorszáma. Ha ezt a kódot a vevőtábla vagy ez a
+        /// feladás már más vevőnek adta, a következő szabad kódot kapja.
         /// </summary>
-        private string Vevokod(DataRow szamla)
+        private string Vevokod(string adotorzsszam, string kozossegi, string nev, int maganszemelySorszam)
         {
-            var adoszam = new string((szamla.Field<string>(InvoiceImporter.VEVO_ADOSZAMA) ?? string.Empty).Where(char.IsDigit).ToArray());
-            if (adoszam.Length >= 8) { return adoszam.Substring(0, 8); }
-            var kozossegi = szamla.Field<string>(InvoiceImporter.VEVO_KOZOSSEGI_ADOSZAMA) ?? string.Empty;
-            if (kozossegi.Length > 2) { var kod = kozossegi.Substring(2); return kod.Length > 8 ? kod.Substring(0, 8) : kod; }
-            var nev = szamla.Field<string>(InvoiceImporter.VEVO_NEVE);
-            if (!maganszemelyek.Contains(nev)) { maganszemelyek.Add(nev); }
-            return "M" + (maganszemelyek.IndexOf(nev) + 1).ToString("0000000");
+            var vevotabla = konyvelesbolAtvettAdatok.VevoDbf;
+            var konyvelt = adotorzsszam != null && vevotabla.Columns.Contains(Allandok.Adoszam) && vevotabla.Columns.Contains(Allandok.Vkod)
+                ? vevotabla.AsEnumerable().FirstOrDefault(v => (v.Field<string>(Allandok.Adoszam) ?? string.Empty).StartsWith(adotorzsszam)) : null;
+            if (konyvelt != null) { return konyvelt.Field<string>(Allandok.Vkod).Trim(); }
+            var kod = adotorzsszam ?? (kozossegi.Length > 2 ? new string(kozossegi.Where(char.IsDigit).Take(8).ToArray()) : "M" + maganszemelySorszam.ToString("0000000"));
+            var vevok = new RogzitesUjPartnerkentModel(null, konyvelesbolAtvettAdatok, true);
+            if (vevok.HasznaltPartnerKod(kod)) { kod = vevok.GetPartnerKod(); }
+            new PartnerKereseseModel(null, konyvelesbolAtvettAdatok, true).HozzaadPartnerekhez(kod, nev);
+            return kod;
         }
 
         /// <summary>A feladási fájlok írása a cég könyvtárába.</summary>

@@ -28,13 +28,16 @@ namespace Konverter.Tests
             Fajlok.Szoveg("<?xml version=\"1.0\" encoding=\"UTF-8\"?><szamlak xmlns=\"http://schemas.nav.gov.hu/2013/szamla\"><export_datuma>2026-12-01</export_datuma>" +
                 string.Concat(szamlak.Select(s => $"<szamla><fejlec><szlasorszam>{s.szam}</szlasorszam><szlatipus>1</szlatipus><szladatum>{s.kelte}</szladatum><teljdatum>{s.kelte}</teljdatum></fejlec>" +
                     $"<szamlakibocsato><adoszam>11111111-2-41</adoszam><nev>Bolt Kft</nev></szamlakibocsato>" +
-                    $"<vevo><nev>{s.vevo}</nev><adoszam>{s.adoszam}</adoszam><cim><iranyitoszam>1111</iranyitoszam><telepules>Budapest</telepules><kozterulet_neve>Fő</kozterulet_neve><kozterulet_jellege>utca</kozterulet_jellege><hazszam>1</hazszam></cim></vevo>" +
+                    $"<vevo><nev>{s.vevo}</nev>{(s.adoszam.Length > 0 && char.IsLetter(s.adoszam[0]) ? $"<kozadoszam>{s.adoszam}</kozadoszam>" : $"<adoszam>{s.adoszam}</adoszam>")}<cim><iranyitoszam>1111</iranyitoszam><telepules>Budapest</telepules><kozterulet_neve>Fő</kozterulet_neve><kozterulet_jellege>utca</kozterulet_jellege><hazszam>1</hazszam></cim></vevo>" +
                     $"<nem_kotelezo><fiz_hatarido>2026-12-20</fiz_hatarido><fiz_mod>{s.fizmod}</fiz_mod><penznem>HUF</penznem></nem_kotelezo><osszesites>" +
                     string.Concat(s.rovatok.Select(r => $"<afarovat><nettoar>{r.netto}</nettoar><adokulcs>{r.kulcs}</adokulcs><adoertek>{r.afa}</adoertek><bruttoar>{r.netto + r.afa}</bruttoar></afarovat>")) +
                     $"<vegosszeg><bruttoarossz>{s.rovatok.Sum(r => r.netto + r.afa)}</bruttoarossz></vegosszeg></osszesites></szamla>")) + "</szamlak>", Encoding.UTF8, ".xml");
 
-        /// <summary>NAV Online számla InvoiceData egy 27%-os számlával; a 3.0 séma a címet és az adószámot a base névtérben tartja.</summary>
-        private static string OnlineSzamlaXml(string verzio, string szam, string kelte, string fizetesiMod)
+        /// <summary>
+        /// NAV Online számla InvoiceData egy 27%-os számlával (vagy a megadott összesítéssel); a 3.0 séma a
+        /// címet és az adószámot a base névtérben tartja.
+        /// </summary>
+        private static string OnlineSzamlaXml(string verzio, string szam, string kelte, string fizetesiMod, string osszesites = null)
         {
             var b = verzio == "3.0" ? "base:" : "";
             var adoszam = $"<{b}taxpayerId>22222222</{b}taxpayerId><{b}vatCode>2</{b}vatCode><{b}countyCode>13</{b}countyCode>";
@@ -43,10 +46,10 @@ namespace Konverter.Tests
                 $"<invoiceNumber>{szam}</invoiceNumber><invoiceIssueDate>{kelte}</invoiceIssueDate><invoiceMain><invoice><invoiceHead>" +
                 $"<customerInfo>{vevoAdoszam}<customerName>Online Vevő Zrt</customerName><customerAddress><{b}simpleAddress><{b}countryCode>HU</{b}countryCode><{b}postalCode>6720</{b}postalCode><{b}city>Szeged</{b}city><{b}additionalAddressDetail>Kárász utca 2.</{b}additionalAddressDetail></{b}simpleAddress></customerAddress></customerInfo>" +
                 $"<invoiceDetail><invoiceCategory>NORMAL</invoiceCategory><invoiceDeliveryDate>{kelte}</invoiceDeliveryDate><currencyCode>HUF</currencyCode><exchangeRate>1</exchangeRate><paymentMethod>{fizetesiMod}</paymentMethod><paymentDate>2026-12-15</paymentDate></invoiceDetail>" +
-                "</invoiceHead><invoiceSummary><summaryNormal><summaryByVatRate><vatRate><vatPercentage>0.27</vatPercentage></vatRate>" +
+                "</invoiceHead><invoiceSummary>" + (osszesites ?? "<summaryNormal><summaryByVatRate><vatRate><vatPercentage>0.27</vatPercentage></vatRate>" +
                 "<vatRateNetData><vatRateNetAmount>10000</vatRateNetAmount><vatRateNetAmountHUF>10000</vatRateNetAmountHUF></vatRateNetData>" +
                 "<vatRateVatData><vatRateVatAmount>2700</vatRateVatAmount><vatRateVatAmountHUF>2700</vatRateVatAmountHUF></vatRateVatData></summaryByVatRate>" +
-                "<invoiceNetAmount>10000</invoiceNetAmount><invoiceVatAmount>2700</invoiceVatAmount></summaryNormal>" +
+                "<invoiceNetAmount>10000</invoiceNetAmount><invoiceVatAmount>2700</invoiceVatAmount></summaryNormal>") +
                 "<summaryGrossData><invoiceGrossAmount>12700</invoiceGrossAmount><invoiceGrossAmountHUF>12700</invoiceGrossAmountHUF></summaryGrossData></invoiceSummary></invoice></invoiceMain></InvoiceData>", Encoding.UTF8, ".xml");
         }
 
@@ -161,6 +164,46 @@ namespace Konverter.Tests
             var vevo = Tabla(ceg, "felvevo.dbf").Single();
             Assert.Equal(("Online Vevő Zrt", "22222222-2-13", "6720", "Szeged", "Kárász utca 2."), (vevo.Field<string>("vnev"), vevo.Field<string>("adoszam"), vevo.Field<string>("irszam"), vevo.Field<string>("helyseg"), vevo.Field<string>("utca")));
             KiegyenlitettTetelek(ceg);
+        }
+
+        [Fact]
+        public void NavOnlineSzamla30Xml_EgyszerusitettSzamlaAdotartalomSzerint()
+        {
+            var ceg = Ui.Futtat(ui =>
+            {
+                var c = PenztargepTests.UjCegPenztargeppel("B");
+                BeolvasEsFelad(ui, "tsmiKimenoSzamlakNavOnlineSzamlaXmlFajlbol3_0", new List<string>(), null, new int[0], OnlineSzamlaXml("3.0", "E-30", "2026-11-20", "CASH",
+                    "<summarySimplified><vatRate><vatContent>0.2126</vatContent></vatRate><vatContentGrossAmount>12700</vatContentGrossAmount><vatContentGrossAmountHUF>12700</vatContentGrossAmountHUF></summarySimplified>"));
+                return c;
+            });
+            var felkisz = Tabla(ceg, "felkisz.dbf").Single();
+            Assert.Equal(("27", 10000m, 2700m, 12700m), (felkisz.Field<string>("afakod1"), Szam(felkisz, "alap1"), Szam(felkisz, "afa1"), Szam(felkisz, "vegossz")));
+            Assert.Equal(new[] { ("T", "311", 12700m), ("K", "911", 10000m), ("K", "467", 2700m) }, Tabla(ceg, "felnt.dbf").Select(r => (r.Field<string>("tk"), r.Field<string>("fokszam"), Szam(r, "ossz"))));
+        }
+
+        /// <summary>
+        /// A vevo.dbf-ben adószám szerint meglévő vevő az ottani kódot kapja; az azonos nyolc számjegyű
+        /// közösségi adószámú és az ott már foglalt kódú magánszemély vevő a következő szabad kódot.
+        /// </summary>
+        [Fact]
+        public void Vevokodok_KonyvelesbenMeglevoEsFoglaltKodok()
+        {
+            var fajl = AdohatosagiXml(
+                ("K-1", "2026-11-03", "Átutalás", "Berlin GmbH", "DE123456789", new[] { (0, 1000m, 0m) }),
+                ("K-2", "2026-11-04", "Átutalás", "München GmbH", "DE123456780", new[] { (0, 2000m, 0m) }),
+                ("K-3", "2026-11-05", "Készpénz", "Kis Péter", "", new[] { (27, 100m, 27m) }),
+                ("K-4", "2026-11-06", "Átutalás", "Törzsvevő Kft", "22223333-2-06", new[] { (27, 500m, 135m) }),
+                ("K-5", "2026-11-07", "Átutalás", "Berlin GmbH", "DE123456789", new[] { (0, 3000m, 0m) }));
+            var ceg = Ui.Futtat(ui =>
+            {
+                var c = PenztargepTests.UjCegPenztargeppel("B");
+                new DbfFajlGeneralo(KulsoProgramTipus.Ujegyke).Ir(Path.Combine(c.KonyvelesiAllomanyEleresiUtvonala, "VEVO.DBF"), new[] {
+                    new KimenoNavSzamlakTests.VevoRekord { Vkod = "200", Vnev = "Törzsvevő Kft", Adoszam = "22223333-2-06" }, new KimenoNavSzamlakTests.VevoRekord { Vkod = "M0000001", Vnev = "Régi Vevő" } });
+                BeolvasEsFelad(ui, "tsmiKimenoSzamlakAdohatosagiXmlFajlbol", new List<string>(), null, new int[0], fajl);
+                return c;
+            });
+            Assert.Equal(new[] { ("12345678", "0"), ("12345679", "0"), ("12345680", "1"), ("200", "0") }, Tabla(ceg, "felvevo.dbf").Select(r => (r.Field<string>("vkod"), r.Field<string>("maganszem"))));
+            Assert.Equal(new[] { "12345678", "12345679", "12345680", "200", "12345678" }, Tabla(ceg, "felkisz.dbf").Select(r => r.Field<string>("vkod")));
         }
 
         [Fact]

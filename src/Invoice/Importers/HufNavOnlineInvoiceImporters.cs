@@ -7,7 +7,8 @@ namespace Konverter.Invoice.Importers
 {
     /// <summary>
     /// NAV Online számla InvoiceData XML fájl (a 2.0 és a 3.0 adatséma közös része): a számla
-    /// fejléce (vevő, teljesítés, fizetési mód és határidő) és az összesítés áfakulcsonként, forintban.
+    /// fejléce (vevő, teljesítés, fizetési mód és határidő) és az összesítés áfakulcsonként (egyszerűsített
+    /// számlán adótartalmanként), forintban.
     /// A fájl egy InvoiceData elemet vagy több ilyet tartalmazó gyűjteményt tartalmazhat.
     /// </summary>
     public abstract class HufNavOnlineInvoiceImporter : InvoiceImporter
@@ -47,7 +48,10 @@ namespace Konverter.Invoice.Importers
                     (osszesites?.Elements(ns + "summaryByVatRate") ?? Enumerable.Empty<XElement>()).Select(r => (
                         Szoveg(r, "vatRate", "vatPercentage") is string kulcs ? Szam(kulcs) * 100m : (decimal?)null,
                         Szam(Szoveg(r, "vatRateNetData", "vatRateNetAmountHUF")),
-                        Szam(Szoveg(r, "vatRateVatData", "vatRateVatAmountHUF")))),
+                        Szam(Szoveg(r, "vatRateVatData", "vatRateVatAmountHUF"))))
+                    // Egyszerűsített számlán az összesítés adótartalmanként a bruttó összeget adja.
+                    .Concat((Elem(szamla, "invoiceSummary")?.Elements(ns + "summarySimplified") ?? Enumerable.Empty<XElement>()).Select(r => EgyszerusitettRovat(
+                        Szoveg(r, "vatRate", "vatContent") is string tartalom ? Szam(tartalom) : (decimal?)null, Szam(Szoveg(r, "vatContentGrossAmountHUF"))))),
                     Szam(Szoveg(szamla, "invoiceSummary", "summaryGrossData", "invoiceGrossAmountHUF")));
             }
         }

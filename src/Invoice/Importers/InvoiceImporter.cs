@@ -133,6 +133,19 @@ namespace Konverter.Invoice.Importers
                 ?? (kisbetus.Contains("kártya") ? "bankkártya" : kisbetus.Contains("utal") ? "átutalás" : "egyéb");
         }
 
+        /// <summary>
+        /// Egyszerűsített számla összesítésének egy sora (adótartalom, bruttó összeg): az áfa a bruttó és az
+        /// adótartalom szorzata kerekítve, a nettó a maradék, a kulcs az, amelynek adótartalma (kulcs / (100 +
+        /// kulcs), négy tizedesre) a megadott: 0,2126 - 27%, 0,1525 - 18%, 0,0476 - 5%. Adótartalom nélkül
+        /// (mentes, nem tárgyi) a bruttó a nettó, kulcs nélkül.
+        /// </summary>
+        public static (decimal? szazalek, decimal netto, decimal afa) EgyszerusitettRovat(decimal? adotartalom, decimal brutto)
+        {
+            var afa = Math.Round(brutto * (adotartalom ?? 0m), 0, MidpointRounding.AwayFromZero);
+            var kulcs = Afakulcsok.Where(k => Math.Round(k.szazalek / (100m + k.szazalek), 4) == adotartalom).Select(k => (decimal?)k.szazalek).FirstOrDefault();
+            return (kulcs, brutto - afa, afa);
+        }
+
         /// <summary>Szám a fájlból, tizedesponttal (XML).</summary>
         protected static decimal Szam(string szoveg) => string.IsNullOrWhiteSpace(szoveg) ? 0m : decimal.Parse(szoveg.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture);
     }

@@ -85,13 +85,14 @@ namespace Konverter.Invoice.View
             {
                 exportParameters.InvoiceFromAccountingSoftware = new DbfOlvaso().BeolvasKimenoSzamlakDbf(konyvtar, exportParameters.Currency);
                 if (!IsUsableAnalitycsNumberRange(exportParameters)) { return; }
+                // A devizás tételek (és a hiányzó árfolyam hibája) a régi feladási fájlok törlése előtt készülnek el.
+                var devizas = exportParameters.Currency ? new CompanyCurrencyExportFilesGenerator(exportParameters) : null;
+                devizas?.GenerateExportFilesContent();
                 if (!ElokeszitFeladast(ceg, ceg.KimenoSzamlakCsakAnalitikaba && !exportParameters.Currency ? null : exportParameters.Journal)) { return; }
 
                 Cursor = Cursors.WaitCursor;
-                if (exportParameters.Currency)
+                if (devizas != null)
                 {
-                    var devizas = new CompanyCurrencyExportFilesGenerator(exportParameters);
-                    devizas.GenerateExportFilesContent();
                     devizas.CreateFelvevoDbfFile();
                     devizas.CreateFelkulkDbfFile();
                     devizas.CreateFelnfDbfFile();
