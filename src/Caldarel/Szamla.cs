@@ -152,6 +152,8 @@ namespace Konverter.Caldarel
             public decimal BruttoHuf => NettoHuf + AfaHuf;
             public string LevonhatoAfaGyujto { get; set; }
             public string FizetendoAfaGyujto { get; set; }
+            /// <summary>Szolgáltatásnyújtás (nem termékértékesítés): külföldi vevőnél a szolgáltatás árbevételi számlájára kerül.</summary>
+            public bool Szolgaltatas { get; set; }
         }
     }
 
@@ -208,5 +210,7 @@ namespace Konverter.Caldarel
         public DataTable NfDbf { get; }
         /// <summary>Az utoljára kiosztott számszerű partnerkód (0: még nem osztott ki a program).</summary>
         public int UtoljaraKiosztottPartnerKod { get; set; }
+        /// <summary>A vevőkód nélküli vevők közös kódja, ha a program kiosztott ilyet.</summary>
+        public string KozosPartnerKod { get; set; }
     }
 }

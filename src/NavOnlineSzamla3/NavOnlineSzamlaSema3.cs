@@ -234,7 +234,21 @@ namespace Konverter.Semak.NavOnlineSzamlaSema3
     {
         public InvoiceReferenceType invoiceReference { get; set; }
         public InvoiceHeadType invoiceHead { get; set; }
+        public LinesType invoiceLines { get; set; }
         public SummaryType invoiceSummary { get; set; }
+    }
+
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class LinesType
+    {
+        [XmlElement("line")] public LineType[] line { get; set; }
+    }
+
+    /// <summary>A számla tétele: csak a jellege (PRODUCT, SERVICE, OTHER).</summary>
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class LineType
+    {
+        public string lineNatureIndicator { get; set; }
     }
 
     [XmlType(Namespace = AdatNevterek.Data)]
@@ -341,7 +355,17 @@ namespace Konverter.Semak.NavOnlineSzamlaSema3
     public class SummaryType
     {
         public SummaryNormalType summaryNormal { get; set; }
+        [XmlElement("summarySimplified")] public SummarySimplifiedType[] summarySimplified { get; set; }
         public SummaryGrossDataType summaryGrossData { get; set; }
+    }
+
+    /// <summary>Egyszerűsített számla összesítése: adótartalmanként a bruttó összeg.</summary>
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class SummarySimplifiedType
+    {
+        public VatRateType vatRate { get; set; }
+        public decimal vatContentGrossAmount { get; set; }
+        public decimal vatContentGrossAmountHUF { get; set; }
     }
 
     [XmlType(Namespace = AdatNevterek.Data)]
@@ -363,7 +387,19 @@ namespace Konverter.Semak.NavOnlineSzamlaSema3
     {
         public decimal vatPercentage { get; set; }
         [XmlIgnore] public bool vatPercentageSpecified { get; set; }
+        public decimal vatContent { get; set; }
+        [XmlIgnore] public bool vatContentSpecified { get; set; }
+        public DetailedReasonType vatExemption { get; set; }
+        public DetailedReasonType vatOutOfScope { get; set; }
         public bool vatDomesticReverseCharge { get; set; }
+    }
+
+    /// <summary>Az adómentesség vagy a tárgyi hatályon kívüliség esete (kódja) és indoka.</summary>
+    [XmlType(Namespace = AdatNevterek.Data)]
+    public class DetailedReasonType
+    {
+        public string @case { get; set; }
+        public string reason { get; set; }
     }
 
     [XmlType(Namespace = AdatNevterek.Data)]

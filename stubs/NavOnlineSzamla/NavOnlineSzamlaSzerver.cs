@@ -266,6 +266,15 @@ namespace NavOnlineSzamla
             var vevo = fej?.Element(Data + "customerInfo");
             var reszletek = fej?.Element(Data + "invoiceDetail");
             var osszesito = szamla.Element(Data + "invoiceSummary")?.Element(Data + "summaryNormal");
+            // Egyszerűsített számlán adótartalmanként a bruttó összeg: az áfa a bruttó és az adótartalom szorzata kerekítve, a nettó a maradék.
+            int tizedes = (string)reszletek?.Element(Data + "currencyCode") == "HUF" ? 0 : 2;
+            var egyszerusitett = (szamla.Element(Data + "invoiceSummary")?.Elements(Data + "summarySimplified") ?? Enumerable.Empty<XElement>()).Select(r =>
+            {
+                decimal brutto = (decimal)r.Element(Data + "vatContentGrossAmount");
+                decimal afa = Math.Round(brutto * ((decimal?)r.Element(Data + "vatRate")?.Element(Data + "vatContent") ?? 0m), tizedes, MidpointRounding.AwayFromZero);
+                return (netto: brutto - afa, afa);
+            }).ToList();
+            string Osszeg(decimal osszeg) => egyszerusitett.Count == 0 ? null : osszeg.ToString(CultureInfo.InvariantCulture);
             string kelte = (string)gyoker.Element(Data + "invoiceIssueDate");
             if (!DateTime.TryParseExact(kelte?.Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d))
                 throw new FormatException("hiányzó vagy hibás invoiceIssueDate: " + kelte);
@@ -285,8 +294,8 @@ namespace NavOnlineSzamla
                 Teljesites = (string)reszletek?.Element(Data + "invoiceDeliveryDate"),
                 Penznem = (string)reszletek?.Element(Data + "currencyCode"),
                 FizetesMod = (string)reszletek?.Element(Data + "paymentMethod"),
-                Netto = (string)osszesito?.Element(Data + "invoiceNetAmount"),
-                Afa = (string)osszesito?.Element(Data + "invoiceVatAmount"),
+                Netto = (string)osszesito?.Element(Data + "invoiceNetAmount") ?? Osszeg(egyszerusitett.Sum(r => r.netto)),
+                Afa = (string)osszesito?.Element(Data + "invoiceVatAmount") ?? Osszeg(egyszerusitett.Sum(r => r.afa)),
             };
         }
 

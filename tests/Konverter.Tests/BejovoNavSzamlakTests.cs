@@ -152,6 +152,29 @@ namespace Konverter.Tests
             Assert.All(KonverterContext.GetDb().BejovoSzamlaCaldarelAdatok.ToList(), c => Assert.Equal(CaldarelAdatAllapot.Feldolgozott, c.Allapot));
         }
 
+        /// <summary>Egyszerűsített számla: adótartalmanként a bruttóból az áfa (bruttó × adótartalom) és a nettó, kiegyenlített könyvelési tétellel.</summary>
+        [Fact]
+        public void EgyszerusitettSzamla_AdotartalomSzerintFeladhato()
+        {
+            Ceg ceg = null;
+            Ui.Futtat(u =>
+            {
+                var xml = System.Text.RegularExpressions.Regex.Replace(SzamlaXml("E-1", "87654321", "TRANSFER", "HUF", 1m, 12700m), "<summaryNormal>.*</summaryNormal>",
+                    "<summarySimplified><vatRate><vatContent>0.2126</vatContent></vatRate><vatContentGrossAmount>12700</vatContentGrossAmount><vatContentGrossAmountHUF>12700</vatContentGrossAmountHUF></summarySimplified>");
+                ceg = CegSzamlakkal(KulsoProgramTipus.Wujegyke, ("E-1", xml));
+                u.Valaszok.Enqueue(DialogResult.No);
+                using (var foForm = new KonverterForm())
+                {
+                    var view = NavAblak(foForm, ceg, false);
+                    var szamla = (Szamla)Ui.Vezerlo<DataGridView>(view, "dgvSzamlak").Rows[0].DataBoundItem;
+                    Assert.Equal((12700m, "27", 10000m, 2700m), (szamla.BruttoOsszesen, szamla.Analitika[0].AfaKulcs, szamla.Analitika[0].NettoHuf, szamla.Analitika[0].AfaHuf));
+                    Ui.Vezerlo<Button>(view, "btnFeladas").PerformClick();
+                    Felad(Application.OpenForms.OfType<BejovoSzamlakFeladasaForm>().Single(), "S");
+                }
+            });
+            Assert.Equal(new[] { ("K", "4541", 12700m), ("T", "5211", 10000m), ("T", "46611", 2700m) }, Tabla(ceg, "felnt.dbf").Select(r => (r.Field<string>("tk"), r.Field<string>("fokszam"), Szam(r, "ossz"))));
+        }
+
         [Fact]
         public void EgyszeresKonyvvitel_CsakSzallitokEsSzamlak()
         {

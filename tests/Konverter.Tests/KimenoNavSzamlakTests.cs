@@ -57,6 +57,31 @@ namespace Konverter.Tests
             return ceg;
         }
 
+        /// <summary>A kimenő számlák főkönyvi számainak ablaka kitöltve (árbevétel áfakulcs szerint).</summary>
+        private static bool FokonyviSzamok(Form f)
+        {
+            if (!(f is FokonyviSzamokBeallitasaView fokszamok)) { return false; }
+            foreach (var (mezo, ertek) in new[] { ("BelfoldiVevokFtbanFokszam", "311"), ("KulfoldiVevokDevizabanFokszam", "316"), ("FizetendoAfaFokszam", "467"), ("PenztarFokszam", "381"),
+                ("BelfoldiErtekesites27NettoArbevetelFokszam", "9111"), ("BelfoldiErtekesites27Gyujto", "G27"), ("BelfoldiErtekesites5NettoArbevetelFokszam", "9115"), ("EUErtekesitesNettoArbFokszam", "9141") })
+            {
+                Ui.Vezerlo<TextBox>(fokszamok, "tbx" + mezo).Text = ertek;
+            }
+            Ui.Vezerlo<Button>(fokszamok, "btnTovabb").PerformClick();
+            return true;
+        }
+
+        /// <summary>A kimenő számlák feladása a V, P és E naplókra.</summary>
+        private static void Felad(SzamlakFeldolgozasaView view)
+        {
+            Ui.Vezerlo<Button>(view, "btnFeladas").PerformClick();
+            var feladas = Application.OpenForms.OfType<BejovoSzamlakFeladasaForm>().Single();
+            Assert.Equal("Vevő napló:", feladas.Controls.Find("label2", true).Single().Text);
+            Ui.Vezerlo<TextBox>(feladas, "tbxSzallitoNaplo").Text = "V";
+            Ui.Vezerlo<TextBox>(feladas, "tbxPenztarNaplo").Text = "P";
+            Ui.Vezerlo<TextBox>(feladas, "tbxDevizasSzallitoNaplo").Text = "E";
+            Ui.Vezerlo<Button>(feladas, "btnFeladas").PerformClick();
+        }
+
         [Fact]
         public void KimenoNavSzamlak_FokonyviSzamokVevokodokEsFeladas()
         {
@@ -66,16 +91,7 @@ namespace Konverter.Tests
                 ceg = CegKimenoSzamlakkal();
                 u.Parbeszed = f =>
                 {
-                    if (f is FokonyviSzamokBeallitasaView fokszamok)
-                    {
-                        foreach (var (mezo, ertek) in new[] { ("BelfoldiVevokFtbanFokszam", "311"), ("KulfoldiVevokDevizabanFokszam", "316"), ("FizetendoAfaFokszam", "467"), ("PenztarFokszam", "381"),
-                            ("BelfoldiErtekesites27NettoArbevetelFokszam", "9111"), ("BelfoldiErtekesites27Gyujto", "G27"), ("BelfoldiErtekesites5NettoArbevetelFokszam", "9115"), ("EUErtekesitesNettoArbFokszam", "9141") })
-                        {
-                            Ui.Vezerlo<TextBox>(fokszamok, "tbx" + mezo).Text = ertek;
-                        }
-                        Ui.Vezerlo<Button>(fokszamok, "btnTovabb").PerformClick();
-                        return true;
-                    }
+                    if (FokonyviSzamok(f)) { return true; }
                     if (f is FeltoltesEgyediVevokoddalView egyedi)
                     {
                         Ui.Vezerlo<Button>(egyedi, "btnTovabb").PerformClick();
@@ -92,14 +108,7 @@ namespace Konverter.Tests
                     Ui.Vezerlo<Button>(view, "btnVevokodFeltoltes").PerformClick();
                     var szamlak = Ui.Vezerlo<DataGridView>(view, "dgvSzamlak").Rows.Cast<DataGridViewRow>().Select(r => (Szamla)r.DataBoundItem).ToList();
                     Assert.Equal(new[] { ("K-1", "200"), ("K-2", "201"), ("K-3", "202") }, szamlak.Select(s => (s.Sorszam, s.Partnerkod)));
-
-                    Ui.Vezerlo<Button>(view, "btnFeladas").PerformClick();
-                    var feladas = Application.OpenForms.OfType<BejovoSzamlakFeladasaForm>().Single();
-                    Assert.Equal("Vevő napló:", feladas.Controls.Find("label2", true).Single().Text);
-                    Ui.Vezerlo<TextBox>(feladas, "tbxSzallitoNaplo").Text = "V";
-                    Ui.Vezerlo<TextBox>(feladas, "tbxPenztarNaplo").Text = "P";
-                    Ui.Vezerlo<TextBox>(feladas, "tbxDevizasSzallitoNaplo").Text = "E";
-                    Ui.Vezerlo<Button>(feladas, "btnFeladas").PerformClick();
+                    Felad(view);
                 }
             });
             Assert.Equal(new[] { ("200", "Törzsvevő Kft", "0"), ("201", "Magán Béla", "1"), ("202", "Kunde GmbH", "0") },
@@ -121,6 +130,55 @@ namespace Konverter.Tests
             Assert.All(KonverterContext.GetDb().CaldarelAdatok.ToList(), c => Assert.Equal(CaldarelAdatAllapot.Feldolgozott, c.Allapot));
         }
 
+        /// <summary>A közös vevőkód FELVEVO rekordja a regisztrált közös vevő, egyik vevő adószáma és címe nélkül.</summary>
+        [Fact]
+        public void KozosVevokod_FelvevoRekordjaAKozosVevo()
+        {
+            Ceg ceg = null;
+            Ui.Futtat(u =>
+            {
+                ceg = CegKimenoSzamlakkal();
+                u.Parbeszed = FokonyviSzamok;
+                u.Valaszok.Enqueue(DialogResult.Yes);
+                u.Valaszok.Enqueue(DialogResult.No);
+                using (var foForm = new KonverterForm())
+                {
+                    var view = NavAblak(foForm, ceg, true);
+                    Ui.Vezerlo<Button>(view, "btnVevokodFeltoltes").PerformClick();
+                    Felad(view);
+                }
+            });
+            Assert.Equal(new[] { ("200", "Törzsvevő Kft", "22223333", "6720"), ("201", "Közös vevő", "", "") },
+                Tabla(ceg, "felvevo.dbf").Select(r => (r.Field<string>("vkod"), r.Field<string>("vnev"), r.Field<string>("adoszam"), r.Field<string>("irszam"))).OrderBy(v => v.Item1));
+        }
+
+        /// <summary>
+        /// Külföldi vevő árbevétele: áfakulcs szerinti bontásnál a közösségi termékértékesítés, a
+        /// szolgáltatásnyújtás (az áfarovat esete vagy a tételek jellege szerint) a saját számlájára;
+        /// fizetési mód szerinti bontásnál a fizetési mód számlájára, az EA áfairánnyal.
+        /// </summary>
+        [Fact]
+        public void KimenoKontirozas_KulfoldiTermekVagySzolgaltatas()
+        {
+            var ceg = new Ceg { KulfoldiVevokDevizabanFokszam = "316", EUErtekesitesNettoArbevetelFokszam = "9141", EUErtekesitesArbevetelGyujto = "GT", EUSzolgaltatasNyujtasNettoArbevetelFokszam = "9142",
+                EUSzolgaltatasNyujtasArbevetelGyujto = "GSZ", AtutalasArbevetelFokszam = "9102", RoundingDefferenceGLA = "8699" };
+            var adatok = new KonyvelesbolAtvettAdatok(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "konverter_ures_" + Guid.NewGuid().ToString("N"))).FullName, new DbfOlvaso());
+            Szamla Kontiroz(string vatRate, string tetelek, bool fizetesiModSzerint)
+            {
+                var xml = SzamlaXml("E-1", "<customerVatStatus>OTHER</customerVatStatus><customerVatData><communityVatNumber>DE123456789</communityVatNumber></customerVatData><customerName>Kunde GmbH</customerName>",
+                    "TRANSFER", "EUR", 400m, 40000m, (0m, 100m, 0m, 40000m, 0m)).Replace("<vatPercentage>0</vatPercentage>", vatRate).Replace("</invoiceHead>", "</invoiceHead>" + tetelek);
+                var szamla = SzamlaGeneralo.Letrehoz(new CaldarelAdat { Xml = Encoding.UTF8.GetBytes(xml) }, ceg, adatok, true);
+                SzamlaGeneralo.GeneralKimenoKontirozas(szamla, ceg, fizetesiModSzerint, true);
+                return szamla;
+            }
+            (string, string, string) Arbevetel(Szamla szamla) => (szamla.Kontirozas[1].FokonyviSzam, szamla.Kontirozas[1].Gyujto, szamla.Kontirozas[1].AfaIrany);
+            const string Szolgaltatasok = "<invoiceLines><line><lineNatureIndicator>SERVICE</lineNatureIndicator></line></invoiceLines>";
+            Assert.Equal(("9141", "GT", "EA"), Arbevetel(Kontiroz("<vatExemption><case>KBAET</case><reason>x</reason></vatExemption>", Szolgaltatasok, false)));
+            Assert.Equal(("9142", "GSZ", "EA"), Arbevetel(Kontiroz("<vatOutOfScope><case>EUFAD37</case><reason>x</reason></vatOutOfScope>", "", false)));
+            Assert.Equal(("9142", "GSZ", "EA"), Arbevetel(Kontiroz("<vatOutOfScope><case>ATK</case><reason>x</reason></vatOutOfScope>", Szolgaltatasok, false)));
+            Assert.Equal(("9102", (string)null, "EA"), Arbevetel(Kontiroz("<vatOutOfScope><case>EUFAD37</case><reason>x</reason></vatOutOfScope>", "", true)));
+        }
+
         [Fact]
         public void KimenoKontirozas_ArbevetelAfakulcsVagyFizetesiModSzerint()
         {
@@ -136,11 +194,12 @@ namespace Konverter.Tests
         }
 
         [Fact]
-        public void EgyediVevokodok_KijeloltekKulonKodotKapnak()
+        public void EgyediVevokodok_KijeloltekVevonkentKulonKodotKapnak()
         {
             var adatok = new KonyvelesbolAtvettAdatok(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "konverter_ures_" + Guid.NewGuid().ToString("N"))).FullName, new DbfOlvaso());
             new PartnerKereseseModel(new Partner(), adatok, true).HozzaadPartnerekhez("7", "Meglévő");
-            var szamlak = new SzamlaSortableBindingList { new Szamla { Sorszam = "A" }, new Szamla { Sorszam = "B" }, new Szamla { Sorszam = "C", Partnerkod = "7" }, new Szamla { Sorszam = "D" } };
+            var szamlak = new SzamlaSortableBindingList { new Szamla { Sorszam = "A" }, new Szamla { Sorszam = "B" }, new Szamla { Sorszam = "C", Partnerkod = "7" }, new Szamla { Sorszam = "D" },
+                new Szamla { Sorszam = "E", Szallito = new Partner { Adoszam = "12345678-2-41" } }, new Szamla { Sorszam = "F", Szallito = new Partner { Adoszam = "12345678-2-41" } } };
             Ui.Futtat(u =>
             {
                 u.Parbeszed = f =>
@@ -155,7 +214,8 @@ namespace Konverter.Tests
                 u.Parbeszed = f => { Ui.Vezerlo<Button>(f, "btnTovabb").PerformClick(); return true; };
                 using (var view = new FeltoltesEgyediVevokoddalView()) { new FeltoltesEgyediVevokoddalPresenter(view, new FeltoltesEgyediVevokoddalModel(szamlak, adatok)).MegjelenitView(); }
             });
-            Assert.Equal(new[] { ("A", "8", false), ("B", "9", false), ("C", "7", false), ("D", null, true) }, szamlak.Select(s => (s.Sorszam, s.Partnerkod, s.Kihagyva)));
+            // Egy vevő (azonos adószám) két számlája egy kódot kap.
+            Assert.Equal(new[] { ("A", "8", false), ("B", "9", false), ("C", "7", false), ("D", null, true), ("E", "10", false), ("F", "10", false) }, szamlak.Select(s => (s.Sorszam, s.Partnerkod, s.Kihagyva)));
         }
     }
 }

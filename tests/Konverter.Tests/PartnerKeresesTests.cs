@@ -94,6 +94,37 @@ namespace Konverter.Tests
             Assert.Contains(Tabla(ceg, "felnt.dbf"), r => r.Field<string>("sorszam") == b1 && r.Field<string>("fokszam") == "5212");
         }
 
+        /// <summary>A keresésben választott szállító saját főkönyvi számai (szall.dbf FOKSZAM, FOKSZAM2) kerülnek a kontírozásba és a felszall.dbf-be.</summary>
+        [Fact]
+        public void ValasztottPartner_SajatFokonyviSzamaival()
+        {
+            Ceg ceg = null;
+            Ui.Futtat(u =>
+            {
+                ceg = CegSzamlakkal(KulsoProgramTipus.Wujegyke, new[] { Szallitok[0], new SzallRekord { Vsz = "102", Vsznev = "Saját Számlás Kft", Adoszam = "77776666-2-41", Fokszam = "45412", Fokszam2 = "5231" } },
+                    ("C-1", SzamlaXml("C-1", "55556666", "TRANSFER", "HUF", 1m, 1270m, (27m, 1000m, 270m, 1000m, 270m))));
+                u.Parbeszed = f =>
+                {
+                    if (!(f is PartnerKereseseView kereso)) { return false; }
+                    kereso.SorKivalasztasa("102");
+                    Ui.Vezerlo<Button>(kereso, "btnKivalaszt").PerformClick();
+                    return true;
+                };
+                u.Valaszok.Enqueue(DialogResult.Yes);
+                u.Valaszok.Enqueue(DialogResult.No);
+                using (var foForm = new KonverterForm())
+                {
+                    var view = NavAblak(foForm, ceg, false);
+                    Ui.Vezerlo<Button>(view, "btnPartnerKereses").PerformClick();
+                    Ui.Vezerlo<Button>(view, "btnFeladas").PerformClick();
+                    Felad(Application.OpenForms.OfType<BejovoSzamlakFeladasaForm>().Single(), "S");
+                }
+            });
+            var szallito = Tabla(ceg, "felszall.dbf").Single();
+            Assert.Equal(("102", "45412", "5231"), (szallito.Field<string>("vsz"), szallito.Field<string>("fokszam"), szallito.Field<string>("fokszam2")));
+            Assert.Equal(new[] { ("K", "45412", 1270m), ("T", "5231", 1000m), ("T", "46611", 270m) }, Tabla(ceg, "felnt.dbf").Select(r => (r.Field<string>("tk"), r.Field<string>("fokszam"), Szam(r, "ossz"))));
+        }
+
         [Fact]
         public void UjPartnerKod_AKovetkezoSzabadKod()
         {

@@ -113,16 +113,20 @@ namespace Konverter.Caldarel.Model
         private static string Partnernev(Szamla szamla, bool hasznalvaKonyvelesbolAtvettNev) =>
             hasznalvaKonyvelesbolAtvettNev && !string.IsNullOrWhiteSpace(szamla.KonyvelesbolAtvettPartnernev) ? szamla.KonyvelesbolAtvettPartnernev : szamla.Partnernev;
 
-        /// <summary>Vevőnként egy rekord (a vevő utolsó számlájának adataival).</summary>
+        /// <summary>
+        /// Vevőnként egy rekord (a vevő utolsó számlájának adataival); a közös vevőkódé a regisztrált
+        /// közös vevő neve, egyetlen vevő adószáma és címe nélkül.
+        /// </summary>
         private void HozzaadFelvevo(Szamla szamla, bool hasznalvaKonyvelesbolAtvettNev)
         {
-            var vevo = szamla.Szallito;
+            var kozos = konyvelesbolAtvettAdatok.KozosPartnerKod != null && szamla.Partnerkod == konyvelesbolAtvettAdatok.KozosPartnerKod;
+            var vevo = kozos ? new Partner { Nev = konyvelesbolAtvettAdatok.VevoDbf.AsEnumerable().First(v => v.Field<string>(Allandok.Vkod) == szamla.Partnerkod).Field<string>(Allandok.Vnev) } : szamla.Szallito;
             var cim = vevo.Cim;
             var egyszeruCim = !string.IsNullOrWhiteSpace(cim.TovabbiCimAdatok);
             felvevoList.RemoveAll(v => v.Vkod == szamla.Partnerkod);
             felvevoList.Add(new Felvevo
             {
-                Vkod = szamla.Partnerkod, Vnev = Partnernev(szamla, hasznalvaKonyvelesbolAtvettNev), Irszam = cim.Iranyitoszam, Helyseg = cim.Helyseg,
+                Vkod = szamla.Partnerkod, Vnev = kozos ? vevo.Nev : Partnernev(szamla, hasznalvaKonyvelesbolAtvettNev), Irszam = cim.Iranyitoszam, Helyseg = cim.Helyseg,
                 Utca = egyszeruCim ? cim.TovabbiCimAdatok : cim.KozteruletNev, Kozter = egyszeruCim ? null : cim.KozteruletJelleg, Hazszam = egyszeruCim ? null : cim.Hazszam,
                 Epulet = egyszeruCim ? null : cim.Epulet, Lepcso = egyszeruCim ? null : cim.Lepcsohaz, Emelet = egyszeruCim ? null : cim.Emelet, Ajto = egyszeruCim ? null : cim.Ajto,
                 Banksz95 = Segedprogramok.TisztitBankszamlaszam(vevo.Bankszamlaszam), Adoszam = vevo.Adoszam, Euadosz = vevo.KozossegiAdoszam, Csopszam = vevo.Csoportazonosito,

@@ -149,14 +149,22 @@ namespace Konverter.Caldarel.Model
 
         public System.Collections.Generic.List<Szamla> KodNelkuliSzamlak { get; }
 
-        /// <summary>Minden számla vevője a következő szabad vevőkódot kapja; a kód a vevők közé kerül, így nem ismétlődik.</summary>
+        /// <summary>
+        /// Minden vevő (az azonos adótörzsszámú, adószám nélkül az azonos nevű számlák vevője; név nélkül a
+        /// számláé) a következő szabad vevőkódot kapja; a kód a vevők közé kerül, így nem ismétlődik.
+        /// </summary>
         public void FeltoltEgyediVevokoddal(System.Collections.Generic.IEnumerable<Szamla> szamlak)
         {
-            foreach (var szamla in szamlak)
+            foreach (var vevo in szamlak.GroupBy(s => !string.IsNullOrEmpty(s.Szallito.Adotorzsszam) ? ("adószám", s.Szallito.Adotorzsszam) : !string.IsNullOrEmpty(s.Partnernev) ? ("név", s.Partnernev) : (object)s))
             {
-                szamla.Partnerkod = new RogzitesUjPartnerkentModel(szamla.Szallito, konyvelesbolAtvettAdatok, true).GetPartnerKod();
-                szamla.KonyvelesbolAtvettPartnernev = szamla.Partnernev;
-                new PartnerKereseseModel(szamla.Szallito, konyvelesbolAtvettAdatok, true).HozzaadPartnerekhez(szamla.Partnerkod, szamla.Szallito);
+                var partner = vevo.First().Szallito;
+                var partnerkod = new RogzitesUjPartnerkentModel(partner, konyvelesbolAtvettAdatok, true).GetPartnerKod();
+                new PartnerKereseseModel(partner, konyvelesbolAtvettAdatok, true).HozzaadPartnerekhez(partnerkod, partner);
+                foreach (var szamla in vevo)
+                {
+                    szamla.Partnerkod = partnerkod;
+                    szamla.KonyvelesbolAtvettPartnernev = szamla.Partnernev;
+                }
             }
         }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Konverter.Core;
 using Konverter.Entities;
+using Konverter.Invoice.Importers;
 using Konverter.Semak.NavOnlineSzamlaSema3;
 
 namespace Konverter.Caldarel.Model
@@ -50,17 +51,25 @@ namespace Konverter.Caldarel.Model
             analitika.Azonosito = adat.TranzakcioAzonosito;
             analitika.Kisadozo = reszletek.smallBusinessIndicator;
             analitika.PenzforgalmiElszamolas = reszletek.cashAccountingIndicator;
+            void HozzaadTetel(VatRateType kulcs, string afaKulcs, decimal netto, decimal nettoHuf, decimal afa, decimal afaHuf) => analitika.Tetelek.Add(new Analitika.Tetel
+            {
+                AfaKulcs = afaKulcs, Netto = netto, NettoHuf = nettoHuf, Afa = afa, AfaHuf = afaHuf,
+                LevonhatoAfaGyujto = kimeno ? null : LevonhatoAfaGyujto(ceg, afaKulcs),
+                FizetendoAfaGyujto = kimeno ? FizetendoAfaGyujto(afaKulcs) : null,
+                Szolgaltatas = Szolgaltatas(kulcs, szamla)
+            });
             foreach (var rovat in szamla.invoiceSummary.summaryNormal?.summaryByVatRate ?? new SummaryByVatRateType[0])
             {
-                var afaKulcs = rovat.vatRate.vatDomesticReverseCharge ? Configurations.AFA_KULCS_FA : AfaKulcs(rovat.vatRate);
-                analitika.Tetelek.Add(new Analitika.Tetel
-                {
-                    AfaKulcs = afaKulcs,
-                    Netto = rovat.vatRateNetData.vatRateNetAmount, NettoHuf = rovat.vatRateNetData.vatRateNetAmountHUF,
-                    Afa = rovat.vatRateVatData?.vatRateVatAmount ?? 0m, AfaHuf = rovat.vatRateVatData?.vatRateVatAmountHUF ?? 0m,
-                    LevonhatoAfaGyujto = kimeno ? null : LevonhatoAfaGyujto(ceg, afaKulcs),
-                    FizetendoAfaGyujto = kimeno ? FizetendoAfaGyujto(afaKulcs) : null
-                });
+                HozzaadTetel(rovat.vatRate, rovat.vatRate.vatDomesticReverseCharge ? Configurations.AFA_KULCS_FA : AfaKulcs(rovat.vatRate),
+                    rovat.vatRateNetData.vatRateNetAmount, rovat.vatRateNetData.vatRateNetAmountHUF, rovat.vatRateVatData?.vatRateVatAmount ?? 0m, rovat.vatRateVatData?.vatRateVatAmountHUF ?? 0m);
+            }
+            // Egyszerűsített számlán adótartalmanként a bruttó összeg; a nettó és az áfa a fájlból beolvasott számlákéval azonos szabály szerint.
+            foreach (var rovat in szamla.invoiceSummary.summarySimplified ?? new SummarySimplifiedType[0])
+            {
+                var adotartalom = rovat.vatRate.vatContentSpecified ? rovat.vatRate.vatContent : (decimal?)null;
+                var forint = InvoiceImporter.EgyszerusitettRovat(adotartalom, rovat.vatContentGrossAmountHUF);
+                var deviza = InvoiceImporter.EgyszerusitettRovat(adotartalom, rovat.vatContentGrossAmount, devizanem == Allandok.HUF ? 0 : 2);
+                HozzaadTetel(rovat.vatRate, AfaKulcs(forint.szazalek ?? 0m), deviza.netto, forint.netto, deviza.afa, forint.afa);
             }
             eredmeny.BruttoOsszesen = szamla.invoiceSummary.summaryGrossData?.invoiceGrossAmountHUF ?? analitika.BruttoHuf;
             analitika.Kerekites = analitika.KeszpenzJellegu() && devizanem == Allandok.HUF ? Segedprogramok.Kiszamol5FtraKerekitesKulonbozet(analitika.BruttoHuf) : 0m;
@@ -74,10 +83,24 @@ namespace Konverter.Caldarel.Model
         }
 
         /// <summary>A százalékos kulcs kódja a könyvelő programban (27, 18, 05, 0); kulcs nélkül (mentes, nem tárgyi) 0.</summary>
-        private static string AfaKulcs(VatRateType kulcs)
+        private static string AfaKulcs(VatRateType kulcs) => AfaKulcs(kulcs.vatPercentageSpecified ? Math.Round(kulcs.vatPercentage * 100m) : 0m);
+
+        private static string AfaKulcs(decimal szazalek) =>
+            szazalek == 27m ? Configurations.AFA_KULCS_27 : szazalek == 18m ? Configurations.AFA_KULCS_18 : szazalek == 5m ? Configurations.AFA_KULCS_05 : Configurations.AFA_KULCS_0;
+
+        /// <summary>
+        /// Szolgáltatásnyújtás-e az áfarovat: a mentesség vagy a tárgyi hatályon kívüliség esete szerint
+        /// (EUFAD37, EUFADE: másik tagállamban, HO: harmadik országban teljesített szolgáltatás; KBAET, KBAUK:
+        /// közösségen belüli, EAM: export termékértékesítés), más esetben akkor, ha a számla minden tétele
+        /// szolgáltatás (lineNatureIndicator).
+        /// </summary>
+        private static bool Szolgaltatas(VatRateType kulcs, InvoiceType szamla)
         {
-            var szazalek = kulcs.vatPercentageSpecified ? Math.Round(kulcs.vatPercentage * 100m) : 0m;
-            return szazalek == 27m ? Configurations.AFA_KULCS_27 : szazalek == 18m ? Configurations.AFA_KULCS_18 : szazalek == 5m ? Configurations.AFA_KULCS_05 : Configurations.AFA_KULCS_0;
+            var eset = kulcs?.vatOutOfScope?.@case ?? kulcs?.vatExemption?.@case;
+            if (eset == "EUFAD37" || eset == "EUFADE" || eset == "HO") { return true; }
+            if (eset == "KBAET" || eset == "KBAUK" || eset == "EAM") { return false; }
+            var tetelek = szamla.invoiceLines?.line ?? new LineType[0];
+            return tetelek.Length > 0 && tetelek.All(t => t.lineNatureIndicator == "SERVICE");
         }
 
         /// <summary>A levonható áfa gyűjtőkódja kulcsonként; áfaarányosításnál és fordított adózásnál 68.</summary>
@@ -127,8 +150,17 @@ namespace Konverter.Caldarel.Model
             var adotorzsszam = szamla.Szallito.Adotorzsszam;
             if (string.IsNullOrEmpty(adotorzsszam) || !partnerek.Columns.Contains(kodOszlop) || !partnerek.Columns.Contains(Allandok.Adoszam)) { return; }
             var partner = partnerek.AsEnumerable().FirstOrDefault(p => (p.Field<string>(Allandok.Adoszam) ?? string.Empty).StartsWith(adotorzsszam));
-            if (partner == null) { return; }
-            szamla.Partnerkod = partner.Field<string>(kodOszlop);
+            if (partner != null) { BeallitPartner(szamla, partner, kodOszlop, nevOszlop); }
+        }
+
+        /// <summary>
+        /// A könyvelő program partnere a számlán (adószám szerint megtalálva vagy a partnerkeresésben
+        /// választva): a kódja, a könyvelésbeli neve és a főkönyvi számai (FOKSZAM, FOKSZAM2).
+        /// </summary>
+        public static void BeallitPartner(Szamla szamla, DataRow partner, string kodOszlop, string nevOszlop)
+        {
+            var partnerek = partner.Table;
+            szamla.Partnerkod = partner.Field<string>(kodOszlop)?.Trim();
             szamla.KonyvelesbolAtvettPartnernev = partnerek.Columns.Contains(nevOszlop) ? partner.Field<string>(nevOszlop) : null;
             szamla.Szallito.FokonyviSzamla = partnerek.Columns.Contains(Allandok.Fokszam) ? partner.Field<string>(Allandok.Fokszam) : null;
             szamla.Szallito.Ellenszamla = partnerek.Columns.Contains(Allandok.Fokszam2) ? partner.Field<string>(Allandok.Fokszam2) : null;
@@ -201,7 +233,8 @@ namespace Konverter.Caldarel.Model
         /// vagy devizás; készpénzes számlánál, ha a cég csak pénztárnaplóra könyveli, a pénztár)
         /// számláján, a könyvelő programból átvett főkönyvi számával, ha azt kell használni; az
         /// árbevétel követel a fizetési mód számláján, vagy áfakulcsonként (belföld), illetve közösségi
-        /// és export értékesítésként, a gyűjtőkkel; a fizetendő áfa követel a fizetendő áfa számláján.
+        /// és export termékértékesítésként vagy szolgáltatásnyújtásként, a gyűjtőkkel; a fizetendő áfa
+        /// követel a fizetendő áfa számláján.
         /// </summary>
         public static void GeneralKimenoKontirozas(Szamla szamla, Ceg ceg, bool arbevetelFizetesiModSzerint, bool hasznalKonyvelesbolAtvettFokszam)
         {
@@ -228,8 +261,12 @@ namespace Konverter.Caldarel.Model
                 var arbevetel = new Kontirozas.Tetel { TK = TK.K, Osszeg = rovat.NettoHuf };
                 if (kulfoldi)
                 {
-                    arbevetel.FokonyviSzam = kozossegi ? ceg.EUErtekesitesNettoArbevetelFokszam : ceg.ExportErtekesitesNettoArbevetelFokszam;
-                    arbevetel.Gyujto = kozossegi ? ceg.EUErtekesitesArbevetelGyujto : ceg.ExportErtekesitesArbevetelGyujto;
+                    // Fizetési mód szerinti bontásnál a fizetési mód számlájára, egyébként a közösségi vagy export termékértékesítés, illetve szolgáltatásnyújtás számlájára.
+                    var (fokszam, gyujto) = arbevetelFizetesiModSzerint ? (fizetesiModFokszam[szamla.Analitika.FizetesMod], null)
+                        : kozossegi ? (rovat.Szolgaltatas ? (ceg.EUSzolgaltatasNyujtasNettoArbevetelFokszam, ceg.EUSzolgaltatasNyujtasArbevetelGyujto) : (ceg.EUErtekesitesNettoArbevetelFokszam, ceg.EUErtekesitesArbevetelGyujto))
+                        : rovat.Szolgaltatas ? (ceg.ExportSzolgaltatasNyujtasNettoArbevetelFokszam, ceg.ExportSzolgaltatasNyujtasArbevetelGyujto) : (ceg.ExportErtekesitesNettoArbevetelFokszam, ceg.ExportErtekesitesArbevetelGyujto);
+                    arbevetel.FokonyviSzam = fokszam;
+                    arbevetel.Gyujto = gyujto;
                     arbevetel.AfaIrany = kozossegi ? Allandok.EA : Allandok.XA;
                 }
                 else

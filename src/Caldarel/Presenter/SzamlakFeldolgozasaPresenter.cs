@@ -95,8 +95,9 @@ namespace Konverter.Caldarel.Presenter
         }
 
         /// <summary>
-        /// A kiválasztott számla partnerének keresése; a választott partner kódja és könyvelésbeli neve
-        /// a számlára, vagy (ha a presenter engedi) az azonos adószámú számlák mindegyikére kerül.
+        /// A kiválasztott számla partnerének keresése; a választott partner kódja, könyvelésbeli neve és
+        /// főkönyvi számai a számlára, vagy (ha a presenter engedi) az azonos adószámú számlák mindegyikére
+        /// kerülnek, és a kontírozásuk újra elkészül, mint az adószám szerint megtalált partnernél.
         /// </summary>
         private void View_PartnerKeresesKeres(object sender, EventArgs e)
         {
@@ -112,8 +113,9 @@ namespace Konverter.Caldarel.Presenter
                         : model.Szamlak.Where(sz => sz.Szallito.Adotorzsszam == szamla.Szallito.Adotorzsszam).ToArray();
                     foreach (var sz in szamlak)
                     {
-                        sz.Partnerkod = partner.Field<string>(keresoModel.KodOszlop)?.Trim();
-                        sz.KonyvelesbolAtvettPartnernev = partner.Field<string>(keresoModel.NevOszlop);
+                        SzamlaGeneralo.BeallitPartner(sz, partner, keresoModel.KodOszlop, keresoModel.NevOszlop);
+                        if (model.IsKimenoSzamla) { SzamlaGeneralo.GeneralKimenoKontirozas(sz, model.Ceg, arbevetelFizetesiModSzerint, hasznalKonyvelesbolAtvettFokszam); }
+                        else { SzamlaGeneralo.GeneralBejovoKontirozas(sz, model.Ceg); }
                     }
                     view.Frissit();
                 };
@@ -154,6 +156,7 @@ namespace Konverter.Caldarel.Presenter
             {
                 var kozosKod = new RogzitesUjPartnerkentModel(new Partner(), model.KonyvelesbolAtvettAdatok, true).GetPartnerKod();
                 new PartnerKereseseModel(new Partner(), model.KonyvelesbolAtvettAdatok, true).HozzaadPartnerekhez(kozosKod, "Közös vevő");
+                model.KonyvelesbolAtvettAdatok.KozosPartnerKod = kozosKod;
                 new AutomatikusPartnerkodFeltoltesValasztoModel(kozosKod, model.Szamlak).FeltoltInternetesPartnerkoddal();
             }
             else

@@ -137,11 +137,12 @@ namespace Konverter.Invoice.Importers
         /// Egyszerűsített számla összesítésének egy sora (adótartalom, bruttó összeg): az áfa a bruttó és az
         /// adótartalom szorzata kerekítve, a nettó a maradék, a kulcs az, amelynek adótartalma (kulcs / (100 +
         /// kulcs), négy tizedesre) a megadott: 0,2126 - 27%, 0,1525 - 18%, 0,0476 - 5%. Adótartalom nélkül
-        /// (mentes, nem tárgyi) a bruttó a nettó, kulcs nélkül.
+        /// (mentes, nem tárgyi) a bruttó a nettó, kulcs nélkül. Az áfa forintban egészre, devizában a
+        /// megadott tizedesjegyre kerekít.
         /// </summary>
-        public static (decimal? szazalek, decimal netto, decimal afa) EgyszerusitettRovat(decimal? adotartalom, decimal brutto)
+        public static (decimal? szazalek, decimal netto, decimal afa) EgyszerusitettRovat(decimal? adotartalom, decimal brutto, int tizedesjegyek = 0)
         {
-            var afa = Math.Round(brutto * (adotartalom ?? 0m), 0, MidpointRounding.AwayFromZero);
+            var afa = Math.Round(brutto * (adotartalom ?? 0m), tizedesjegyek, MidpointRounding.AwayFromZero);
             var kulcs = Afakulcsok.Where(k => Math.Round(k.szazalek / (100m + k.szazalek), 4) == adotartalom).Select(k => (decimal?)k.szazalek).FirstOrDefault();
             return (kulcs, brutto - afa, afa);
         }
