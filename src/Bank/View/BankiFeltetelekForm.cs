@@ -32,8 +32,7 @@ namespace Konverter.Bank.View
             dgvFeltetelek.Columns.Add(new DataGridViewTextBoxColumn { Name = nameof(BankiFeltetel.Value), DataPropertyName = nameof(BankiFeltetel.Value), HeaderText = "Érték", MaxInputLength = 100, Width = 220 });
             dgvFeltetelek.Columns.Add(new DataGridViewTextBoxColumn { Name = nameof(BankiFeltetel.LedgerAccount), DataPropertyName = nameof(BankiFeltetel.LedgerAccount), HeaderText = "Főkönyvi szám", MaxInputLength = 8 });
             dgvFeltetelek.Columns.Add(new DataGridViewTextBoxColumn { Name = nameof(BankiFeltetel.ReplacementText), DataPropertyName = nameof(BankiFeltetel.ReplacementText), HeaderText = "Helyettesítő szöveg", MaxInputLength = 40, Width = 220 });
-            // Mono a szerkesztő szövegdobozra nem viszi át az oszlop MaxInputLength értékét.
-            dgvFeltetelek.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = ((DataGridViewTextBoxColumn)dgvFeltetelek.CurrentCell.OwningColumn).MaxInputLength; } };
+            Urlap.KorlatozBevitelHosszat(dgvFeltetelek);
             foreach (var feltetel in ceg.BankiFeltetelek.OrderBy(f => f.Id))
             {
                 feltetelek.Add(new BankiFeltetel { ColumnType = feltetel.ColumnType, Action = feltetel.Action, TransactionType = feltetel.TransactionType, Value = feltetel.Value, LedgerAccount = feltetel.LedgerAccount, ReplacementText = feltetel.ReplacementText });

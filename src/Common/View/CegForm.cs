@@ -98,8 +98,7 @@ namespace Konverter.Common.View
             {
                 dgvPenztargepek.Columns.Add(new DataGridViewTextBoxColumn { Name = tulajdonsag, DataPropertyName = tulajdonsag, HeaderText = fejlec, MaxInputLength = tulajdonsag == nameof(PenztargepTorzs.Naplo) ? 1 : tulajdonsag == nameof(PenztargepTorzs.ApSzam) ? 20 : 8 });
             }
-            // Mono a szerkesztő szövegdobozra nem viszi át az oszlop MaxInputLength értékét.
-            dgvPenztargepek.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = ((DataGridViewTextBoxColumn)dgvPenztargepek.CurrentCell.OwningColumn).MaxInputLength; } };
+            Urlap.KorlatozBevitelHosszat(dgvPenztargepek);
             dgvPenztargepek.DataSource = penztargepek;
             var btnUjPenztargep = new Button { Name = "btnUjPenztargep", Text = "Új pénztárgép", AutoSize = true };
             btnUjPenztargep.Click += (s, e) => penztargepek.Add(new PenztargepTorzs());

@@ -31,6 +31,15 @@ namespace Konverter.Common.View
         }
 
         /// <summary>
+        /// A rács szövegcelláiba legfeljebb az oszlop MaxInputLength értékének megfelelő hosszú szöveg írható:
+        /// Mono ezt a szerkesztő szövegdobozra nem viszi át.
+        /// </summary>
+        public static void KorlatozBevitelHosszat(DataGridView racs)
+        {
+            racs.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = ((DataGridViewTextBoxColumn)racs.CurrentCell.OwningColumn).MaxInputLength; } };
+        }
+
+        /// <summary>
         /// A panel vezérlői rögzített cellákban, sorfolytonosan: Mono a hibajelző (ErrorProvider) ikonját a
         /// panel vezérlői közé teszi, így rögzített cellák nélkül a feliratok és mezők egy cellával elcsúsznának.
         /// </summary>
