@@ -143,9 +143,7 @@ namespace Konverter.Invoice
         /// </summary>
         private string Vevokod(string adotorzsszam, string kozossegi, string nev, int maganszemelySorszam)
         {
-            var vevotabla = konyvelesbolAtvettAdatok.VevoDbf;
-            var konyvelt = adotorzsszam != null && vevotabla.Columns.Contains(Allandok.Adoszam) && vevotabla.Columns.Contains(Allandok.Vkod)
-                ? vevotabla.AsEnumerable().FirstOrDefault(v => (v.Field<string>(Allandok.Adoszam) ?? string.Empty).StartsWith(adotorzsszam)) : null;
+            var konyvelt = SzamlaGeneralo.KeresPartnert(konyvelesbolAtvettAdatok.VevoDbf, Allandok.Vkod, adotorzsszam);
             if (konyvelt != null) { return konyvelt.Field<string>(Allandok.Vkod).Trim(); }
             var kod = adotorzsszam ?? (kozossegi.Length > 2 ? new string(kozossegi.Where(char.IsDigit).Take(8).ToArray()) : "M" + maganszemelySorszam.ToString("0000000"));
             var vevok = new RogzitesUjPartnerkentModel(null, konyvelesbolAtvettAdatok, true);

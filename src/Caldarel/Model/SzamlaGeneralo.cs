@@ -147,11 +147,17 @@ namespace Konverter.Caldarel.Model
         /// </summary>
         private static void BeallitPartnerkod(Szamla szamla, DataTable partnerek, string kodOszlop, string nevOszlop)
         {
-            var adotorzsszam = szamla.Szallito.Adotorzsszam;
-            if (string.IsNullOrEmpty(adotorzsszam) || !partnerek.Columns.Contains(kodOszlop) || !partnerek.Columns.Contains(Allandok.Adoszam)) { return; }
-            var partner = partnerek.AsEnumerable().FirstOrDefault(p => (p.Field<string>(Allandok.Adoszam) ?? string.Empty).StartsWith(adotorzsszam));
+            var partner = KeresPartnert(partnerek, kodOszlop, szamla.Szallito.Adotorzsszam);
             if (partner != null) { BeallitPartner(szamla, partner, kodOszlop, nevOszlop); }
         }
+
+        /// <summary>
+        /// A könyvelő program partnertáblájának az a sora, amelynek adószáma az adótörzsszámmal kezdődik;
+        /// null, ha nincs ilyen, nincs adótörzsszám, vagy a táblának nincs kód- vagy adószámoszlopa.
+        /// </summary>
+        public static DataRow KeresPartnert(DataTable partnerek, string kodOszlop, string adotorzsszam) =>
+            string.IsNullOrEmpty(adotorzsszam) || !partnerek.Columns.Contains(kodOszlop) || !partnerek.Columns.Contains(Allandok.Adoszam) ? null
+            : partnerek.AsEnumerable().FirstOrDefault(p => (p.Field<string>(Allandok.Adoszam) ?? string.Empty).StartsWith(adotorzsszam));
 
         /// <summary>
         /// A könyvelő program partnere a számlán (adószám szerint megtalálva vagy a partnerkeresésben
