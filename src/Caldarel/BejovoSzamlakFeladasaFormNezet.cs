@@ -116,8 +116,15 @@ namespace Konverter.Caldarel
         private void BackgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e) { }
         private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { }
 
-        /// <summary>Bármilyen bezáráskor a hívó nézet újra használható.</summary>
-        private void BejovoSzamlakFeladasaForm_FormClosing(object sender, FormClosingEventArgs e) => SzuloView?.Engedelyez();
+        /// <summary>
+        /// Bármilyen bezáráskor a hívó nézet újra használható. A hibás napló vagy sorszám nem tartja nyitva az ablakot
+        /// (AutoValidate: EnableAllowFocusChange; Mono bezáráskor is ellenőriz, és hibás mezőnél megszakítaná a bezárást).
+        /// </summary>
+        private void BejovoSzamlakFeladasaForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            e.Cancel = false;
+            SzuloView?.Engedelyez();
+        }
 
         private void BejovoSzamlakFeladasaForm_KeyDown(object sender, KeyEventArgs e)
         {

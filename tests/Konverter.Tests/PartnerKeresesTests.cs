@@ -94,7 +94,10 @@ namespace Konverter.Tests
             Assert.Contains(Tabla(ceg, "felnt.dbf"), r => r.Field<string>("sorszam") == b1 && r.Field<string>("fokszam") == "5212");
         }
 
-        /// <summary>A keresésben választott szállító saját főkönyvi számai (szall.dbf FOKSZAM, FOKSZAM2) kerülnek a kontírozásba és a felszall.dbf-be.</summary>
+        /// <summary>
+        /// A keresésben választott szállító saját főkönyvi számai (szall.dbf FOKSZAM, FOKSZAM2) kerülnek a kontírozásba és a felszall.dbf-be,
+        /// akkor is, ha előbb a feladás ablakát feladás nélkül bezárták.
+        /// </summary>
         [Fact]
         public void ValasztottPartner_SajatFokonyviSzamaival()
         {
@@ -116,6 +119,10 @@ namespace Konverter.Tests
                 {
                     var view = NavAblak(foForm, ceg, false);
                     Ui.Vezerlo<Button>(view, "btnPartnerKereses").PerformClick();
+                    Ui.Vezerlo<Button>(view, "btnFeladas").PerformClick();
+                    Ui.Vezerlo<Button>(Application.OpenForms.OfType<BejovoSzamlakFeladasaForm>().Single(), "btnMegse").PerformClick();
+                    Application.DoEvents();
+                    Assert.Equal("102", ((Szamla)Ui.Vezerlo<DataGridView>(view, "dgvSzamlak").Rows[0].DataBoundItem).Partnerkod);
                     Ui.Vezerlo<Button>(view, "btnFeladas").PerformClick();
                     Felad(Application.OpenForms.OfType<BejovoSzamlakFeladasaForm>().Single(), "S");
                 }

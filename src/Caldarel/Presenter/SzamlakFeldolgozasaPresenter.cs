@@ -169,7 +169,10 @@ namespace Konverter.Caldarel.Presenter
             view.Frissit();
         }
 
-        /// <summary>A feladás ablaka a betöltött számlákkal; bezárása után a lista frissül (a feladottak kikerülnek).</summary>
+        /// <summary>
+        /// A feladás ablaka a betöltött számlákkal; feladás után bezárva a lista frissül (a feladottak kikerülnek),
+        /// feladás nélkül a lista a felhasználó választásaival (kódok, partnerek, kihagyások) marad.
+        /// </summary>
         private void View_FeladasKeres(object sender, EventArgs e)
         {
             if (model.Szamlak.Count == 0)
@@ -178,7 +181,10 @@ namespace Konverter.Caldarel.Presenter
                 return;
             }
             var feladasView = new BejovoSzamlakFeladasaForm(model.IsKimenoSzamla) { SzuloView = view };
-            feladasView.FormClosed += (s, a) => FrissitSzamlak();
+            feladasView.FormClosed += (s, a) =>
+            {
+                if (model.Szamlak.Any(sz => sz.CaldarelAdat?.Allapot == CaldarelAdatAllapot.Feldolgozott)) { FrissitSzamlak(); }
+            };
             new FeladasPresenter(feladasView, model.LetrehozFeladasModel()).MegjelenitView();
         }
     }
