@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Konverter.Bank.Importalok;
 using Konverter.Bank.View;
+using Konverter.Common.View;
 using Konverter.Entities;
 
 namespace Konverter.Bank
@@ -50,8 +51,7 @@ namespace Konverter.Bank
             gombok.Controls.AddRange(new Control[] { btnBeolvasas, btnFeltetelek, btnFeladas, btnBezaras });
 
             dgvBankiTetelek.DataBindingComplete += (s, e) => BeallitSorokat();
-            // Csak az ellenszámla szerkeszthető szövegként: a FELNT FOKSZAM mezője 8 karakteres.
-            dgvBankiTetelek.EditingControlShowing += (s, e) => { if (e.Control is TextBox szerkeszto) { szerkeszto.MaxLength = 8; } };
+            Urlap.KorlatozBevitelHosszat(dgvBankiTetelek);
             Controls.Add(dgvBankiTetelek);
             Controls.Add(gombok);
             SetControlsState(false);
@@ -71,6 +71,8 @@ namespace Konverter.Bank
                 gridOszlop.ReadOnly = oszlop != BankImportalo.IS_NOT_EXPORT_COLUMN_NAME && oszlop != BankImportalo.CONTRA_ACCOUNT_COLUMN_NAME;
             }
             dgvBankiTetelek.Columns[BankImportalo.AMOUNT_COLUMN_NAME].DefaultCellStyle.Format = "N0";
+            // Az ellenszámla a FELNT 8 karakteres FOKSZAM mezőjébe kerül.
+            ((DataGridViewTextBoxColumn)dgvBankiTetelek.Columns[BankImportalo.CONTRA_ACCOUNT_COLUMN_NAME]).MaxInputLength = 8;
             BeallitSorokat();
         }
 
