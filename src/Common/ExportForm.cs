@@ -174,12 +174,14 @@ namespace Konverter.Common
 
         /// <summary>
         /// The closing handler is detached first because it always cancels closing; without this
-        /// step the form could never close.
+        /// step the form could never close. Mono also validates the fields on closing and cancels it
+        /// while one fails, so the close is let through whatever the fields hold.
         /// </summary>
         protected void BezarForm()
         {
             log.Info($"{GetType().Name} bezárása");
             FormClosing -= ExportForm_FormClosing;
+            FormClosing += (sender, e) => e.Cancel = false;
             Close();
         }
 

@@ -139,6 +139,30 @@ namespace Konverter.Tests
         }
 
         [Fact]
+        public void BankiTetelekFeladasa_UresMezokkel_MegseBezarja()
+        {
+            Ui.Futtat(ui =>
+            {
+                var ceg = PenztargepTests.UjCegPenztargeppel("B");
+                ui.Parbeszed = f =>
+                {
+                    // Az egérkattintás előbb a gombra viszi a fókuszt.
+                    var megse = Ui.Vezerlo<Button>(f, "btnMegse");
+                    megse.Select();
+                    megse.PerformClick();
+                    return true;
+                };
+                using (var form = new BankFeladasForm(ceg, new System.Collections.Generic.List<DataRow>()))
+                {
+                    form.ShowDialog();
+                    Assert.False(form.Visible);
+                    Assert.Same(Ui.Vezerlo<Button>(form, "btnMegse"), form.ActiveControl);
+                }
+                Assert.Empty(Directory.GetFiles(ceg.KonyvelesiAllomanyEleresiUtvonala, "fel*.dbf"));
+            });
+        }
+
+        [Fact]
         public void BankiTetelekFeladasa_NaplotablaNelkul_UzenetEsNincsFajl()
         {
             var ui = Ui.Futtat(u =>

@@ -21,11 +21,12 @@ namespace Konverter.Common.View
         }
 
         /// <summary>
-        /// Gombsor az ablak alján, jobbra igazítva; az első gomb kerül a jobb szélre.
+        /// Gombsor az ablak alján, jobbra igazítva; az első gomb kerül a jobb szélre. A sor maga nem vált ki
+        /// ellenőrzést: Mono a fókuszt kapó gomb szülőit is nézi, és hibás mezőnél a Mégse kattintását is elnyelné.
         /// </summary>
         public static FlowLayoutPanel GombSor(params Control[] gombok)
         {
-            var gombSor = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
+            var gombSor = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40, CausesValidation = false };
             gombSor.Controls.AddRange(gombok);
             return gombSor;
         }
