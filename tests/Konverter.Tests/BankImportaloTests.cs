@@ -112,12 +112,16 @@ namespace Konverter.Tests
                 new object[] { new DateTime(2026, 11, 10), "Bejövő giro jóváírás\n11773016-01234567\nVevő Kft\nKözlemény: EB Számla 10", 20000.5, 1 },
                 new object[] { new DateTime(2026, 11, 11), "JUTALÉK\nnovember", -800, 1 },
                 new object[] { new DateTime(2026, 11, 12), "Ismeretlen művelet\nx", -5, 1 },
-                new object[] { "Összesen", "x", 0, 1 });
+                new object[] { "Összesen", "x", 0, 1 },
+                new object[] { "Záró egyenleg", null, 5, 1 },
+                new object[] { null, null, null, null });
             var sorok = Sorok(new CibXlsImportalo(fajl, Tol, Ig, KulsoProgramTipus.Ujegyke));
             Assert.Equal(new object[] { true, DBNull.Value, "x", "", "", 0d, "Nem kezelt tételtípus!", "" }, sorok[0]);
-            Assert.Equal(new object[] { false, "2026-11-10", "Vevő Kft", "11773016-01234567", "Számla 10", 20001d, "Számla 10;Vevő Kft", "" }, sorok[1]);
-            Assert.Equal(new object[] { false, "2026-11-11", "JUTALÉK\nnovember", "", "Bankköltség", -800d, "Bankköltség", "" }, sorok[2]);
-            Assert.Equal("Nem kezelt tételtípus!", sorok[3][6]);
+            Assert.Equal(new object[] { true, DBNull.Value, "", "", "", 5d, "Nem kezelt tételtípus!", "" }, sorok[1]);
+            Assert.Equal(new object[] { true, DBNull.Value, "", "", "", 0d, "Nem kezelt tételtípus!", "" }, sorok[2]);
+            Assert.Equal(new object[] { false, "2026-11-10", "Vevő Kft", "11773016-01234567", "Számla 10", 20001d, "Számla 10;Vevő Kft", "" }, sorok[3]);
+            Assert.Equal(new object[] { false, "2026-11-11", "JUTALÉK\nnovember", "", "Bankköltség", -800d, "Bankköltség", "" }, sorok[4]);
+            Assert.Equal("Nem kezelt tételtípus!", sorok[5][6]);
         }
 
         [Fact]

@@ -50,8 +50,8 @@ namespace Konverter.Bank.Importalok
                 if (szamlalo++ == 5 && DemoUzemmod)
                     break;
 
-                // This column is split into lines below, so a null cell here throws.
-                string partnerNev = bankiTetel.Field<string>("Leírás");
+                // This column is split into lines below, so an empty cell counts as an empty text.
+                string partnerNev = bankiTetel.Field<string>("Leírás") ?? string.Empty;
                 string partnerSzamlaszam = string.Empty;
                 string kozlemeny = string.Empty;
                 string konyvNev = string.Empty;
@@ -231,12 +231,11 @@ namespace Konverter.Bank.Importalok
                 }
                 else if (resz[0].StartsWith("TERHELÉS"))
                 {
-                    // The raw lines are used without CleanString, so any leftover "\r" stays in
-                    // the booking text.
-                    konyvNev = resz[2];
+                    // A leftover "\r" of CRLF endings is cut from the lines of the booking text.
+                    konyvNev = resz[2].TrimEnd('\r');
                     if (!string.IsNullOrWhiteSpace(resz[3]))
                     {
-                        konyvNev = konyvNev + " " + resz[3];
+                        konyvNev = konyvNev + " " + resz[3].TrimEnd('\r');
                     }
                     akod = Program.TesztMod ? "4541" : "";
                 }
@@ -284,8 +283,9 @@ namespace Konverter.Bank.Importalok
                 }
 
                 // The amount is rounded to whole forints with halves going away from zero, so 12.5
-                // becomes 13 and -12.5 becomes -13. A cell that is not numeric throws.
-                double osszeg = Math.Round(bankiTetel.Field<double>("Összeg"), MidpointRounding.AwayFromZero);
+                // becomes 13 and -12.5 becomes -13. An empty cell counts as 0, a cell that is not
+                // numeric throws.
+                double osszeg = Math.Round(bankiTetel.Field<double?>("Összeg") ?? 0, MidpointRounding.AwayFromZero);
                 konyvNev = Segedprogramok.SubText(konyvNev, konyveloprogram);
                 // The first column is true when the row has no date.
                 importDataTable.Rows.Add(!datum.HasValue, datum, partnerNev, partnerSzamlaszam, kozlemeny, osszeg, konyvNev, akod);
