@@ -194,7 +194,8 @@ namespace Konverter.Caldarel
             if (ceg.UjegykeFelhasznalo)
             {
                 backgroundWorker.ReportProgress(i++, "Feladási fájlok tartalmának generálása...");
-                GeneralKettosKonyvelesFeladast();
+                // The generation reads the form's boxes, so it runs on the form's thread.
+                Invoke((Action)GeneralKettosKonyvelesFeladast);
 
                 backgroundWorker.ReportProgress(i++, "FELSZALL.DBF fájl létrehozása...");
                 LetrehozUjegykeFelszallDbf();
@@ -216,7 +217,7 @@ namespace Konverter.Caldarel
             else if (ceg.WujegykeFelhasznalo)
             {
                 backgroundWorker.ReportProgress(i++, "Feladási fájlok tartalmának generálása...");
-                GeneralKettosKonyvelesFeladast();
+                Invoke((Action)GeneralKettosKonyvelesFeladast);
 
                 backgroundWorker.ReportProgress(i++, "FELSZALL.DBF fájl létrehozása...");
                 LetrehozWujegykeFelszallDbf();
@@ -236,7 +237,7 @@ namespace Konverter.Caldarel
             else
             {
                 backgroundWorker.ReportProgress(i++, "Feladási fájlok tartalmának generálása...");
-                GeneralEgyszeresKonyvelesFeladast();
+                Invoke((Action)GeneralEgyszeresKonyvelesFeladast);
 
                 backgroundWorker.ReportProgress(i++, "FELSZALL.DBF fájl létrehozása...");
                 LetrehozUjegykeFelszallDbf();

@@ -253,9 +253,9 @@ namespace Konverter.Caldarel
             }
 
             // A leftover of less than 10 either way is booked to the rounding account so the
-            // postings balance; larger gaps are left visible. This runs after every summary, so it
-            // may add several lines.
-            if (Egyenleg != 0 && Egyenleg > -10 && Egyenleg < 10)
+            // postings balance; larger gaps are left visible. Only the last summary checks it, so
+            // the gap before a later summary is not booked.
+            if (Egyenleg != 0 && Egyenleg > -10 && Egyenleg < 10 && afaMertekSzerintiOsszesites.Key == szamla.AfaMertekSzerintiOsszesitesek.Last().Key)
             {
                 // Negated so the new line cancels the gap, e.g. Egyenleg -3 gives an amount of 3.
                 KontirTetel tetelEgyenleg = new KontirTetel(Tetelek[0].TK == TKType.K ? TKType.T : TKType.K, ceg.RoundingDefferenceGLA, -Egyenleg);

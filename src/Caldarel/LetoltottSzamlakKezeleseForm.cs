@@ -69,13 +69,18 @@ namespace Konverter.Caldarel
             dgvFeldolgozandoSzamlaXmlAdatok.MegtekintColumn.Visible = false;
 
             // Reads the search box and the status menu items at call time, so each repopulation
-            // reflects the current UI. The search test is a chain of ANDs, so the inner
-            // parentheses do not change the result. Empty search text matches every field, because
-            // IndexOf("") returns 0, and the status filter then decides alone. A null DeliveryDate
-            // gives null >= 0, which is false, so it counts as not matching. With no status item
-            // checked, no row passes.
+            // reflects the current UI. Local may also hold other companies' invoices, which never
+            // pass. The search test is a chain of ANDs, so the inner parentheses do not change the
+            // result. Empty search text matches every field, because IndexOf("") returns 0, and the
+            // status filter then decides alone. A null DeliveryDate gives null >= 0, which is
+            // false, so it counts as not matching. With no status item checked, no row passes.
             predicate = (SzamlaXmlAdat x) =>
             {
+                if (x.CompanyId != ceg.Id)
+                {
+                    return false;
+                }
+
                 if ((x.InvoiceNumber.IndexOf(tbxKereses.Text, StringComparison.OrdinalIgnoreCase) < 0 &&
                     x.TaxNumber.IndexOf(tbxKereses.Text, StringComparison.OrdinalIgnoreCase) < 0 &&
                     x.Name.IndexOf(tbxKereses.Text, StringComparison.OrdinalIgnoreCase) < 0 &&
@@ -109,6 +114,10 @@ namespace Konverter.Caldarel
             dgvLetoltottSzamlaXmlAdatok.PopulateDataGridView(bejovoSzamlaXmlAdatok, predicate);
 
             dgvFeldolgozandoSzamlaXmlAdatok.DataSource = feldolgozandoSzamlaXmlAdatok;
+
+            // However the form closes, the unsaved FELDOLGOZATLAN markers do not stay on the
+            // shared context.
+            FormClosed += (sender, e) => ReloadUnprocessedInvoiceFromDatabase();
 
             // These maintenance items are shown only in test mode.
             tsmiAllapotModositasaKonyveltrolToroltre.Visible = Program.tesztMod;
@@ -352,10 +361,14 @@ namespace Konverter.Caldarel
             DataGridView dgv = (DataGridView)sender;
 
             // A change to FELDOLGOZATLAN is not saved, matching its role as an unsaved marker. Any
-            // other status edit in this column triggers SaveChanges.
+            // other status edit in this column triggers SaveChanges, with the markers of the
+            // processing list set back to LETOLTOTT for the save only.
             if (dgv.Columns[e.ColumnIndex] == dgvLetoltottSzamlaXmlAdatok.AllapotColumn && (SzamlaXmlAdatAllapot)dgv[e.ColumnIndex, e.RowIndex].Value != SzamlaXmlAdatAllapot.FELDOLGOZATLAN)
             {
+                List<SzamlaXmlAdat> jeloltek = feldolgozandoSzamlaXmlAdatok.Where(x => x.Status == SzamlaXmlAdatAllapot.FELDOLGOZATLAN).ToList();
+                jeloltek.ForEach(x => x.Status = SzamlaXmlAdatAllapot.LETOLTOTT);
                 KonverterContext.GetDb().SaveChanges();
+                jeloltek.ForEach(x => x.Status = SzamlaXmlAdatAllapot.FELDOLGOZATLAN);
             }
         }
 
@@ -571,6 +584,12 @@ namespace Konverter.Caldarel
                             fileName = SegedProgramok.RemoveInvalidFileNameChars(fileName);
 
                             string fullFileName = Path.Combine(dialog.SelectedPath, fileName);
+
+                            // A TÖRÖLT row whose XML was cleared has nothing to save.
+                            if (szamlaXmlAdat.Xml == null)
+                            {
+                                continue;
+                            }
 
                             string content = Encoding.UTF8.GetString(szamlaXmlAdat.Xml);
 

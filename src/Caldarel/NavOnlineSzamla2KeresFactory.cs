@@ -35,10 +35,11 @@ namespace Konverter.Caldarel
 
         public TokenExchangeRequest GetTokenExchangeRequest()
         {
+            var header = this.GetBasicHeaderType();
             TokenExchangeRequest tokenExchangeRequest = new TokenExchangeRequest
             {
-                header = this.GetBasicHeaderType(),
-                user = this.GetUserHeaderType(),
+                header = header,
+                user = this.GetUserHeaderType(header),
                 software = this.GetSoftwareType()
             };
             return tokenExchangeRequest;
@@ -46,10 +47,11 @@ namespace Konverter.Caldarel
 
         public QueryInvoiceDigestRequest GetQueryInvoiceDigestRequest(DateTime from, DateTime to, int page)
         {
+            var header = this.GetBasicHeaderType();
             QueryInvoiceDigestRequest queryInvoiceDigestRequest = new QueryInvoiceDigestRequest
             {
-                header = this.GetBasicHeaderType(),
-                user = this.GetUserHeaderType(),
+                header = header,
+                user = this.GetUserHeaderType(header),
                 software = this.GetSoftwareType(),
                 page = page,
                 invoiceDirection = InvoiceDirectionType.INBOUND,
@@ -70,10 +72,11 @@ namespace Konverter.Caldarel
 
         public QueryInvoiceDataRequest GetQueryInvoiceDataRequest(string invoiceNumber, string taxNumber)
         {
+            var header = this.GetBasicHeaderType();
             QueryInvoiceDataRequest queryInvoiceDataRequest = new QueryInvoiceDataRequest
             {
-                header = this.GetBasicHeaderType(),
-                user = this.GetUserHeaderType(),
+                header = header,
+                user = this.GetUserHeaderType(header),
                 software = this.GetSoftwareType(),
                 invoiceNumberQuery = new InvoiceNumberQueryType
                 {
@@ -105,11 +108,12 @@ namespace Konverter.Caldarel
             return basicHeaderType;
         }
 
-        private UserHeaderType GetUserHeaderType()
+        /// <summary>
+        /// The signature is made from the request id and timestamp of the header sent with the
+        /// request.
+        /// </summary>
+        private UserHeaderType GetUserHeaderType(BasicHeaderType basicHeaderType)
         {
-            // This header comes from its own GetBasicHeaderType call, so its requestId and
-            // timestamp are generated separately from the header set on the request.
-            var basicHeaderType = GetBasicHeaderType();
             // The signature input is the request id, then the timestamp as yyyyMMddHHmmss, then
             // the signing key, with no separators. Milliseconds are not part of it.
             var xmlAlairoKulcs = $"{basicHeaderType.requestId}{basicHeaderType.timestamp:yyyyMMddHHmmss}{this.xmlAlairoKulcs}";

@@ -246,13 +246,13 @@ namespace Konverter.Caldarel
             // particular invoice, so after a re-sort it can point at a different invoice.
             int lastRowIndex = (SelectedRows.Count < 1 || !update) ? 0 : SelectedRows[0].Index;
 
+            // The sort is recorded before Rows.Clear, which resets the grid's SortedColumn, so it
+            // can be re-applied after the rebuild.
+            this.SaveSorting();
+
             this.Rows.Clear();
 
             var rowList = new List<DataGridViewRow>();
-
-            // The sort is recorded after Rows.Clear; the grid's SortedColumn is assumed to outlive
-            // the clear so it can be re-applied after the rebuild.
-            this.SaveSorting();
 
             foreach (var invoice in invoices)
             {

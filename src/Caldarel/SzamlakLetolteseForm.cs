@@ -581,15 +581,16 @@ namespace Konverter.Caldarel
                       case OriginalRequestVersionType.Item20:
 
                         // The list receives objects of two different schema types, depending on
-                        // the original submission version, which is why it is typed as object.
-                        this.invoiceDataList.Add(SegedProgramok.Deserialize<Semak.NavOnlineSzamlaSema2.InvoiceData>(szamlaAdat));
+                        // the original submission version, which is why it is typed as object. The
+                        // invoice is saved first, so a failed save adds it to neither list.
                         this.MentAdatbazisba(szamlaKivonat, szamlaAdat, LetoltottXmlVerzio.NAV20);
+                        this.invoiceDataList.Add(SegedProgramok.Deserialize<Semak.NavOnlineSzamlaSema2.InvoiceData>(szamlaAdat));
 
                         break;
                       case OriginalRequestVersionType.Item30:
 
-                        this.invoiceDataList.Add(SegedProgramok.Deserialize<Semak.NavOnlineSzamlaSema3.InvoiceData>(szamlaAdat));
                         this.MentAdatbazisba(szamlaKivonat, szamlaAdat, LetoltottXmlVerzio.NAV30);
+                        this.invoiceDataList.Add(SegedProgramok.Deserialize<Semak.NavOnlineSzamlaSema3.InvoiceData>(szamlaAdat));
 
                         break;
                     }

@@ -67,8 +67,8 @@ namespace Konverter.Caldarel.Presenter
                 ceg.BelfoldiErtekesites18ArbevetelGyujto = this.view.BelfoldiErtekesites18AfaGyujto;
                 ceg.BelfoldiErtekesites5ArbevetelGyujto = this.view.BelfoldiErtekesites5AfaGyujto;
                 ceg.BelfoldiErtekesites0ArbevetelGyujto = this.view.BelfoldiErtekesites0AfaGyujto;
-                // These assignments overwrite the four collector fields set just above, so the
-                // AfaGyujto values from the view never reach the company.
+                // The view's AfaGyujto values are read from the same boxes as these Gyujto values,
+                // so the four collector fields get the same codes again.
                 ceg.BelfoldiErtekesites27ArbevetelGyujto = this.view.BelfoldiErtekesites27Gyujto;
                 ceg.BelfoldiErtekesites18ArbevetelGyujto = this.view.BelfoldiErtekesites18Gyujto;
                 ceg.BelfoldiErtekesites5ArbevetelGyujto = this.view.BelfoldiErtekesites5Gyujto;
