@@ -137,7 +137,7 @@ namespace Konverter
                         foreach (var script in scripts)
                         {
                             Database.ExecuteSqlCommand(script);
-                            SaveChangesAsync();
+                            SaveChanges();
                         }
                         // Commits only after every script has run. An empty list commits an empty
                         // transaction.

@@ -356,8 +356,10 @@ namespace Konverter
 
         private void TsmiForgalom_Click(object sender, EventArgs e)
         {
-            var form = new ForgalomForm(ceg);
-            form.ShowDialog(this);
+            using (var form = new ForgalomForm(ceg))
+            {
+                form.ShowDialog(this);
+            }
         }
 
         private void TsmiRegisztracio_Click(object sender, EventArgs e)

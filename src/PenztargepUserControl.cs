@@ -192,16 +192,16 @@ namespace Konverter
                 if (l.Count == 0) { Segedprogramok.MegjelenitInformationMsgBox("A megadott időszakban nincs adat!"); return; }
                 // Every row in the period must carry the same register number.
                 if (l.GroupBy(x => x.ApSzam).Count() > 1) { Segedprogramok.MegjelenitErrorMsgBox("A beolvasott fájl több pénztárgép adatát tartalmazza, ezért a feldolgozás nem lehetséges!"); return; }
-                beolvasottApSzam = l[0].ApSzam;
-                lblApSzam.Text = beolvasottApSzam;
 
-                // Posting looks the register up again in this list. The posting button is enabled
-                // only after this check passes.
-                if (!ceg.PenztargepTorzsek.Any(x => x.ApSzam == beolvasottApSzam))
+                // Posting looks the register up again in this list. The register, like the grid
+                // and the posting button, is taken over only after this check passes.
+                if (!ceg.PenztargepTorzsek.Any(x => x.ApSzam == l[0].ApSzam))
                 {
-                    Segedprogramok.MegjelenitErrorMsgBox("A(z) " + beolvasottApSzam + " sorszámú pénztárgép még nem szerepel a törzsben!");
+                    Segedprogramok.MegjelenitErrorMsgBox("A(z) " + l[0].ApSzam + " sorszámú pénztárgép még nem szerepel a törzsben!");
                     return;
                 }
+                beolvasottApSzam = l[0].ApSzam;
+                lblApSzam.Text = beolvasottApSzam;
 
                 // A new read replaces the grid contents instead of appending.
                 ptgadatok.Clear();
