@@ -274,9 +274,7 @@ namespace Konverter.Caldarel
 
         private void BtnKilepes_Click(object sender, EventArgs e)
         {
-            // Without this reload, the unsaved FELDOLGOZATLAN markers would stay on the shared
-            // context after the form closes.
-            ReloadUnprocessedInvoiceFromDatabase();
+            // The FormClosed handler drops the unsaved FELDOLGOZATLAN markers.
             Close();
         }
 
