@@ -1,5 +1,3 @@
-#region
-
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,8 +9,6 @@ using System.Windows.Forms;
 using CsvHelper;
 using Konverter.Bank.Importalok;
 using log4net;
-
-#endregion
 
 namespace Konverter.Bank
 {
@@ -88,7 +84,7 @@ namespace Konverter.Bank
                     rbtnOberbankSta.Checked = true;
                     break;
                 case BankimportFormatumok.OFSZCsv:
-                    rbtnOszfCsv.Checked = true;
+                    rbtnOfszCsv.Checked = true;
                     break;
                 case BankimportFormatumok.OTPDirektCsv:
                     rbtnOtpCsv.Checked = true;
@@ -187,7 +183,7 @@ namespace Konverter.Bank
                                    rbtnMkbCsv,
                                    rbtnMkbStm,
                                    rbtnOberbankSta,
-                                   rbtnOszfCsv,
+                                   rbtnOfszCsv,
                                    rbtnOtpCsv,
                                    rbtnOtpXls,
                                    rbtnPolgariBankXml,
@@ -311,13 +307,13 @@ namespace Konverter.Bank
                 {
                     // Field<bool> throws on DBNull, so every row the importer returns must hold a
                     // bool in this column.
-                    int konyvelesiSoronemkiolveltak = dt.AsEnumerable().Where(x => x.Field<bool>(BankImportalo.IS_NOT_EXPORT_COLUMN_NAME)).Count();
+                    int datumNelkuliSorokSzama = dt.AsEnumerable().Where(x => x.Field<bool>(BankImportalo.IS_NOT_EXPORT_COLUMN_NAME)).Count();
 
                     string infoUzenet = String.Format("Az importfájlból {0} darab sor beolvasása történt meg.", dt.Rows.Count);
-                    infoUzenet += (konyvelesiSoronemkiolveltak != 0) ? String.Format("\nAz importált fájl tartalmaz {0} db tételt, amelyhez nincs ", konyvelesiSoronemkiolveltak) + "könyvelési dátum rendelve. Ezeket a program kihagyásra jelöli, valamint szürke színnel emeli ki." : String.Empty;
+                    infoUzenet += (datumNelkuliSorokSzama != 0) ? String.Format("\nAz importált fájl tartalmaz {0} db tételt, amelyhez nincs ", datumNelkuliSorokSzama) + "könyvelési dátum rendelve. Ezeket a program kihagyásra jelöli, valamint szürke színnel emeli ki." : String.Empty;
                     infoUzenet += demoUzemmod ? "\nFREE és STANDARD verzióban 5 db tétel olvasható be. Korlátlan számú banki tétel feldolgozásához váltson PLUS vagy MAX verzióra!" : String.Empty;
 
-                    if (konyvelesiSoronemkiolveltak != 0)
+                    if (datumNelkuliSorokSzama != 0)
                     {
                         MegjelenitInfo(infoUzenet, true);
                     }
@@ -386,7 +382,7 @@ namespace Konverter.Bank
         {
             var filterValue = from x in radioButtons
                               where x.Checked
-                              select "(*." + (string)x.Tag + ")|*." + (string)x.Tag;
+                              select "(*." + x.Tag + ")|*." + x.Tag;
 
             // Each format button's Tag holds its file extension, so a Tag of "csv" yields
             // "(*.csv)|*.csv". The format buttons share one group, so at most one is checked. With
@@ -397,9 +393,7 @@ namespace Konverter.Bank
         private void InicializalImportalo()
         {
             // Files keep the list order, and single-file importers use the first.
-            var importFajlokNevei = from string x in lbxFileNames.Items
-                               select x;
-            string[] importfajlok = importFajlokNevei.ToArray<string>();
+            string[] importfajlok = lbxFileNames.Items.Cast<string>().ToArray();
 
             if (rbtnKhXls.Checked)
             {
@@ -488,7 +482,7 @@ namespace Konverter.Bank
                 bankimportFormatum = BankimportFormatumok.PolgariBankXml;
                 importalo = new PolgariBankXmlImportalo(importfajlok[0], dtpTol.Value, dtpIg.Value, ceg.Konyveloprogram);
             }
-            else if (rbtnOszfCsv.Checked)
+            else if (rbtnOfszCsv.Checked)
             {
                 bankimportFormatum = BankimportFormatumok.OFSZCsv;
                 importalo = new OfszCsvImportalo(importfajlok[0], dtpTol.Value, dtpIg.Value, ceg.Konyveloprogram);
@@ -497,7 +491,7 @@ namespace Konverter.Bank
             {
                 bankimportFormatum = BankimportFormatumok.TakarekbankNetbankStm;
                 // This importer and the Budapest Bank terminal one receive every listed file.
-                importalo = new TakarekbankStmImporter(importfajlok.ToArray(), dtpTol.Value, dtpIg.Value, ceg.Konyveloprogram);
+                importalo = new TakarekbankStmImporter(importfajlok, dtpTol.Value, dtpIg.Value, ceg.Konyveloprogram);
             }
             else if (rbtnOberbankSta.Checked)
             {
@@ -512,7 +506,7 @@ namespace Konverter.Bank
             else if (rbtnBudapestBankTerminalCsv.Checked)
             {
                 bankimportFormatum = BankimportFormatumok.BudapestBankTerminalCsv;
-                importalo = new BudapestBankTerminalCsvImportalo(importfajlok.ToArray(), dtpTol.Value, dtpIg.Value, ceg.Konyveloprogram);
+                importalo = new BudapestBankTerminalCsvImportalo(importfajlok, dtpTol.Value, dtpIg.Value, ceg.Konyveloprogram);
             }
             else if (rbtnTransferwise.Checked)
             {
@@ -575,11 +569,11 @@ namespace Konverter.Bank
                 return bankszamlaszamok[0];
             }
 
-            using (BankszamlaszamKivalasztasaForm bszAdatFelvView = new BankszamlaszamKivalasztasaForm(bankszamlaszamok))
+            using (BankszamlaszamKivalasztasaForm bankszamlaszamKivalasztasaForm = new BankszamlaszamKivalasztasaForm(bankszamlaszamok))
             {
-                if (bszAdatFelvView.ShowDialog() == DialogResult.OK)
+                if (bankszamlaszamKivalasztasaForm.ShowDialog() == DialogResult.OK)
                 {
-                    valasztottBankSzamlaSzam = bszAdatFelvView.KivalasztottBankszamlaszam;
+                    valasztottBankSzamlaSzam = bankszamlaszamKivalasztasaForm.KivalasztottBankszamlaszam;
                 }
             }
 
@@ -659,7 +653,7 @@ namespace Konverter.Bank
             this.rbtnPolgariBankXml = new System.Windows.Forms.RadioButton();
             this.rbtnOtpXls = new System.Windows.Forms.RadioButton();
             this.rbtnOtpCsv = new System.Windows.Forms.RadioButton();
-            this.rbtnOszfCsv = new System.Windows.Forms.RadioButton();
+            this.rbtnOfszCsv = new System.Windows.Forms.RadioButton();
             this.rbtnOberbankSta = new System.Windows.Forms.RadioButton();
             this.rbtnMkbCsv = new System.Windows.Forms.RadioButton();
             this.rbtnMagnetXls = new System.Windows.Forms.RadioButton();
@@ -777,7 +771,7 @@ namespace Konverter.Bank
             this.groupBox1.Controls.Add(this.rbtnPolgariBankXml);
             this.groupBox1.Controls.Add(this.rbtnOtpXls);
             this.groupBox1.Controls.Add(this.rbtnOtpCsv);
-            this.groupBox1.Controls.Add(this.rbtnOszfCsv);
+            this.groupBox1.Controls.Add(this.rbtnOfszCsv);
             this.groupBox1.Controls.Add(this.rbtnOberbankSta);
             this.groupBox1.Controls.Add(this.rbtnMkbCsv);
             this.groupBox1.Controls.Add(this.rbtnMagnetXls);
@@ -968,19 +962,19 @@ namespace Konverter.Bank
             this.rbtnOtpCsv.UseVisualStyleBackColor = true;
             this.rbtnOtpCsv.CheckedChanged += new System.EventHandler(this.RadioButton_CheckedChanged);
             // 
-            // rbtnOszfCsv
+            // rbtnOfszCsv
             // 
-            this.rbtnOszfCsv.AutoSize = true;
-            this.rbtnOszfCsv.Location = new System.Drawing.Point(257, 19);
-            this.rbtnOszfCsv.Margin = new System.Windows.Forms.Padding(2);
-            this.rbtnOszfCsv.Name = "rbtnOszfCsv";
-            this.rbtnOszfCsv.Size = new System.Drawing.Size(188, 17);
-            this.rbtnOszfCsv.TabIndex = 13;
-            this.rbtnOszfCsv.TabStop = true;
-            this.rbtnOszfCsv.Tag = "csv";
-            this.rbtnOszfCsv.Text = "Országos Fizetési Szolgáltató (csv)";
-            this.rbtnOszfCsv.UseVisualStyleBackColor = true;
-            this.rbtnOszfCsv.CheckedChanged += new System.EventHandler(this.RadioButton_CheckedChanged);
+            this.rbtnOfszCsv.AutoSize = true;
+            this.rbtnOfszCsv.Location = new System.Drawing.Point(257, 19);
+            this.rbtnOfszCsv.Margin = new System.Windows.Forms.Padding(2);
+            this.rbtnOfszCsv.Name = "rbtnOfszCsv";
+            this.rbtnOfszCsv.Size = new System.Drawing.Size(188, 17);
+            this.rbtnOfszCsv.TabIndex = 13;
+            this.rbtnOfszCsv.TabStop = true;
+            this.rbtnOfszCsv.Tag = "csv";
+            this.rbtnOfszCsv.Text = "Országos Fizetési Szolgáltató (csv)";
+            this.rbtnOfszCsv.UseVisualStyleBackColor = true;
+            this.rbtnOfszCsv.CheckedChanged += new System.EventHandler(this.RadioButton_CheckedChanged);
             // 
             // rbtnOberbankSta
             // 
@@ -1266,7 +1260,7 @@ namespace Konverter.Bank
             "windows-1250",
             "ibm852"});
             this.cbxMkbStmKarakterKodolas.Location = new System.Drawing.Point(144, 247);
-            this.cbxMkbStmKarakterKodolas.Name = "cbxMkbStm";
+            this.cbxMkbStmKarakterKodolas.Name = "cbxMkbStmKarakterKodolas";
             this.cbxMkbStmKarakterKodolas.Size = new System.Drawing.Size(100, 21);
             this.cbxMkbStmKarakterKodolas.TabIndex = 25;
             // 
@@ -1335,7 +1329,7 @@ namespace Konverter.Bank
         private System.Windows.Forms.RadioButton rbtnUniCreditCam;
         private System.Windows.Forms.RadioButton rbtnMagnetXls;
         private System.Windows.Forms.RadioButton rbtnPolgariBankXml;
-        private System.Windows.Forms.RadioButton rbtnOszfCsv;
+        private System.Windows.Forms.RadioButton rbtnOfszCsv;
         private System.Windows.Forms.RadioButton rbtnTakarekbankStm;
         private System.Windows.Forms.RadioButton rbtnOberbankSta;
         private System.Windows.Forms.RadioButton rbtnCibBusinessTerminalXls;

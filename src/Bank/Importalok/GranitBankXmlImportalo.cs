@@ -105,7 +105,7 @@ namespace Konverter.Bank.Importalok
 
             var sorok = doc.Root.Element(ns + "Worksheet").Element(ns + "Table").Elements(ns + "Row");
 
-            var elsodleges = new List<ArrayList>();
+            var cellaSorok = new List<ArrayList>();
 
             foreach (var sor in sorok)
             {
@@ -116,10 +116,10 @@ namespace Konverter.Bank.Importalok
                 {
                     lista.Add(elem.Value);
                 }
-                elsodleges.Add(lista);
+                cellaSorok.Add(lista);
             }
 
-            return elsodleges;
+            return cellaSorok;
         }
 
     }
