@@ -38,14 +38,12 @@ namespace Konverter.NavOnlineSzamla3
         public TokenExchangeRequest GetTokenExchangeRequest()
         {
             var header = GetBasicHeaderType();
-            TokenExchangeRequest request = new TokenExchangeRequest
+            return new TokenExchangeRequest
             {
                 header = header,
                 user = GetUserHeaderType(header),
                 software = GetSoftwareType()
             };
-
-            return request;
         }
 
         /// <summary>
@@ -55,7 +53,7 @@ namespace Konverter.NavOnlineSzamla3
         public QueryInvoiceDigestRequest GetQueryInvoiceDigestRequest(DateTime from, DateTime to, int page, InvoiceDirectionType invoiceDirection)
         {
             var header = GetBasicHeaderType();
-            QueryInvoiceDigestRequest request = new QueryInvoiceDigestRequest
+            return new QueryInvoiceDigestRequest
             {
                 header = header,
                 user = GetUserHeaderType(header),
@@ -74,7 +72,6 @@ namespace Konverter.NavOnlineSzamla3
                     }
                 }
             };
-            return request;
         }
 
         /// <summary>
@@ -84,7 +81,7 @@ namespace Konverter.NavOnlineSzamla3
         public QueryInvoiceDataRequest GetQueryInvoiceDataRequest(string invoiceNumber, InvoiceDirectionType invoiceDirection, string taxNumber)
         {
             var header = GetBasicHeaderType();
-            QueryInvoiceDataRequest request = new QueryInvoiceDataRequest
+            return new QueryInvoiceDataRequest
             {
                 header = header,
                 user = GetUserHeaderType(header),
@@ -96,7 +93,6 @@ namespace Konverter.NavOnlineSzamla3
                     supplierTaxNumber = taxNumber
                 }
             };
-            return request;
         }
 
         private BasicHeaderType GetBasicHeaderType()
@@ -124,7 +120,7 @@ namespace Konverter.NavOnlineSzamla3
             // "20240101120000" + key. The timestamp here must be the same value sent in the header
             // or the signatures will not match.
             var signText = $"{header.requestId}{header.timestamp.ToString("yyyyMMddHHmmss")}{xmlAlairoKulcs}";
-            UserHeaderType user = new UserHeaderType
+            return new UserHeaderType
             {
                 login = bejelentkezesiNev,
                 passwordHash = new CryptoType
@@ -140,12 +136,11 @@ namespace Konverter.NavOnlineSzamla3
                 }
 
             };
-            return user;
         }
 
         private SoftwareType GetSoftwareType()
         {
-            SoftwareType software = new SoftwareType
+            return new SoftwareType
             {
                 softwareId = $"KONVERTER{Program.EV}XXXXX",
                 softwareName = $"Konverter {Program.EV}",
@@ -154,9 +149,6 @@ namespace Konverter.NavOnlineSzamla3
                 softwareDevName = "Example Software Kft.",
                 softwareDevContact = "info@devshop.example"
             };
-
-
-            return software;
         }
 
         private string GenerateRequestId()
@@ -181,11 +173,11 @@ namespace Konverter.NavOnlineSzamla3
             Sha3Digest digestSHA3 = new Sha3Digest(512);
             var byteValue = Encoding.UTF8.GetBytes(text);
             digestSHA3.BlockUpdate(byteValue, 0, byteValue.Length);
-            byte[] DigestKey = new byte[digestSHA3.GetDigestSize()];
-            digestSHA3.DoFinal(DigestKey, 0);
+            byte[] hash = new byte[digestSHA3.GetDigestSize()];
+            digestSHA3.DoFinal(hash, 0);
             // The SHA3-512 digest is 64 bytes, giving 128 uppercase hex characters; BitConverter
             // already emits uppercase, and ToUpper leaves it unchanged.
-            return (BitConverter.ToString(DigestKey).Replace("-", "")).ToUpper();
+            return (BitConverter.ToString(hash).Replace("-", "")).ToUpper();
 
         }
     }

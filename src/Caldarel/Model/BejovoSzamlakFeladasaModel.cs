@@ -209,7 +209,7 @@ namespace Konverter.Caldarel.Model
                 Adoszam = szamla.Szallito.Adoszam,
                 Euadosz = szamla.Szallito.KozossegiAdoszam,
                 Csopszam = szamla.Szallito.Csoportazonosito,
-                Esehany = (decimal)8,
+                Esehany = 8,
                 Esemnap = "N",
                 Jfizmod = "2",
                 Katasceg = szamla.Analitika.Kisadozo,
@@ -490,7 +490,7 @@ namespace Konverter.Caldarel.Model
                     // or credits the company cash account the same way as posting line 0; the
                     // second takes the opposite side on that line's account. Tetelek[0] is indexed
                     // without a count check, so this branch assumes at least one posting line.
-                    if (Ceg.KeszpenzesSzamlakatRogziteniKellAnalitikabaEsKonyvelesbe && szamla.Analitika.KeszpenzJellegu() && szamla.Devizanem == "HUF")
+                    if (Ceg.KeszpenzesSzamlakatRogziteniKellAnalitikabaEsKonyvelesbe && szamla.Analitika.KeszpenzJellegu() && szamla.Devizanem == Allandok.HUF)
                     {
                         felnfList.Add(LetrehozFelnfElem(szamla, feladasBeallitas.PenztarNaplo, osszesSorszam, megjegyzes, false, false, false));
                         var segedFelnt1 = new Felnt
@@ -563,7 +563,7 @@ namespace Konverter.Caldarel.Model
         {
             return decimal.Parse(konyvelesbolAtvettAdatok.SorszamDbf
                        .Select(filter)[0]
-                       .Field<string>("sorszam")) +
+                       .Field<string>(Allandok.Sorszam)) +
                    decimal.One;
         }
     }

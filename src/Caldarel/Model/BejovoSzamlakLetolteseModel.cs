@@ -119,7 +119,7 @@ namespace Konverter.Caldarel.Model
                 Allapot = CaldarelAdatAllapot.Letoltott,
                 MuveletTipus = CaldarelMuveletTipus.Eredeti,
                 CaldarelSzamlaTipus = CaldarelSzamlaTipus.Normal,
-                FizetiMod = szamlaKivonat.FizesetiModTipus,
+                FizetiMod = szamlaKivonat.FizetesiModTipus,
                 TranzakcioAzonosito = szamlaKivonat.TranzakcioAzonosito ?? string.Empty,
                 Ceg = ceg
             };

@@ -74,18 +74,16 @@ namespace Konverter.Caldarel.Model
                 }
             }
 
-            // Despite the name, this holds whether more than one journal is missing, and it only
-            // picks the plural wording.
-            var hianyzoNaplokSzama = hianyzoNaplok.Count > 1;
+            var tobbNaploHianyzik = hianyzoNaplok.Count > 1;
 
-            if (hianyzoNaploVan && hianyzoNaplokSzama)
+            if (hianyzoNaploVan && tobbNaploHianyzik)
             {
                 uzenet =
                     "Az alábbi naplók nincsenek rögzítve a könyvelőprogramban:\n" +
                     string.Join(", ", hianyzoNaplok) +
                     "\n\nKérem, ellenőrizze a beállításokat! Amennyiben az itt megadott naplók helyesek, akkor rögzítse a hiányzó naplókat a könyvelésben!";
             }
-            else if (hianyzoNaploVan && !hianyzoNaplokSzama)
+            else if (hianyzoNaploVan && !tobbNaploHianyzik)
             {
                 uzenet =
                     "Az alábbi napló nincs rögzítve a könyvelőprogramban:\n" +
@@ -127,7 +125,7 @@ namespace Konverter.Caldarel.Model
             {
                 Naplo = naplo,
                 Sorszam = sorszam.ToString(),
-                TK = (int)item.TK == 0 ? "T" : "K",
+                TK = item.TK == TK.T ? "T" : "K",
                 Fokszam = item.FokonyviSzam,
                 Ossz = item.Osszeg,
                 Alapafa = item.AfaIrany,

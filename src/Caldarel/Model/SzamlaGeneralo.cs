@@ -16,8 +16,6 @@ namespace Konverter.Caldarel.Model
     /// </summary>
     public static class SzamlaGeneralo
     {
-        private const string LA = "LA";
-        private const string LF = "LF";
         /// <summary>Áfaarányosításnál minden kulcs ezt a gyűjtőkódot kapja.</summary>
         private const string AranyositottAfaGyujto = "68";
 
@@ -204,14 +202,14 @@ namespace Konverter.Caldarel.Model
                 tetelek.Add(new Kontirozas.Tetel
                 {
                     TK = TK.T, FokonyviSzam = koltsegFokszam, Osszeg = ceg.AlanyiMentes ? rovat.BruttoHuf : rovat.NettoHuf,
-                    AfaIrany = kodok ? LA : string.Empty, AfaKulcs = kodok ? rovat.AfaKulcs : string.Empty, AfaGyujto = kodok ? rovat.LevonhatoAfaGyujto : string.Empty
+                    AfaIrany = kodok ? Allandok.LA : string.Empty, AfaKulcs = kodok ? rovat.AfaKulcs : string.Empty, AfaGyujto = kodok ? rovat.LevonhatoAfaGyujto : string.Empty
                 });
                 if (kodolt && !ceg.AlanyiMentes)
                 {
                     tetelek.Add(new Kontirozas.Tetel
                     {
                         TK = TK.T, FokonyviSzam = ceg.LevonhatoAfaFokszam, Osszeg = rovat.AfaHuf,
-                        AfaIrany = kodok ? LF : string.Empty, AfaKulcs = kodok ? rovat.AfaKulcs : string.Empty, AfaGyujto = kodok ? rovat.LevonhatoAfaGyujto : string.Empty
+                        AfaIrany = kodok ? Allandok.LF : string.Empty, AfaKulcs = kodok ? rovat.AfaKulcs : string.Empty, AfaGyujto = kodok ? rovat.LevonhatoAfaGyujto : string.Empty
                     });
                 }
             }

@@ -23,7 +23,7 @@ namespace Konverter.Caldarel.Model
         public DateTime KibocsatasDatuma { get; set; }
         public DateTime? TeljesitesDatuma { get; set; }
         public string FizetesiMod { get; set; }
-        public FizetesModTipus? FizesetiModTipus { get; set; }
+        public FizetesModTipus? FizetesiModTipus { get; set; }
         public decimal? NettoVegosszeg { get; set; }
         public decimal? AfaOsszeg { get; set; }
         public decimal? BruttoVegosszeg { get; set; }

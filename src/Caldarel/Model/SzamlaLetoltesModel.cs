@@ -179,13 +179,13 @@ namespace Konverter.Caldarel.Model
                 var modok = new[] { (PaymentMethodType.TRANSFER, FizetesModTipus.UTALAS, "banki utalás"), (PaymentMethodType.CASH, FizetesModTipus.KESZPENZ, "készpénz"),
                     (PaymentMethodType.CARD, FizetesModTipus.KARTYA, "bankkártya"), (PaymentMethodType.VOUCHER, FizetesModTipus.UTALVANY, "utalvány"), (PaymentMethodType.OTHER, FizetesModTipus.EGYEB, "egyéb") };
                 var mod = modok.Single(m => m.Item1 == invoiceDigest.paymentMethod);
-                szamlaKivonat.FizesetiModTipus = mod.Item2;
+                szamlaKivonat.FizetesiModTipus = mod.Item2;
                 szamlaKivonat.FizetesiMod = mod.Item3;
             }
             else
             {
                 // Fizetési mód nélkül átutalás kerül tárolásra, a rácsban üres marad.
-                szamlaKivonat.FizesetiModTipus = FizetesModTipus.UTALAS;
+                szamlaKivonat.FizetesiModTipus = FizetesModTipus.UTALAS;
             }
             return szamlaKivonat;
         }

@@ -32,7 +32,7 @@ namespace Konverter.Caldarel.Model
             Szamlak = new SzamlaSortableBindingList();
             foreach (var adat in tarolt.Where(c => c.Allapot != CaldarelAdatAllapot.Feldolgozott).OrderBy(c => c.KibocsatasDatuma).ThenBy(c => c.SzamlaSorszam).ToList())
             {
-                Szamlak.Add(Model.SzamlaGeneralo.Letrehoz(adat, Ceg, KonyvelesbolAtvettAdatok, IsKimenoSzamla));
+                Szamlak.Add(SzamlaGeneralo.Letrehoz(adat, Ceg, KonyvelesbolAtvettAdatok, IsKimenoSzamla));
             }
             return Szamlak;
         }

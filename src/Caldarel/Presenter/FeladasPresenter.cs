@@ -89,13 +89,13 @@ namespace Konverter.Caldarel.Presenter
                 if (this.view.DevizasPartnerNaploEnabled)
                     naplok.Add(this.view.DevizasPartnerNaplo);
 
-                string konkretNaplo;
+                string uzenet;
 
-                // Posting stops while any listed journal still has unrecorded entries;
-                // konkretNaplo names the one to report.
-                if (this.model.VannakRogzitetlenNaplokKonyvelesben(out konkretNaplo, naplok.ToArray()))
+                // Posting stops while any listed journal is missing from the accounting program;
+                // uzenet holds the message to show.
+                if (this.model.VannakRogzitetlenNaplokKonyvelesben(out uzenet, naplok.ToArray()))
                 {
-                    this.view.MegjelenitInfo(konkretNaplo, true);
+                    this.view.MegjelenitInfo(uzenet, true);
 
                     return;
                 }
@@ -121,9 +121,9 @@ namespace Konverter.Caldarel.Presenter
 
                         // A null result means the folder dialog was cancelled; then no backup is
                         // made, but posting still goes ahead.
-                        var mentesHelyeKivalasztva = this.view.MegjelenitMappaValasztoDialogusAblak();
-                        if (mentesHelyeKivalasztva != null)
-                            Segedprogramok.Backup(this.model.Ceg.KonyvelesiAllomanyEleresiUtvonala, String.Format("{0}\\{1}_{2:yyyyMMdd_HHmmss}.zip", mentesHelyeKivalasztva, this.model.Ceg.Id, DateTime.Now));
+                        var mentesHelye = this.view.MegjelenitMappaValasztoDialogusAblak();
+                        if (mentesHelye != null)
+                            Segedprogramok.Backup(this.model.Ceg.KonyvelesiAllomanyEleresiUtvonala, String.Format("{0}\\{1}_{2:yyyyMMdd_HHmmss}.zip", mentesHelye, this.model.Ceg.Id, DateTime.Now));
                     }
                     catch (Exception exc)
                     {

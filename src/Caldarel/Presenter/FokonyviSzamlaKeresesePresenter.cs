@@ -11,7 +11,7 @@ namespace Konverter.Caldarel.Presenter
         private readonly View.IFokonyviSzamlaKereseseView view;
         private readonly Model.IFokonyviSzamlaKereseseModel model;
 
-        public delegate void FrissitFokonyviSzamEventHander(System.Data.DataRowView fokonyiSzam);
+        public delegate void FrissitFokonyviSzamEventHander(System.Data.DataRowView fokonyviSzam);
         public event FrissitFokonyviSzamEventHander FrissitFokonyviSzamEvent;
 
         public FokonyviSzamlaKeresesePresenter(View.IFokonyviSzamlaKereseseView view, Model.IFokonyviSzamlaKereseseModel model)

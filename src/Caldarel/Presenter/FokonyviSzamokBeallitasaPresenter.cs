@@ -80,7 +80,7 @@ namespace Konverter.Caldarel.Presenter
                 ceg.ExportSzolgaltatasNyujtasNettoArbevetelFokszam = this.view.HarmadikOrszagbaSzolgaltatasNettoArbFokszam;
                 ceg.EUErtekesitesArbevetelGyujto = this.view.EUErtekesitesGyujto;
                 ceg.EUSzolgaltatasNyujtasArbevetelGyujto = this.view.EUSzolgaltatasGyujto;
-                ceg.ExportErtekesitesArbevetelGyujto = this.view.HarmadikOrszagbaErtkesitesGyujto;
+                ceg.ExportErtekesitesArbevetelGyujto = this.view.HarmadikOrszagbaErtekesitesGyujto;
                 ceg.ExportSzolgaltatasNyujtasArbevetelGyujto = this.view.HarmadikOrszagbaSzolgaltatasGyujto;
             }
 
@@ -139,7 +139,7 @@ namespace Konverter.Caldarel.Presenter
             this.view.HarmadikOrszagbaSzolgaltatasNettoArbFokszam = ceg.ExportSzolgaltatasNyujtasNettoArbevetelFokszam;
             this.view.EUErtekesitesGyujto = ceg.EUErtekesitesArbevetelGyujto;
             this.view.EUSzolgaltatasGyujto = ceg.EUSzolgaltatasNyujtasArbevetelGyujto;
-            this.view.HarmadikOrszagbaErtkesitesGyujto = ceg.ExportErtekesitesArbevetelGyujto;
+            this.view.HarmadikOrszagbaErtekesitesGyujto = ceg.ExportErtekesitesArbevetelGyujto;
             this.view.HarmadikOrszagbaSzolgaltatasGyujto = ceg.ExportSzolgaltatasNyujtasArbevetelGyujto;
 
             this.view.Megjelenit();
