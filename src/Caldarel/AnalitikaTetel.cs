@@ -93,9 +93,9 @@ namespace Konverter.Caldarel
 
         public override string ToString()
         {
-            return $"CurrencyCode: " + CurrencyCode + ", " +
+            return "CurrencyCode: " + CurrencyCode + ", " +
                 $"ExchangeRate: {ExchangeRate}, " +
-                $"VatKey: " + VatKey + ", " +
+                "VatKey: " + VatKey + ", " +
                 $"NetAmount: {NetAmount}, " +
                 $"NetAmountHuf: {NetAmountHuf}, " +
                 $"VatAmount: {VatAmount}, " +

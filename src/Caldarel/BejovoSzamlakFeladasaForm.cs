@@ -487,12 +487,11 @@ namespace Konverter.Caldarel
 
             // The deductible VAT collector codes are sent only for a cash-accounting invoice, an
             // Ujegysz user or a cash-accounting company. Otherwise all four are empty. Each slot
-            // is filled by the item's position, whatever the variable names suggest about the VAT
-            // rate.
-            var levonhato27Afagyujto = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 0 ? tetelek.ElementAt(0).LevonhatoAfagyujto : string.Empty : string.Empty;
-            var levonhato18Afagyujto = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 1 ? tetelek.ElementAt(1).LevonhatoAfagyujto : string.Empty : string.Empty;
-            var levonhato5Afagyujto = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 2 ? tetelek.ElementAt(2).LevonhatoAfagyujto : string.Empty : string.Empty;
-            var levonhatoEgyebAfagyujto = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 3 ? tetelek.ElementAt(3).LevonhatoAfagyujto : string.Empty : string.Empty;
+            // is filled by the item's position.
+            var levonhatoAfagyujto1 = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 0 ? tetelek.ElementAt(0).LevonhatoAfagyujto : string.Empty : string.Empty;
+            var levonhatoAfagyujto2 = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 1 ? tetelek.ElementAt(1).LevonhatoAfagyujto : string.Empty : string.Empty;
+            var levonhatoAfagyujto3 = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 2 ? tetelek.ElementAt(2).LevonhatoAfagyujto : string.Empty : string.Empty;
+            var levonhatoAfagyujto4 = szamla.PenzforgalmiElszamolasu || ceg.UjegyszFelhasznalo || ceg.PenzforgalmiAfas ? tetelek.Length > 3 ? tetelek.ElementAt(3).LevonhatoAfagyujto : string.Empty : string.Empty;
 
             // The first item with the AFA_KULCS_FA key feeds the Hull65 fields. If there is no
             // such item, both fields are empty.
@@ -507,7 +506,7 @@ namespace Konverter.Caldarel
                 .WithSzallszam(szamla.SzamlaSorszam)
                 .WithAzon(fizetendoSzamlaosszegInfo)
                 .WithFolytelj(szamla.SzamviteliTeljesitesDatuma.HasValue)
-                .WithSzteljd(szamla.SzamviteliTeljesitesDatuma ?? null)
+                .WithSzteljd(szamla.SzamviteliTeljesitesDatuma)
                 .WithTeljdat(szamla.TeljesitesDatuma)
                 .WithKibdat(szamla.KibocsatasDatuma)
                 .WithEsedat(szamla.FizetesiHatarido)
@@ -524,10 +523,10 @@ namespace Konverter.Caldarel
                 .WithAfa2(tetelek.Length > 1 ? tetelek.ElementAt(1).VatAmountHuf : 0)
                 .WithAfa3(tetelek.Length > 2 ? tetelek.ElementAt(2).VatAmountHuf : 0)
                 .WithAfa4(tetelek.Length > 3 ? tetelek.ElementAt(3).VatAmountHuf : 0)
-                .WithAfagykod1(levonhato27Afagyujto)
-                .WithAfagykod2(levonhato18Afagyujto)
-                .WithAfagykod3(levonhato5Afagyujto)
-                .WithAfagykod4(levonhatoEgyebAfagyujto)
+                .WithAfagykod1(levonhatoAfagyujto1)
+                .WithAfagykod2(levonhatoAfagyujto2)
+                .WithAfagykod3(levonhatoAfagyujto3)
+                .WithAfagykod4(levonhatoAfagyujto4)
                 .WithVegossz(szamla.Analitika.BruttoOsszegForintban)
                 .WithKatasszla(szamla.Kisadozo)
                 .WithPfszla(!ceg.PenzforgalmiAfas && !ceg.AlanyiMentes && szamla.PenzforgalmiElszamolasu)
@@ -576,7 +575,7 @@ namespace Konverter.Caldarel
                 .WithVsznev(cbxKonyvelesbolAtvettNevekHasznalata.Checked ? szamla.KonyvelesbolAtvettPartnerNev : szamla.Szallito.Nev)
                 .WithSzallszam(szamla.SzamlaSorszam)
                 .WithFolytelj(szamla.SzamviteliTeljesitesDatuma.HasValue)
-                .WithSzteljd(szamla.SzamviteliTeljesitesDatuma ?? null)
+                .WithSzteljd(szamla.SzamviteliTeljesitesDatuma)
                 .WithTeljdat(szamla.TeljesitesDatuma)
                 .WithKibdat(szamla.KibocsatasDatuma)
                 .WithEsedat(szamla.FizetesiHatarido)

@@ -115,14 +115,14 @@ namespace Konverter.Caldarel
             // An exempt company cannot deduct VAT, so the whole gross amount goes to cost and no
             // separate VAT line is written.
             decimal osszeg = ceg.AlanyiMentes ? afaMertekSzerintiOsszesites.Value.BruttoOsszesenForintban : afaMertekSzerintiOsszesites.Value.NettoOsszesenForintban;
-            const string fordítottAFASzámlaAFAGyűjtőKód = "68";
+            const string aranyositottAfaGyujtoKod = "68";
 
             if (afaMertekSzerintiOsszesites.Key == Configurations.AFA_KULCS_27)
             {
                 string AFAKod = Configurations.AFA_KULCS_27;
                 // With VAT proportioning every rate uses the same collector code 68 instead of its
                 // rate-specific collector.
-                string AFAGYUJTŐ = ceg.Afaaranyositas ? fordítottAFASzámlaAFAGyűjtőKód : Configurations.AFAGYUJTO_KOD_66;
+                string AFAGYUJTŐ = ceg.Afaaranyositas ? aranyositottAfaGyujtoKod : Configurations.AFAGYUJTO_KOD_66;
 
                 KontirTetel tetelKoltsegTetel = LetrehozKoltsegTetel(osszeg, kellAfaParameter, AFAKod, AFAGYUJTŐ);
                 Tetelek.Add(tetelKoltsegTetel);
@@ -136,7 +136,7 @@ namespace Konverter.Caldarel
             else if (afaMertekSzerintiOsszesites.Key == Configurations.AFA_KULCS_18)
             {
                 string AFAKod = Configurations.AFA_KULCS_18;
-                string AFAGYUJTŐ = ceg.Afaaranyositas ? fordítottAFASzámlaAFAGyűjtőKód : Configurations.AFAGYUJTO_KOD_65;
+                string AFAGYUJTŐ = ceg.Afaaranyositas ? aranyositottAfaGyujtoKod : Configurations.AFAGYUJTO_KOD_65;
 
                 KontirTetel tetelKoltsegTetel = LetrehozKoltsegTetel(osszeg, kellAfaParameter, AFAKod, AFAGYUJTŐ);
                 Tetelek.Add(tetelKoltsegTetel);
@@ -150,7 +150,7 @@ namespace Konverter.Caldarel
             else if (afaMertekSzerintiOsszesites.Key == Configurations.AFA_KULCS_05)
             {
                 string AFAKod = Configurations.AFA_KULCS_05;
-                string AFAGYUJTŐ = ceg.Afaaranyositas ? fordítottAFASzámlaAFAGyűjtőKód : Configurations.AFAGYUJTO_KOD_64;
+                string AFAGYUJTŐ = ceg.Afaaranyositas ? aranyositottAfaGyujtoKod : Configurations.AFAGYUJTO_KOD_64;
             
                 KontirTetel tetelKoltsegTetel = LetrehozKoltsegTetel(osszeg, kellAfaParameter, AFAKod, AFAGYUJTŐ);
                 Tetelek.Add(tetelKoltsegTetel);
@@ -176,7 +176,7 @@ namespace Konverter.Caldarel
                 // The 7 and 12 rate branches ignore kellAfaParameter and clear the codes only for
                 // direction K or, on the cost line, an exempt company.
                 string AFAKod = Configurations.AFA_KULCS_07;
-                string AFAGYUJTŐ = ceg.Afaaranyositas ? fordítottAFASzámlaAFAGyűjtőKód : Configurations.AFAGYUJTO_KOD_72;
+                string AFAGYUJTŐ = ceg.Afaaranyositas ? aranyositottAfaGyujtoKod : Configurations.AFAGYUJTO_KOD_72;
 
                 KontirTetel tetelKoltsegTetel = new KontirTetel(TKType.T, koltsegFokszam, osszeg)
                 {
@@ -201,7 +201,7 @@ namespace Konverter.Caldarel
             else if (afaMertekSzerintiOsszesites.Key == Configurations.AFA_KULCS_12)
             {
                 string AFAKod = Configurations.AFA_KULCS_12;
-                string AFAGYUJTŐ = ceg.Afaaranyositas ? fordítottAFASzámlaAFAGyűjtőKód : Configurations.AFAGYUJTO_KOD_73;
+                string AFAGYUJTŐ = ceg.Afaaranyositas ? aranyositottAfaGyujtoKod : Configurations.AFAGYUJTO_KOD_73;
 
                 KontirTetel tetelKoltsegTetel = new KontirTetel(TKType.T, koltsegFokszam, osszeg)
                 {
@@ -226,7 +226,7 @@ namespace Konverter.Caldarel
             else if (afaMertekSzerintiOsszesites.Key == Configurations.AFA_KULCS_20)
             {
                 string AFAKod = Configurations.AFA_KULCS_20;
-                string AFAGYUJTŐ = ceg.Afaaranyositas ? fordítottAFASzámlaAFAGyűjtőKód : Configurations.AFAGYUJTO_KOD_75;
+                string AFAGYUJTŐ = ceg.Afaaranyositas ? aranyositottAfaGyujtoKod : Configurations.AFAGYUJTO_KOD_75;
 
                 KontirTetel tetelKoltsegTetel = LetrehozKoltsegTetel(osszeg, kellAfaParameter, AFAKod, AFAGYUJTŐ);
                 Tetelek.Add(tetelKoltsegTetel);
@@ -240,7 +240,7 @@ namespace Konverter.Caldarel
             else if (afaMertekSzerintiOsszesites.Key == Configurations.AFA_KULCS_25)
             {
                 string AFAKod = Configurations.AFA_KULCS_25;
-                string AFAGYUJTŐ = ceg.Afaaranyositas ? fordítottAFASzámlaAFAGyűjtőKód : Configurations.AFAGYUJTO_KOD_75;
+                string AFAGYUJTŐ = ceg.Afaaranyositas ? aranyositottAfaGyujtoKod : Configurations.AFAGYUJTO_KOD_75;
 
                 KontirTetel tetelKoltsegTetel = LetrehozKoltsegTetel(osszeg, kellAfaParameter, AFAKod, AFAGYUJTŐ);
                 Tetelek.Add(tetelKoltsegTetel);

@@ -143,11 +143,11 @@ namespace Konverter.Caldarel
         private void BtnSzamlakLetoltese_Click(object sender, EventArgs e)
         {
             List<object> invoiceDatas = new List<object>();
-            List<string> hibasSzamlaAzonositok = new List<string>();
+            List<string> letoltottXmlek = new List<string>();
 
             using (SzamlakLetolteseForm dlg = new SzamlakLetolteseForm(ceg,
                                                                        invoiceDatas,
-                                                                       hibasSzamlaAzonositok,
+                                                                       letoltottXmlek,
                                                                        szall,
                                                                        besz,
                                                                        kulbesz,

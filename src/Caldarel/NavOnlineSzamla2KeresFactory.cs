@@ -36,19 +36,18 @@ namespace Konverter.Caldarel
         public TokenExchangeRequest GetTokenExchangeRequest()
         {
             var header = this.GetBasicHeaderType();
-            TokenExchangeRequest tokenExchangeRequest = new TokenExchangeRequest
+            return new TokenExchangeRequest
             {
                 header = header,
                 user = this.GetUserHeaderType(header),
                 software = this.GetSoftwareType()
             };
-            return tokenExchangeRequest;
         }
 
         public QueryInvoiceDigestRequest GetQueryInvoiceDigestRequest(DateTime from, DateTime to, int page)
         {
             var header = this.GetBasicHeaderType();
-            QueryInvoiceDigestRequest queryInvoiceDigestRequest = new QueryInvoiceDigestRequest
+            return new QueryInvoiceDigestRequest
             {
                 header = header,
                 user = this.GetUserHeaderType(header),
@@ -67,13 +66,12 @@ namespace Konverter.Caldarel
                     }
                 }
             };
-            return queryInvoiceDigestRequest;
         }
 
         public QueryInvoiceDataRequest GetQueryInvoiceDataRequest(string invoiceNumber, string taxNumber)
         {
             var header = this.GetBasicHeaderType();
-            QueryInvoiceDataRequest queryInvoiceDataRequest = new QueryInvoiceDataRequest
+            return new QueryInvoiceDataRequest
             {
                 header = header,
                 user = this.GetUserHeaderType(header),
@@ -85,7 +83,6 @@ namespace Konverter.Caldarel
                     supplierTaxNumber = taxNumber
                 }
             };
-            return queryInvoiceDataRequest;
         }
 
         private BasicHeaderType GetBasicHeaderType()
@@ -97,7 +94,7 @@ namespace Konverter.Caldarel
             var roundedUtc = DateTime.Parse(utcDateTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ"));
             var utcDateTimeSeconds = roundedUtc.ToUniversalTime();
 
-            BasicHeaderType basicHeaderType = new BasicHeaderType
+            return new BasicHeaderType
             {
                 requestId = GenerateRequestId(),
                 timestamp = utcDateTimeSeconds,
@@ -105,7 +102,6 @@ namespace Konverter.Caldarel
                 headerVersionSpecified = true,
                 headerVersion = HeaderVersionType.Item10
             };
-            return basicHeaderType;
         }
 
         /// <summary>
@@ -116,21 +112,19 @@ namespace Konverter.Caldarel
         {
             // The signature input is the request id, then the timestamp as yyyyMMddHHmmss, then
             // the signing key, with no separators. Milliseconds are not part of it.
-            var xmlAlairoKulcs = $"{basicHeaderType.requestId}{basicHeaderType.timestamp:yyyyMMddHHmmss}{this.xmlAlairoKulcs}";
-            UserHeaderType userHeaderType = new UserHeaderType
+            var signText = $"{basicHeaderType.requestId}{basicHeaderType.timestamp:yyyyMMddHHmmss}{this.xmlAlairoKulcs}";
+            return new UserHeaderType
             {
                 login = this.bejelentkezesiNev,
                 passwordHash = GeneratePasswordHash(this.jelszo),
                 taxNumber = this.adotorzsszam,
-                requestSignature = GenerateRequestSignature(xmlAlairoKulcs)
+                requestSignature = GenerateRequestSignature(signText)
             };
-
-            return userHeaderType;
         }
 
         private SoftwareType GetSoftwareType()
         {
-            SoftwareType softwareType = new SoftwareType
+            return new SoftwareType
             {
                 softwareId = "KONVERTER2020XXXXX",
                 softwareName = "Konverter 2020",
@@ -139,7 +133,6 @@ namespace Konverter.Caldarel
                 softwareDevName = "Example Devs Kft.",
                 softwareDevContact = "support@devhouse.example"
             };
-            return softwareType;
         }
 
         private string GenerateRequestId()
@@ -157,10 +150,10 @@ namespace Konverter.Caldarel
         /// </summary>
         private string GeneratePasswordHash(string password)
         {
-            SHA512 shA512 = new SHA512Managed();
+            SHA512 sha512 = new SHA512Managed();
             byte[] bytes = Encoding.UTF8.GetBytes(password);
-            string str = BitConverter.ToString(shA512.ComputeHash(bytes));
-            shA512.Clear();
+            string str = BitConverter.ToString(sha512.ComputeHash(bytes));
+            sha512.Clear();
             return str.Replace("-", "");
         }
 
@@ -171,9 +164,9 @@ namespace Konverter.Caldarel
         private string GenerateRequestSignature(string text)
         {
             KeccakDigest digest = new Sha3Digest(512);
-            byte[] saltValueBytes = Encoding.UTF8.GetBytes(text);
+            byte[] textBytes = Encoding.UTF8.GetBytes(text);
 
-            digest.BlockUpdate(saltValueBytes, 0, saltValueBytes.Length);
+            digest.BlockUpdate(textBytes, 0, textBytes.Length);
 
             byte[] result = new byte[digest.GetDigestSize()];
             digest.DoFinal(result, 0);

@@ -358,7 +358,7 @@ namespace Konverter.Caldarel
         {
             // Any state other than Ascending, including None, is stored as Descending; this only
             // matters when a sorted column exists.
-            this.oldSortOrder = (ListSortDirection)(this.SortOrder == SortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending);
+            this.oldSortOrder = this.SortOrder == SortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending;
             this.oldSortColumn = this.SortedColumn;
         }
 

@@ -31,7 +31,7 @@ namespace Konverter.Caldarel
       this.btnSzamlakKivonatosLekerese = new System.Windows.Forms.Button();
       this.btnSzamlakLetoltese = new System.Windows.Forms.Button();
       this.btnLeallitas = new System.Windows.Forms.Button();
-      this.btnSzamlaKinvonatExport = new System.Windows.Forms.Button();
+      this.btnSzamlaKivonatExport = new System.Windows.Forms.Button();
       this.cbxMindenSzamlaBetoltese = new System.Windows.Forms.CheckBox();
       this.dgvLetoltendoSzamlak = new System.Windows.Forms.DataGridView();
       this.selectedInvoiceColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -93,7 +93,7 @@ namespace Konverter.Caldarel
       this.flowLayoutPanel1.Controls.Add(this.btnSzamlakKivonatosLekerese);
       this.flowLayoutPanel1.Controls.Add(this.btnSzamlakLetoltese);
       this.flowLayoutPanel1.Controls.Add(this.btnLeallitas);
-      this.flowLayoutPanel1.Controls.Add(this.btnSzamlaKinvonatExport);
+      this.flowLayoutPanel1.Controls.Add(this.btnSzamlaKivonatExport);
       this.flowLayoutPanel1.Controls.Add(this.cbxMindenSzamlaBetoltese);
       this.flowLayoutPanel1.Location = new System.Drawing.Point(2, 2);
       this.flowLayoutPanel1.Margin = new System.Windows.Forms.Padding(2);
@@ -183,18 +183,18 @@ namespace Konverter.Caldarel
       this.btnLeallitas.UseVisualStyleBackColor = true;
       this.btnLeallitas.Click += new System.EventHandler(this.BtnLeallitas_Click);
       // 
-      // btnSzamlaKinvonatExport
+      // btnSzamlaKivonatExport
       // 
-      this.btnSzamlaKinvonatExport.AutoSize = true;
-      this.btnSzamlaKinvonatExport.BackColor = System.Drawing.SystemColors.ActiveCaption;
-      this.btnSzamlaKinvonatExport.Location = new System.Drawing.Point(678, 3);
-      this.btnSzamlaKinvonatExport.Name = "btnSzamlaKinvonatExport";
-      this.btnSzamlaKinvonatExport.Size = new System.Drawing.Size(47, 23);
-      this.btnSzamlaKinvonatExport.TabIndex = 6;
-      this.btnSzamlaKinvonatExport.Text = "Export";
-      this.btnSzamlaKinvonatExport.UseVisualStyleBackColor = false;
-      this.btnSzamlaKinvonatExport.Visible = false;
-      this.btnSzamlaKinvonatExport.Click += new System.EventHandler(this.BtnExport_Click);
+      this.btnSzamlaKivonatExport.AutoSize = true;
+      this.btnSzamlaKivonatExport.BackColor = System.Drawing.SystemColors.ActiveCaption;
+      this.btnSzamlaKivonatExport.Location = new System.Drawing.Point(678, 3);
+      this.btnSzamlaKivonatExport.Name = "btnSzamlaKivonatExport";
+      this.btnSzamlaKivonatExport.Size = new System.Drawing.Size(47, 23);
+      this.btnSzamlaKivonatExport.TabIndex = 6;
+      this.btnSzamlaKivonatExport.Text = "Export";
+      this.btnSzamlaKivonatExport.UseVisualStyleBackColor = false;
+      this.btnSzamlaKivonatExport.Visible = false;
+      this.btnSzamlaKivonatExport.Click += new System.EventHandler(this.BtnExport_Click);
       // 
       // cbxMindenSzamlaBetoltese
       // 
@@ -514,7 +514,7 @@ namespace Konverter.Caldarel
     private System.Windows.Forms.StatusStrip statusStrip1;
     private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel;
     private System.Windows.Forms.Button btnLeallitas;
-    private System.Windows.Forms.Button btnSzamlaKinvonatExport;
+    private System.Windows.Forms.Button btnSzamlaKivonatExport;
     private System.Windows.Forms.CheckBox cbxMindenSzamlaBetoltese;
     private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
     private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel2;

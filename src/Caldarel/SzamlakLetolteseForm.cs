@@ -1,5 +1,3 @@
-#region
-
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -18,8 +16,6 @@ using Konverter.NavOnlineSzamla3;
 using Konverter.Semak.NavOnlineSzamlaSema3;
 using log4net;
 using XmlDocument = System.Xml.XmlDocument;
-
-#endregion
 
 namespace Konverter.Caldarel
 {
@@ -70,7 +66,7 @@ namespace Konverter.Caldarel
 
       this.dgvLetoltendoSzamlak.DoubleBuffered(true);
 
-      this.btnSzamlaKinvonatExport.Visible = Program.tesztMod;
+      this.btnSzamlaKivonatExport.Visible = Program.tesztMod;
 
       this.letoltveOszlop.Visible = Program.tesztMod;
       this.letoltveOszlop.HeaderCell.Style.Font = new System.Drawing.Font(Control.DefaultFont, System.Drawing.FontStyle.Italic);
@@ -126,7 +122,7 @@ namespace Konverter.Caldarel
         this.Cursor = Cursors.WaitCursor;
         this.toolStripStatusLabel.Text = "Számlák kivonatos letöltése ...";
 
-        this.SetEnabeldOrDisabledConstrols(state: false);
+        this.SetEnabledOrDisabledControls(state: false);
         this.szamlaKivonatok.Clear();
         // These lists belong to the caller, so a new query also discards invoices downloaded
         // earlier in this dialog.
@@ -142,11 +138,11 @@ namespace Konverter.Caldarel
         if (this.szamlaKivonatok.Count != 0)
         {
           this.FeltoltDataGridView();
-          this.SetEnabeldOrDisabledConstrols(state: true);
+          this.SetEnabledOrDisabledControls(state: true);
         }
         else
         {
-          this.SetEnabeldOrDisabledConstrols(state: true);
+          this.SetEnabledOrDisabledControls(state: true);
           this.btnSzamlakLetoltese.Enabled = false;
         }
       }
@@ -155,7 +151,7 @@ namespace Konverter.Caldarel
         log.Error(ex.ToString());
         SegedProgramok.MegjelenitErrorMsgBox(ex.Message);
 
-        this.SetEnabeldOrDisabledConstrols(state: true);
+        this.SetEnabledOrDisabledControls(state: true);
         this.btnSzamlakLetoltese.Enabled = false;
       }
       catch (OperationCanceledException ex)
@@ -163,14 +159,14 @@ namespace Konverter.Caldarel
         log.Error(ex.ToString());
         SegedProgramok.MegjelenitWarningMsgBox(ex.Message);
 
-        this.SetEnabeldOrDisabledConstrols(state: true);
+        this.SetEnabledOrDisabledControls(state: true);
       }
       catch (Exception ex)
       {
         log.Error(ex.ToString());
         SegedProgramok.MegjelenitErrorMsgBox(ex.Message);
 
-        this.SetEnabeldOrDisabledConstrols(state: true);
+        this.SetEnabledOrDisabledControls(state: true);
         this.btnSzamlakLetoltese.Enabled = false;
       }
       finally
@@ -191,7 +187,7 @@ namespace Konverter.Caldarel
       try
       {
         this.Cursor = Cursors.WaitCursor;
-        this.SetEnabeldOrDisabledConstrols(state: false);
+        this.SetEnabledOrDisabledControls(state: false);
         // The tick column is locked and sorting is switched off while rows are walked across
         // awaits. This keeps both the selection and the row order fixed during the download.
         this.dgvLetoltendoSzamlak.Columns[this.selectedInvoiceColumn.Index].ReadOnly = true;
@@ -213,7 +209,7 @@ namespace Konverter.Caldarel
       }
       finally
       {
-        this.SetEnabeldOrDisabledConstrols(state: true);
+        this.SetEnabledOrDisabledControls(state: true);
         this.Cursor = Cursors.Default;
 
         // Only rows that are not yet downloaded become tickable again. This relies on every row
@@ -305,9 +301,9 @@ namespace Konverter.Caldarel
 
           do
           {
-            QueryInvoiceDigestRequest requestDCT = keresFactory.GetQueryInvoiceDigestRequest(reszIdoszakKezdete, reszIdoszakVege, aktualisLapSzam);
+            QueryInvoiceDigestRequest requestDto = keresFactory.GetQueryInvoiceDigestRequest(reszIdoszakKezdete, reszIdoszakVege, aktualisLapSzam);
 
-            string requestXml = SegedProgramok.Serialize(requestDCT);
+            string requestXml = SegedProgramok.Serialize(requestDto);
 
             using (StringContent content = new StringContent(requestXml, Encoding.UTF8, "application/xml"))
             using (HttpResponseMessage responseMessage = await kliens.PostAsync(Configurations.QUERY_INVOICE_DIGEST_RESOURCE_V3, content, token))
@@ -368,7 +364,7 @@ namespace Konverter.Caldarel
       }
     }
 
-    private void SetEnabeldOrDisabledConstrols(bool state)
+    private void SetEnabledOrDisabledControls(bool state)
     {
       this.dtpTol.Enabled = state;
       this.dtpIg.Enabled = state;
@@ -530,9 +526,7 @@ namespace Konverter.Caldarel
 
         foreach (DataGridViewRow r in this.dgvLetoltendoSzamlak.Rows)
         {
-          object tag = r.Tag;
-
-          if (!(tag is InvoiceDigestType szamlaKivonat))
+          if (!(r.Tag is InvoiceDigestType szamlaKivonat))
             continue;
 
           if ((bool)r.Cells[this.selectedInvoiceColumn.Index].Value)
@@ -764,30 +758,30 @@ namespace Konverter.Caldarel
     /// </summary>
     private bool RogzitveKonyvelesben(string adotorzsszam, string szamlaszam)
     {
-      IEnumerable<k<string, string>> adatok = this.szall.AsEnumerable()
+      var adatok = this.szall.AsEnumerable()
                                                         .Join(this.besz.AsEnumerable(),
                                                               szallRow => szallRow.Field<string>("vsz"),
                                                               beszRow => beszRow.Field<string>("vsz"),
-                                                              (szallRow, beszRow) => new k<string, string>(szallRow.Field<string>("adoszam"), beszRow.Field<string>("szallszam")));
+                                                              (szallRow, beszRow) => new { Adoszam = szallRow.Field<string>("adoszam"), Szamlaszam = beszRow.Field<string>("szallszam") });
 
       if (this.ceg.Konyveloprogram == KonyveloprogramTipus.UJEGYKE || this.ceg.Konyveloprogram == KonyveloprogramTipus.WUJEGYKE)
       {
-        IEnumerable<k<string, string>> kulsoAdatok = this.szall.AsEnumerable()
+        var kulsoAdatok = this.szall.AsEnumerable()
                                                                     .Join(this.kulbesz.AsEnumerable(),
                                                                           szallRow => szallRow.Field<string>("vsz"),
                                                                           kulbeszRow => kulbeszRow.Field<string>("vsz"),
-                                                                          (szallRow, kulbeszRow) => new k<string, string>(szallRow.Field<string>("adoszam"), kulbeszRow.Field<string>("szallszam")));
+                                                                          (szallRow, kulbeszRow) => new { Adoszam = szallRow.Field<string>("adoszam"), Szamlaszam = kulbeszRow.Field<string>("szallszam") });
 
         adatok = adatok.Concat(kulsoAdatok);
 
-        IEnumerable<k<string, string>> nyilvantartottAdatok = this.szall.AsEnumerable().Join(this.nf.AsEnumerable(),
+        var nyilvantartottAdatok = this.szall.AsEnumerable().Join(this.nf.AsEnumerable(),
             szallRow => "S" + szallRow.Field<string>("vsz"),
             nfRow => nfRow.Field<string>("Nfvsz"),
-            (szallRow, nfRow) => new k<string, string>(szallRow.Field<string>("adoszam"), nfRow.Field<string>("bizszam")));
+            (szallRow, nfRow) => new { Adoszam = szallRow.Field<string>("adoszam"), Szamlaszam = nfRow.Field<string>("bizszam") });
         adatok = adatok.Concat(nyilvantartottAdatok);
       }
 
-      foreach (k<string, string> adat in adatok)
+      foreach (var adat in adatok)
       {
         // Pairs with an empty invoice number, or a tax number shorter than 8 characters, are
         // skipped. The tax number is compared by its first 8 characters and the invoice number

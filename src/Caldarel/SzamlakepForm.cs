@@ -22,7 +22,7 @@ namespace Konverter.Caldarel
         private const string SZALLITO_CIM = "supplier_additional_address_detail";
         private const string SZALLITO_ADOSZAM = "supplier_tax_number";
         private const string SZALLITO_CSOPORT_TAG_ADOSZAM = "supplier_group_member_tax_number";
-        private const string SZALLITO_KOZOSEGGI_ADOSZAM = "supplier_community_vat_number";
+        private const string SZALLITO_KOZOSSEGI_ADOSZAM = "supplier_community_vat_number";
         private const string SZALLITO_BANKSZAMLASZAM = "supplier_bank_account_number";
 
         private const string VEVO_NEV = "customer_name";
@@ -49,7 +49,7 @@ namespace Konverter.Caldarel
         private const string TERMEK_MEGNEVEZESE = "line_description";
         private const string MENNYISEG = "quantity";
         private const string MENNYISEGI_EGYSEG = "unit_of_measure";
-        private const string TETEL_AFA_OSSZEGE = "line_vat_rate";
+        private const string TETEL_AFA_MERTEKE = "line_vat_rate";
         private const string EGYSEGAR = "unit_price";
         private const string TETEL_NETTO_OSSZEGE = "line_net_amount";
 
@@ -147,7 +147,7 @@ namespace Konverter.Caldarel
             dataTable.Columns.Add(SZALLITO_CIM);
             dataTable.Columns.Add(SZALLITO_ADOSZAM);
             dataTable.Columns.Add(SZALLITO_CSOPORT_TAG_ADOSZAM);
-            dataTable.Columns.Add(SZALLITO_KOZOSEGGI_ADOSZAM);
+            dataTable.Columns.Add(SZALLITO_KOZOSSEGI_ADOSZAM);
             dataTable.Columns.Add(SZALLITO_BANKSZAMLASZAM);
 
             dataTable.Columns.Add(VEVO_NEV);
@@ -182,7 +182,7 @@ namespace Konverter.Caldarel
             newRow[SZALLITO_CIM] = szamla.Szallito.Cim;
             newRow[SZALLITO_ADOSZAM] = szamla.Szallito.FormazottAdoszam;
             newRow[SZALLITO_CSOPORT_TAG_ADOSZAM] = szamla.Szallito.FormazottCsoportTagAdoszam;
-            newRow[SZALLITO_KOZOSEGGI_ADOSZAM] = szamla.Szallito.KozossegiAdoszam;
+            newRow[SZALLITO_KOZOSSEGI_ADOSZAM] = szamla.Szallito.KozossegiAdoszam;
             newRow[SZALLITO_BANKSZAMLASZAM] = szamla.Szallito.Bankszamlaszam;
 
             if (szamla.Vevo != null)
@@ -225,7 +225,7 @@ namespace Konverter.Caldarel
             dataTable.Columns.Add(TERMEK_MEGNEVEZESE);
             dataTable.Columns.Add(MENNYISEG);
             dataTable.Columns.Add(MENNYISEGI_EGYSEG);
-            dataTable.Columns.Add(TETEL_AFA_OSSZEGE);
+            dataTable.Columns.Add(TETEL_AFA_MERTEKE);
             dataTable.Columns.Add(EGYSEGAR);
             dataTable.Columns.Add(TETEL_NETTO_OSSZEGE);
 
@@ -237,7 +237,7 @@ namespace Konverter.Caldarel
                 newRow[TERMEK_MEGNEVEZESE] = item.Megnevezes;
                 newRow[MENNYISEG] = item.Mennyiseg.ToString(OSSZEG_FORMATUM);
                 newRow[MENNYISEGI_EGYSEG] = item.Mertekegyseg;
-                newRow[TETEL_AFA_OSSZEGE] = item.Adomertek;
+                newRow[TETEL_AFA_MERTEKE] = item.Adomertek;
                 newRow[EGYSEGAR] = item.Egysegar?.ToString(OSSZEG_FORMATUM);
                 newRow[TETEL_NETTO_OSSZEGE] = item.Osszeg?.ToString(OSSZEG_FORMATUM);
 
