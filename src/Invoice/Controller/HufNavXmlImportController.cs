@@ -61,9 +61,9 @@ namespace Konverter.Invoice.Controller
                     // not cancel the import.
                     if (Program.FREE_VERZIO)
                     {
-                            using (var SwitchStandardVersionForm = new SwitchStandardVersionForm(userControl.MainForm))
-                            {
-                            SwitchStandardVersionForm.ShowDialog();
+                        using (var switchStandardVersionForm = new SwitchStandardVersionForm(userControl.MainForm))
+                        {
+                            switchStandardVersionForm.ShowDialog();
                         }
                     }
 

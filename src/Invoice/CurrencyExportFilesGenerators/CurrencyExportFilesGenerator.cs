@@ -76,7 +76,6 @@ namespace Konverter.Invoice.CurrencyExportFilesGenerators
             }
             else
             {
-                // The message is kept in the user's language because it is shown as-is.
                 throw new Exception("Nem kezelt számla típus: " + item.InvoiceType);
             }
         }
@@ -341,11 +340,11 @@ namespace Konverter.Invoice.CurrencyExportFilesGenerators
                     CreateAndAddFelntItemToList(netPrice, builder);
 
                     builder = new PayableVat27PctFelntItemBuilder(exportParameters);
-                    // The multiplier is 0.27, a decimal built with scale 2. The advance VAT is
+                    // The multiplier is 0.27. The advance VAT is
                     // recomputed from the advance net rather than read from the row, and it is
                     // rounded to whole units with halves going away from zero. For example, 1001 ×
                     // 0.27 = 270.27 becomes 270, and a negative advance rounds symmetrically.
-                    decimal advanceInvoiceVat = decimal.Round(item.AdvanceNetPrice27PctHuf * new decimal(27, 0, 0, false, 2), MidpointRounding.AwayFromZero);
+                    decimal advanceInvoiceVat = decimal.Round(item.AdvanceNetPrice27PctHuf * 0.27m, MidpointRounding.AwayFromZero);
                     // The VAT line carries this invoice's VAT plus the recomputed advance VAT, so
                     // it matches the grossed-up revenue line above.
                     CreateAndAddFelntItemToList(item.VatValue27PctHuf + advanceInvoiceVat, builder);
@@ -359,7 +358,7 @@ namespace Konverter.Invoice.CurrencyExportFilesGenerators
                         // builder when the VAT reversal is posted below. Reusing builder would
                         // post that reversal to the advance account instead.
                         FelntItemBuilder advanceBuilder = new AdvancesReceivedFromDomesticSales27PctFentItemBuilder(exportParameters);
-                        CreateAndAddFelntItemToList(-item.AdvanceNetPrice27PctHuf, advanceBuilder, "07");
+                        CreateAndAddFelntItemToList(-item.AdvanceNetPrice27PctHuf, advanceBuilder, Allandok.AfaGyujtoKod07);
 
                         // This line cancels exactly the advanceInvoiceVat added two lines above,
                         // so the same rounded figure is used on both sides.
@@ -379,13 +378,13 @@ namespace Konverter.Invoice.CurrencyExportFilesGenerators
 
                     builder = new PayableVat18PctFelntItemBuilder(exportParameters);
                     // The multiplier is 0.18. For example, an advance net of 1000 gives 180.
-                    decimal advanceInvoiceVat = decimal.Round(item.AdvanceNetPrice18PctHuf * new decimal(18, 0, 0, false, 2), MidpointRounding.AwayFromZero);
+                    decimal advanceInvoiceVat = decimal.Round(item.AdvanceNetPrice18PctHuf * 0.18m, MidpointRounding.AwayFromZero);
                     CreateAndAddFelntItemToList(item.VatValue18PctHuf + advanceInvoiceVat, builder);
 
                     if (item.AdvanceNetPrice18PctHuf != decimal.Zero)
                     {
                         FelntItemBuilder advanceBuilder = new AdvancesReceivedFromDomesticSales18PctFentItemBuilder(exportParameters);
-                        CreateAndAddFelntItemToList(-item.AdvanceNetPrice18PctHuf, advanceBuilder, "06");
+                        CreateAndAddFelntItemToList(-item.AdvanceNetPrice18PctHuf, advanceBuilder, Allandok.AfaGyujtoKod06);
 
                         CreateAndAddFelntItemToList(-advanceInvoiceVat, builder);
                     }
@@ -404,7 +403,7 @@ namespace Konverter.Invoice.CurrencyExportFilesGenerators
                     builder = new PayableVat5PctFelntItemBuilder(exportParameters);
                     // The multiplier is 0.05, and midpoint rounding matters at this rate. For
                     // example, 1050 × 0.05 = 52.5 becomes 53.
-                    decimal advanceInvoiceVat = decimal.Round(item.AdvanceNetPrice5PctHuf * new decimal(5, 0, 0, false, 2), MidpointRounding.AwayFromZero);
+                    decimal advanceInvoiceVat = decimal.Round(item.AdvanceNetPrice5PctHuf * 0.05m, MidpointRounding.AwayFromZero);
                     CreateAndAddFelntItemToList(item.VatValue5PctHuf + advanceInvoiceVat, builder);
 
                     if (item.AdvanceNetPrice5PctHuf != decimal.Zero)
@@ -431,7 +430,7 @@ namespace Konverter.Invoice.CurrencyExportFilesGenerators
                     if (item.AdvanceNetPrice0PctHuf != decimal.Zero)
                     {
                         builder = new AdvancesReceivedFromDomesticSales0PctFentItemBuilder(exportParameters);
-                        CreateAndAddFelntItemToList(-item.AdvanceNetPrice0PctHuf, builder, "08");
+                        CreateAndAddFelntItemToList(-item.AdvanceNetPrice0PctHuf, builder, Allandok.AfaGyujtoKod08);
                     }
                 }
             }
