@@ -2,6 +2,9 @@ using System.Data.Entity.ModelConfiguration;
 
 namespace Konverter.Entities
 {
+    /// <summary>
+    /// The Verzio table holds the database version number, which is itself the key.
+    /// </summary>
     public class DatabaseVersionNumberConfiguration : EntityTypeConfiguration<AdatbazisVerzioszam>
     {
         public DatabaseVersionNumberConfiguration()
