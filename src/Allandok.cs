@@ -28,7 +28,7 @@ namespace Konverter
         /// This address differs from KezelesiLeirasLink only in host, so the same file can be
         /// fetched from a second server.
         /// </summary>
-        public static readonly string KezelesiLeirasTartalekLinkT = "https://www.updates-backup.example/konverter/" + Program.EV + "/konverter_"
+        public static readonly string KezelesiLeirasTartalekLink = "https://www.updates-backup.example/konverter/" + Program.EV + "/konverter_"
             + Program.EV + "_kezelesi_leiras.pdf";
 
         public static readonly string VerzioTxtLink = "https://www.updates.example/konverter/" + Program.EV + "/verzio.txt";

@@ -15,7 +15,7 @@ namespace Konverter
 
         public void GeneralFelnfDbfFajl(string konyvtar, IEnumerable<NfElem> elemek) => GeneralFelnfDbf(konyvtar, elemek.ToList<Felnf>());
 
-        public void GeneralFelntDbFajl(string konyvtar, IEnumerable<NtElem> elemek) => GeneralFelntDbf(konyvtar, elemek.ToList<Felnt>());
+        public void GeneralFelntDbfFajl(string konyvtar, IEnumerable<NtElem> elemek) => GeneralFelntDbf(konyvtar, elemek.ToList<Felnt>());
     }
 
     /// <summary>

@@ -154,7 +154,7 @@ namespace Konverter
             // 
             this.tsmiBejovoSzamlakNavOnlineSzamlaRendszerbol.Name = "tsmiBejovoSzamlakNavOnlineSzamlaRendszerbol";
             resources.ApplyResources(this.tsmiBejovoSzamlakNavOnlineSzamlaRendszerbol, "tsmiBejovoSzamlakNavOnlineSzamlaRendszerbol");
-            this.tsmiBejovoSzamlakNavOnlineSzamlaRendszerbol.Click += new System.EventHandler(this.TsmiBejovoSzamlakNavOnlineSzamlaRendszerbolt_Click);
+            this.tsmiBejovoSzamlakNavOnlineSzamlaRendszerbol.Click += new System.EventHandler(this.TsmiBejovoSzamlakNavOnlineSzamlaRendszerbol_Click);
             // 
             // toolStripMenuItem4
             // 

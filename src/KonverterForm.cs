@@ -177,7 +177,7 @@ namespace Konverter
 
             // Company selection comes last, after the update check and the changes window have
             // been dismissed.
-            MegjelenitCegKivalalsztasaForm();
+            MegjelenitCegKivalasztasaForm();
         }
 
         private void TsmiCegKivalasztasa_Click(object sender, EventArgs e)
@@ -195,7 +195,7 @@ namespace Konverter
             // disabled.
             ceg = null;
             KonverterContext.GetDb().Reset();
-            MegjelenitCegKivalalsztasaForm();
+            MegjelenitCegKivalasztasaForm();
         }
 
         private void TsmiBeallitasok_Click(object sender, EventArgs e)
@@ -284,7 +284,7 @@ namespace Konverter
 
         }
 
-        private void TsmiBejovoSzamlakNavOnlineSzamlaRendszerbolt_Click(object sender, EventArgs e)
+        private void TsmiBejovoSzamlakNavOnlineSzamlaRendszerbol_Click(object sender, EventArgs e)
         {
             // This import is available only in the MAX edition.
             if (Program.PROGRAM_VERZIO != ProgramVerzio.MAX)
@@ -297,12 +297,12 @@ namespace Konverter
             this.Controls.Remove(this.tableLayoutPanel);
             Program.FoForm.IsMdiContainer = true;
 
-            var erkeztetoKonyvnyomtatSzamlakFeldolgozasaView = new SzamlakFeldolgozasaView("Bejövő számlák NAV Online számla rendszerből");
+            var view = new SzamlakFeldolgozasaView("Bejövő számlák NAV Online számla rendszerből");
 
             // The incoming and outgoing NAV imports share one view, presenter and model. They
             // differ only in the title and this flag.
             var model = new SzamlakFeldolgozasaModel(ceg, isKimenoSzamla: false);
-            var presenter = new SzamlakFeldolgozasaPresenter(erkeztetoKonyvnyomtatSzamlakFeldolgozasaView, model, this);
+            var presenter = new SzamlakFeldolgozasaPresenter(view, model, this);
             presenter.MegjelenitView();
         }
 
@@ -318,10 +318,10 @@ namespace Konverter
             this.Controls.Remove(this.tableLayoutPanel);
             Program.FoForm.IsMdiContainer = true;
 
-            var erkeztetoKonyvnyomtatSzamlakFeldolgozasaView = new SzamlakFeldolgozasaView("Kimenő számlák NAV Online számla rendszerből");
+            var view = new SzamlakFeldolgozasaView("Kimenő számlák NAV Online számla rendszerből");
 
             var model = new SzamlakFeldolgozasaModel(ceg, isKimenoSzamla: true);
-            var presenter = new SzamlakFeldolgozasaPresenter(erkeztetoKonyvnyomtatSzamlakFeldolgozasaView, model, this);
+            var presenter = new SzamlakFeldolgozasaPresenter(view, model, this);
             presenter.MegjelenitView();
         }
 
@@ -384,9 +384,9 @@ namespace Konverter
                 {
                     Process.Start(Allandok.KezelesiLeirasUjLink);
                 }
-                else if (Segedprogramok.ElerhetoUri(Allandok.KezelesiLeirasTartalekLinkT))
+                else if (Segedprogramok.ElerhetoUri(Allandok.KezelesiLeirasTartalekLink))
                 {
-                    Process.Start(Allandok.KezelesiLeirasTartalekLinkT);
+                    Process.Start(Allandok.KezelesiLeirasTartalekLink);
                 }
                 else
                 {
@@ -410,26 +410,26 @@ namespace Konverter
             // Each tier pairs a version file with its own download link, so the download offered
             // always comes from the same tier whose version file was reachable. The tiers are
             // tried in order: primary, new, backup.
-            string verioTxtLink = default(string);
-            string perjelkezelosFrissitesLink = default(string);
+            string verzioTxtLink = default(string);
+            string frissitesLink = default(string);
             bool elerhetoUri;
             if (Segedprogramok.ElerhetoUri(Allandok.VerzioTxtLink))
             {
                 elerhetoUri = true;
-                verioTxtLink = Allandok.VerzioTxtLink;
-                perjelkezelosFrissitesLink = Allandok.FrissitesLink;
+                verzioTxtLink = Allandok.VerzioTxtLink;
+                frissitesLink = Allandok.FrissitesLink;
             }
             else if (Segedprogramok.ElerhetoUri(Allandok.VerzioTxtUjLink))
             {
                 elerhetoUri = true;
-                verioTxtLink = Allandok.VerzioTxtUjLink;
-                perjelkezelosFrissitesLink = Allandok.FrissitesUjLink;
+                verzioTxtLink = Allandok.VerzioTxtUjLink;
+                frissitesLink = Allandok.FrissitesUjLink;
             }
             else if(Segedprogramok.ElerhetoUri(Allandok.VerzioTxtTartalekLink))
             {
                 elerhetoUri = true;
-                verioTxtLink = Allandok.VerzioTxtTartalekLink;
-                perjelkezelosFrissitesLink = Allandok.FrissitesTartalekLink;
+                verzioTxtLink = Allandok.VerzioTxtTartalekLink;
+                frissitesLink = Allandok.FrissitesTartalekLink;
             }
             else
             {
@@ -440,14 +440,14 @@ namespace Konverter
             FolyamatJelzo = String.Empty;
             // The elerhetoUri guard keeps the default (null) links from reaching the version check
             // or Process.Start when no tier answered.
-            if (elerhetoUri && Segedprogramok.EllenorizFrissites(verioTxtLink))
+            if (elerhetoUri && Segedprogramok.EllenorizFrissites(verzioTxtLink))
             {
                 DialogResult dialogResult = MessageBox.Show("Új programverzió érhető el weboldalunkon! Szeretné letölteni?", "Frissítés!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 if (dialogResult == DialogResult.Yes)
                 {
                     try
                     {
-                        Process.Start(perjelkezelosFrissitesLink);
+                        Process.Start(frissitesLink);
                         // Set before Application.Exit, because Exit raises FormClosing, which
                         // reads this flag. If Process.Start throws, the flag stays false and the
                         // program keeps running.
@@ -456,7 +456,7 @@ namespace Konverter
                     }
                     catch (Exception)
                     {
-                        MessageBox.Show($"Nem sikerült elindítani az alapértelmezett böngészőt! A frissítést a következő link segítségével tudja letölteni: {perjelkezelosFrissitesLink}", "Figyelem!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show($"Nem sikerült elindítani az alapértelmezett böngészőt! A frissítést a következő link segítségével tudja letölteni: {frissitesLink}", "Figyelem!", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
             }
@@ -493,7 +493,7 @@ namespace Konverter
             }
         }
 
-        private void MegjelenitCegKivalalsztasaForm()
+        private void MegjelenitCegKivalasztasaForm()
         {
             using (CegKivalasztasaForm cegKivalasztasaForm = new CegKivalasztasaForm())
             {

@@ -111,7 +111,7 @@ namespace Konverter
                 if (Segedprogramok.ZaroltFajl(new FileInfo(fajlNev))) { Segedprogramok.MegjelenitWarningMsgBox("A fájl használatban van. A feldolgozáshoz zárja be a fájlt!"); return; }
 
                 Cursor = Cursors.WaitCursor;
-                var l = new List<Ptgadat>();
+                var beolvasottTetelek = new List<Ptgadat>();
 
                 // The first row of each sheet gives the column names, which is where names such as
                 // "AP szám" come from.
@@ -183,29 +183,29 @@ namespace Konverter
                             hC.ForEach(x => ptgadat.Bevetel27 += Convert.ToDecimal(r.Field<object>(x) ?? 0));
                             hD.ForEach(x => ptgadat.BevetelAjt += Convert.ToDecimal(r.Field<object>(x) ?? 0));
                             hE.ForEach(x => ptgadat.BevetelTam += Convert.ToDecimal(r.Field<object>(x) ?? 0));
-                            l.Add(ptgadat);
+                            beolvasottTetelek.Add(ptgadat);
                         }
                     }
                 }
 
                 // With no rows in the period, the grid keeps its previous content.
-                if (l.Count == 0) { Segedprogramok.MegjelenitInformationMsgBox("A megadott időszakban nincs adat!"); return; }
+                if (beolvasottTetelek.Count == 0) { Segedprogramok.MegjelenitInformationMsgBox("A megadott időszakban nincs adat!"); return; }
                 // Every row in the period must carry the same register number.
-                if (l.GroupBy(x => x.ApSzam).Count() > 1) { Segedprogramok.MegjelenitErrorMsgBox("A beolvasott fájl több pénztárgép adatát tartalmazza, ezért a feldolgozás nem lehetséges!"); return; }
+                if (beolvasottTetelek.GroupBy(x => x.ApSzam).Count() > 1) { Segedprogramok.MegjelenitErrorMsgBox("A beolvasott fájl több pénztárgép adatát tartalmazza, ezért a feldolgozás nem lehetséges!"); return; }
 
                 // Posting looks the register up again in this list. The register, like the grid
                 // and the posting button, is taken over only after this check passes.
-                if (!ceg.PenztargepTorzsek.Any(x => x.ApSzam == l[0].ApSzam))
+                if (!ceg.PenztargepTorzsek.Any(x => x.ApSzam == beolvasottTetelek[0].ApSzam))
                 {
-                    Segedprogramok.MegjelenitErrorMsgBox("A(z) " + l[0].ApSzam + " sorszámú pénztárgép még nem szerepel a törzsben!");
+                    Segedprogramok.MegjelenitErrorMsgBox("A(z) " + beolvasottTetelek[0].ApSzam + " sorszámú pénztárgép még nem szerepel a törzsben!");
                     return;
                 }
-                beolvasottApSzam = l[0].ApSzam;
+                beolvasottApSzam = beolvasottTetelek[0].ApSzam;
                 lblApSzam.Text = beolvasottApSzam;
 
                 // A new read replaces the grid contents instead of appending.
                 ptgadatok.Clear();
-                l.ForEach(x => ptgadatok.Add(x));
+                beolvasottTetelek.ForEach(x => ptgadatok.Add(x));
                 btnFeladas.Enabled = true;
             }
             catch (Exception ex)
@@ -397,7 +397,7 @@ namespace Konverter
                 // file.
                 var dbfGeneralo = new DbfGeneralo(ceg.Konyveloprogram);
                 dbfGeneralo.GeneralFelnfDbfFajl(ceg.KonyvelesiAllomanyEleresiUtvonala, nfs);
-                dbfGeneralo.GeneralFelntDbFajl(ceg.KonyvelesiAllomanyEleresiUtvonala, nts);
+                dbfGeneralo.GeneralFelntDbfFajl(ceg.KonyvelesiAllomanyEleresiUtvonala, nts);
 
                 // The count shown is the number of header lines, one per closing day, not the
                 // number of item lines.
@@ -427,7 +427,7 @@ namespace Konverter
 
         /// <summary>
         /// Recalculates rounding and cash for the edited row. The daily total plus all corrections,
-        /// minus card, voucher and other, is rounded by the helper. Kerekites holds that unrounded
+        /// minus card, voucher and other, is rounded by the helper. kerekitetlenKeszpenz holds that unrounded
         /// cash amount, and the cash cell gets it plus the rounding difference. The casts expect
         /// every listed cell to hold a decimal. The two cells it sets raise this event again, so
         /// changes to them are skipped.
@@ -449,10 +449,10 @@ namespace Konverter
             var korrekcioTam = ((decimal)row.Cells[korrekcioTamOszlop.Name].Value);
 
             var napiZaras = napiForgalom + korrekcio5 + korrekcio18 + korrekcio27 + korrekcioAjt + korrekcioTam;
-            var kerekites = napiZaras - bankkartya - utalvany - egyeb;
-            var kepzettKerekites = Segedprogramok.Kiszamol5FtraKerekitesKulonbozet(kerekites);
+            var kerekitetlenKeszpenz = napiZaras - bankkartya - utalvany - egyeb;
+            var kepzettKerekites = Segedprogramok.Kiszamol5FtraKerekitesKulonbozet(kerekitetlenKeszpenz);
             row.Cells[kerekitesOszlop.Name].Value = kepzettKerekites;
-            row.Cells[keszpenzOszlop.Name].Value = kerekites + kepzettKerekites;
+            row.Cells[keszpenzOszlop.Name].Value = kerekitetlenKeszpenz + kepzettKerekites;
         }
 
         /// <summary>

@@ -80,10 +80,10 @@ namespace Konverter.Common
                 if (Segedprogramok.MegjelenitQuestionMsgBox("Készítsen mentést a program a könyvelési állományról?\nMentés előtt lépjen ki mindenki a könyvelő programban a cégből!") == DialogResult.No)
                     return true;
 
-                using (FolderBrowserDialog frm = new FolderBrowserDialog())
+                using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
                 {
-                    if (frm.ShowDialog() == DialogResult.OK)
-                        Segedprogramok.Backup(companyDirectory, $@"{frm.SelectedPath}\{companyNumber}_{DateTime.Now:yyyyMMdd_HHmmss}.zip");
+                    if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+                        Segedprogramok.Backup(companyDirectory, $@"{folderBrowserDialog.SelectedPath}\{companyNumber}_{DateTime.Now:yyyyMMdd_HHmmss}.zip");
                     return true;
                 }
             }
@@ -154,15 +154,15 @@ namespace Konverter.Common
 
         protected void TbxVatCollector_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            TextBox textBoxLedgerAccount = sender as TextBox;
-            if (textBoxLedgerAccount.Enabled && string.IsNullOrWhiteSpace(textBoxLedgerAccount.Text))
+            TextBox textBoxVatCollector = sender as TextBox;
+            if (textBoxVatCollector.Enabled && string.IsNullOrWhiteSpace(textBoxVatCollector.Text))
             {
-                errorProvider.SetError(textBoxLedgerAccount, "Az áfa-gyűjtő megadása kötelező!");
+                errorProvider.SetError(textBoxVatCollector, "Az áfa-gyűjtő megadása kötelező!");
                 e.Cancel = true;
             }
             else
             {
-                errorProvider.SetError(textBoxLedgerAccount, "");
+                errorProvider.SetError(textBoxVatCollector, "");
                 e.Cancel = false;
             }
         }

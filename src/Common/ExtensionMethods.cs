@@ -5,11 +5,11 @@ namespace Konverter.Common
 {
     public static class ExtensionMethods
     {
-        public static void DoubleBuffered(this TableLayoutPanel dgv, bool setting)
+        public static void DoubleBuffered(this TableLayoutPanel panel, bool setting)
         {
             // DoubleBuffered is a protected property, so it can only be set through reflection.
-            dgv.GetType().GetProperty("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(dgv, setting, null);
+            panel.GetType().GetProperty("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(panel, setting, null);
         }
     }
 }

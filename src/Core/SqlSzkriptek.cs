@@ -9,8 +9,8 @@ namespace Konverter.Core
     public class SqlSzkriptek
     {
         /// <summary>
-        /// The version number is set before the foreign key is added, so a failure on that last
-        /// statement would leave the version marked 2 without the key in place.
+        /// The version number is set before the foreign key is added; the statements run in one
+        /// transaction, so a failure on that last statement also undoes the version change.
         /// </summary>
         public static List<string> V2 = new List<string>
         {

@@ -13,10 +13,9 @@ namespace Konverter.Core.CsvClassMaps
         {
             // Only a boolean becomes "igen" or "nem"; anything else, including null, falls back to
             // the standard converter.
-            if (value is bool)
+            if (value is bool boolean)
             {
-                var boolean = (bool)value;
-                return !boolean ? "nem" : "igen";
+                return boolean ? "igen" : "nem";
             }
 
             return base.ConvertToString(value, row, memberMapData);
